@@ -1,0 +1,18 @@
+/*
+ * Provides a coroutine that waits the given seconds of real time, so it still ends while
+ * Time.timeScale is zero.
+ */
+using System.Collections;
+using UnityEngine;
+
+public static class CoroutineUtil
+{
+    public static IEnumerator WaitForRealSeconds(float time)
+    {
+        float start = Time.realtimeSinceStartup;
+        while (Time.realtimeSinceStartup < start + time)
+        {
+            yield return null;
+        }
+    }
+}

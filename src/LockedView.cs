@@ -1,0 +1,49 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class LockedView : MonoBehaviour {
+    public Image rankImage;
+    public int rank;
+
+    int lastRank = -1;
+    int lastMyRank = -1;
+    bool[] iterBackup;
+    Button[] buttons;
+
+    // Update is called once per frame
+    void Update() {
+        // Load
+        if (rankImage != null && rank > 0) {
+            rankImage.sprite = Stars.instance.ranks[rank].sprite;
+        }
+
+        if (lastRank != Stars.instance.rank || lastMyRank != rank) {
+            BlackWhiteGroup group = GetComponent<BlackWhiteGroup>();
+            if (Stars.instance.rank >= rank) {
+                group.reset();
+
+                if (buttons != null) {
+                    for (int i = 0; i < buttons.Length; i++) {
+                        buttons[i].interactable = iterBackup[i];
+                    }
+                    buttons = null;
+                }
+
+                rankImage.enabled = false;
+            } else {
+                group.set();
+
+                buttons = GetComponentsInChildren<Button>(true);
+                iterBackup = new bool[buttons.Length];
+                for (int i = 0; i < buttons.Length; i++) {
+                    iterBackup[i] = buttons[i].interactable;
+                }
+
+                rankImage.enabled = true;
+            }
+
+            lastRank = Stars.instance.rank;
+            lastMyRank = rank;
+        }
+    }
+}

@@ -1,0 +1,173 @@
+using UnityEngine;
+
+public class MainCamera : MonoBehaviour {
+
+	public float sensitivity;
+	public float dragSmooth;
+	public float moveSmooth;
+
+	public float PCSize;
+
+	public  Renderer visibleArea;
+
+	Bounds limits;
+	static MainCamera c;
+	Vector2 speed;
+	float startSize, size;
+	Vector2 moveTo;
+	bool lockMove;
+	Camera cam;
+	Vector2 move;
+
+	static float touchDistance;
+	static float startTouchSize;
+	static bool dualTouch;
+
+	void Awake(){
+		c = this;
+		cam = GetComponent<Camera> ();
+		startSize = cam.orthographicSize;
+		limits = new Bounds (Vector3.zero, Vector3.one * float.PositiveInfinity);
+		setSize(startSize);
+	}
+
+	void Update () {
+		transform.position += (Vector3)speed * Time.deltaTime;		
+		if (Input.touchCount != 2)
+			dualTouch = false;
+
+		Vector2 key = new Vector2 (-Input.GetAxisRaw ("Horizontal"), -Input.GetAxisRaw ("Vertical"));
+		if (LockShortcut.isLock()) {
+			key = Vector2.zero;
+		}
+		if (key.sqrMagnitude > 0) {
+			drag (key * 10); 
+		}
+		if(!lockMove)
+			limitCheck ();
+	}
+
+	void limitCheck(){
+		Camera cam = this.cam;
+		Bounds bounds = limits;
+
+		float width = Mathf.Abs(cam.ViewportToWorldPoint(Vector3.forward * (bounds.center.z - transform.position.z)).x
+			- cam.ViewportToWorldPoint(Vector3.right + Vector3.forward * (bounds.center.z - transform.position.z)).x);
+
+		float height = Mathf.Abs(cam.ViewportToWorldPoint(Vector3.forward * (bounds.center.z - transform.position.z)).y
+			- cam.ViewportToWorldPoint(Vector3.up + Vector3.forward * (bounds.center.z - transform.position.z)).y);
+
+		float zoom = 1;
+		if (width > bounds.size.x) {
+			transform.position = Vector3.right * bounds.center.x + transform.position.y * Vector3.up +transform.position.z * Vector3.forward;
+			zoom = Mathf.Min (zoom, bounds.size.x/width);
+		} else {
+			if (transform.position.x - width * 0.5f < bounds.min.x) {
+				transform.position = Vector3.right * (bounds.min.x + width * 0.5f) + transform.position.y * Vector3.up + transform.position.z * Vector3.forward;
+			}
+			if (transform.position.x + width * 0.5f > bounds.max.x) {
+				transform.position = Vector3.right * (bounds.max.x - width * 0.5f) + transform.position.y * Vector3.up + transform.position.z * Vector3.forward;
+			}
+		}
+
+		if (height > bounds.size.y) {
+			transform.position = Vector3.up * bounds.center.y + transform.position.x * Vector3.right +transform.position.z * Vector3.forward;
+			zoom = Mathf.Min (zoom, bounds.size.y/height);
+		} else {
+			if (transform.position.y - height * 0.5f < bounds.min.y) {
+				transform.position = transform.position.x * Vector3.right + Vector3.up * (bounds.min.y + height * 0.5f) + transform.position.z * Vector3.forward;
+			}
+			if (transform.position.y + height * 0.5f > bounds.max.y) {
+				transform.position = transform.position.x * Vector3.right + Vector3.up * (bounds.max.y- height * 0.5f)+ transform.position.z * Vector3.forward;
+			}
+		}
+		cam.orthographicSize *= zoom;
+	}
+
+	void FixedUpdate(){
+		if (!lockMove) {
+			speed += (-move * sensitivity - speed) / dragSmooth;		
+			move = Vector2.zero;
+		} else {
+			speed = (moveTo - (Vector2)c.transform.position) / moveSmooth;
+		}
+	}
+
+	public static void set(Bounds l, bool teleport = true){
+		if (c != null) {
+			c.limits = l;
+			if (teleport)
+				c.transform.position = new Vector3 (l.center.x, l.center.y, c.transform.position.z);
+			c.speed = Vector2.zero;
+			c.limitCheck ();
+		}
+	}
+
+	public static void setSize(float s){
+		c.size = s;
+		c.cam.orthographicSize = s;
+		c.limitCheck ();
+	}
+
+	public static float getSize(){
+		return c.cam.orthographicSize;
+	}
+
+	public static void resetSize(){
+		if (c != null) {
+			c.size = c.startSize;
+			c.cam.orthographicSize = c.startSize;
+			c.limitCheck ();
+		}
+	}
+
+	public static void drag(Vector2 v){
+		if (Input.touchCount == 2) {
+			Touch touch1 = Input.GetTouch (0);
+			Touch touch2 = Input.GetTouch (1);
+			if (!dualTouch) {
+				touchDistance = Vector2.Distance (touch1.position, touch2.position);
+				startTouchSize = getSize ();
+				dualTouch = true;
+			} else {
+				float d = Vector2.Distance (touch1.position, touch2.position);
+				float zoom = d/touchDistance;
+				setZoom(startTouchSize / zoom);
+			}
+		} else {
+			dualTouch = false;
+			c.move = v;
+		}
+	}
+
+	public static void scroll(Vector2 scroll){
+		c.cam.orthographicSize = Mathf.Clamp (c.cam.orthographicSize - scroll.y*.25f, c.size*0.75f, c.size* 1.25f);
+		c.limitCheck ();
+	}
+
+	public static void setZoom(float s){
+		c.cam.orthographicSize = Mathf.Clamp (s, c.size*0.75f, c.size* 1.25f);
+		c.limitCheck ();
+	}
+
+	public static Bounds getVisibleArea(){
+		return c.visibleArea.bounds;
+	}
+
+	public static void moveToPos(Vector2 p){
+		c.lockMove = true;
+		c.moveTo = p;
+	}
+
+	public static void unlockMove(){
+		c.lockMove = false;
+	}
+
+	public static void teleport(Vector3 pos){
+		c.transform.position = new Vector3 (pos.x, pos.y, c.transform.position.z);
+	}
+
+	public static MainCamera get(){
+		return c;
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class MainMenuManager : MonoBehaviour {
+
+    // Start is called before the first frame update
+    void Start() {
+    }
+
+    // Update is called once per frame
+    void Update() {
+    }
+}

@@ -1,0 +1,168 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class RouletteScreen : MonoBehaviour {
+
+	public GameObject screen;
+    public Image NPC;
+    public Image roulette;
+    public Image border;
+    public GameObject buttons;
+    public GameObject or;
+    public GameObject videoButton;
+
+    public float minSpeed=1,maxSpeed=2, accel, friction = 1;
+
+    public Text valueText;
+    public int value;
+
+    public int[] rewards;
+
+    static RouletteScreen r;
+   
+    void Awake()
+    {
+        r = this;
+    }
+
+    void Start()
+    {
+        valueText.text = value.ToString();
+        r0 = roulette.transform.localRotation;
+    }
+
+    float speed;
+    float toSpeed;
+    
+    bool rolling;
+    bool finish;
+    float rotation;
+    Quaternion r0;
+    bool active;
+    MissionRewardAttr[] rewards2;
+    void Update()
+    {
+        if(screen.activeSelf && !finish)
+        {
+            if(rolling)
+            {
+                speed += Mathf.Clamp(0-speed, -friction*Time.deltaTime, friction*Time.deltaTime);
+                if(speed<=0)
+                {
+                    MissionRewardAttr mr = rewards2[(int)((Mathf.Repeat(-rotation,360))/22.5f)];
+                    mr.process();
+                    RewardScreen.show(TextLang.get("earned"), mr, Color.white, Color.black);
+                    finish = true;
+                    buttons.SetActive(true);
+                    MenuManager.instance.enableBack();
+                }
+            }
+            else
+            {
+                speed += Mathf.Clamp(toSpeed-speed, -accel * Time.deltaTime, accel * Time.deltaTime);
+                if (speed>=toSpeed)
+                {
+                    rolling = true;
+                }
+            }
+
+        
+            rotation -= speed;
+            roulette.transform.localRotation = r0;
+            roulette.transform.Rotate(Vector3.forward, rotation);
+        }
+
+        if(!screen.activeSelf && active)
+        {
+            active = false;
+            MapScreen.showButtons();
+        }
+
+        if(screen.activeSelf)
+        {
+            if(videoButton != null && videoButton.activeSelf != AdsManager.adLoaded())
+            {
+                videoButton.SetActive(AdsManager.adLoaded());
+            }
+
+            if(or.activeSelf!= videoButton.activeSelf) { or.SetActive(videoButton.activeSelf); }
+        }
+    }
+
+    public void startRoll()
+    {
+        buttons.SetActive(false);
+        speed = 0;
+        toSpeed = Random.Range(minSpeed, maxSpeed);
+        rolling = false;
+        finish = false;
+
+        MenuManager.instance.disableBack();
+    }
+
+    public void buy()
+    {
+        if(Money.canRemove(value))
+        {
+            Analytics.LogEvent("Roulette", "Money", 1);
+            Sounds.PlayBuySellSucess();
+            Money.remove(value);
+            startRoll();
+        }
+        else
+        {
+            Sounds.PlayBuySellFailed();
+        }
+    }
+
+
+
+    public void video()
+    {
+        if (!AdsManager.adLoaded())
+        {
+            MsgManager.show(TextLang.get("video_wait"));
+        }
+        else
+        {
+            AdsManager.Show(this.gameObject);
+        }
+    }
+
+    void Reward()
+    {
+        Analytics.LogEvent("Roulette", "Video", 1);
+
+        SocialController.instance.sendEvent("EVENT_ID_PLACEHOLDER", 1);
+
+        startRoll();
+    }
+
+    public static void show(RouletteButton b)
+    {
+        r.screen.SetActive(true);
+        r.active = true;
+
+        r.finish = true;
+        r.rotation = 0;
+        r.buttons.SetActive(true);
+        r.roulette.transform.localRotation = r.r0;
+
+        r.rewards2 = b.rewards;
+        r.roulette.sprite = b.sprite;
+        r.border.sprite = b.border;
+        r.NPC.gameObject.SetActive(b.NPC != null);
+        r.NPC.sprite = b.NPC;
+
+        MapScreen.hideButtons();
+        Vector3 tp = b.transform.position;
+        MainCamera.moveToPos(tp);
+    }
+
+    public void hide()
+    {
+        screen.SetActive(false);
+        MainCamera.unlockMove();
+
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ShareManager : MonoBehaviour {
+  private static ShareManager s;
+
+  public InputField text;
+
+  public static bool SystemLoaded () {
+    return true;
+  }
+}

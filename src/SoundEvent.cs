@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class SoundEvent : MonoBehaviour {
+    public float time;
+    AudioSource sound;
+    [System.NonSerialized]
+    public int day=0;
+
+    // Use this for initialization
+    void Start () {
+        sound=GetComponent<AudioSource>();
+    }
+
+    // Update is called once per frame
+    void Update () {
+        int dia=TimeSystem.getDay();
+        float t=TimeSystem.getTime();
+        
+
+        if (day<=dia && t>time && t<time+1 && !sound.isPlaying)
+        {
+            sound.Play();
+            day=dia+1;
+        }
+    }
+}

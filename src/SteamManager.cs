@@ -1,0 +1,8 @@
+using UnityEngine;
+
+
+[DisallowMultipleComponent]
+public class SteamManager : MonoBehaviour
+{
+
+}

@@ -1,0 +1,69 @@
+using UnityEngine;
+
+public class TimeSystem : SaveLoad {
+    public float speed;
+    private float time;
+    private float night;
+    private static TimeSystem t;
+    private int day;
+    private bool loaded;
+
+    void Awake() {
+        t = this;
+        time = 6;
+    }
+
+    public override void Update () {
+        base.Update();
+
+        if (time + speed * Time.deltaTime > 24) day++;
+        time = Mathf.Repeat(time + speed * Time.deltaTime, 24);
+
+        Shader.SetGlobalFloat("_Night", night);
+    }
+
+    void FixedUpdate() {
+        night += ((isNight() ? 1 : 0) - night) / 10;
+    }
+
+    public static float getTime() {
+        return t.time;
+    }
+
+    public static int getDay() {
+        return t.day;
+    }
+
+    public static float getTimeFactor() {
+        return t.time / 24;
+    }
+
+    public static bool isNight() {
+        return t.time < 5 || t.time > 19;
+    }
+
+    public static string getFormatedTime(int t) {
+        int hour = t / 60;
+        int minute = t % 60;
+
+        return hour + ":" + minute;
+    }
+
+    public static void setToDay() {
+        t.time = 6;
+    }
+
+    public static void setToNight() {
+        t.time = 20;
+    }
+
+    public override void save() {
+        if (!loaded) return;
+        SecurePrefs.instance.set("time", time, false, false);
+    }
+
+    public override void load() {
+        time = SecurePrefs.instance.getFloat("time", time, false, false);
+        loaded = true;
+    }
+}

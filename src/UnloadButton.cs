@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class UnloadButton : MonoBehaviour {
+	void Start () {
+	
+	}
+
+	void Update () {
+	
+	}
+}
