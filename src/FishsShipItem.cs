@@ -8,7 +8,7 @@ public class FishsShipItem : MonoBehaviour {
 	}
 
 	void OnEnable(){
-		ItemMapObject i = ItemsAttrs.get(GetComponent<BaseItem>().name);
+		ItemAttrs i = ItemsAttrs.get(GetComponent<BaseItem>().name);
 		FishShipObject f = i.o.GetComponent<FishShipObject>();
 		speedText.text = ((int)(f.fishingSpeed * f.fishsCapacity * 60f)) + "/" + TextLang.get("hour");
 	}

@@ -106,7 +106,7 @@ public class RouletteScreen : MonoBehaviour {
         {
             Analytics.LogEvent("Roulette", "Money", 1);
             Sounds.PlayBuySellSucess();
-            Money.remove(value);
+            Money.remove(value, null);
             startRoll();
         }
         else

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public class FishAttrs
+public class FishValues : MonoBehaviour
 {
 	public string name;
 	public Sprite sprite;
@@ -22,16 +22,34 @@ public class FishAttrs
 	public float maxSize = 1f;
 	public float pullForce;
 	public float timeout;
-	public float stars;
+	public int stars;
 	public bool fixedPrice = false;
+	public string showName;
+	public int rank;
+	public FishLocation location;
+	public bool boss;
+	// A legendary fish: LendaryFishGenerator brings it, FishMap and generated missions leave it out.
+	public bool lend;
+	public float dropChance;
+	public float barSpeedFactor;
+	public int addMinNumber;
+	public int addMaxNumber;
+	public int addResistance;
+	public float addPullForce;
+	public float addBarSpeed;
 	[HideInInspector]
 	public float sizeRecord;
 	[HideInInspector]
 	public bool know;
 	public static int collected = 0;
 
-	public FishAttrs ()
+	public FishValues ()
 	{
+	}
+
+	public bool isLend ()
+	{
+		return lend;
 	}
 
 	public float getFishingSpeed ()

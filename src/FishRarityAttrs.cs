@@ -1,0 +1,19 @@
+using UnityEngine;
+
+// One rarity tier of the fish catalogue (FishsAttrs.fishRarityAttrs); a fish's stats blend its own tier
+// with the next one by its rank.
+[System.Serializable]
+public class FishRarityAttrs {
+	public int minNumber;
+	public int maxNumber;
+	public int resistance;
+	public float pullForce;
+	public float barSpeedFactor;
+	public float timeout;
+	public int stars;
+	public int value;
+	public float dropChance;
+	public int prob;
+
+	public FishRankAttrs[] ranks;
+}

@@ -1,0 +1,33 @@
+using GameServer;
+
+// A player of the online part as the server holds it: nick, win/lose counts and the averages of the
+// votes the others gave to the player's boat, fish and map.
+public class PlayerInfo {
+	public string id;
+	public string name;
+	public int fishWinCount;
+	public int fishLoseCount;
+
+	public PlayerInfo (Player p) {
+		id = p.id;
+		name = p.nick;
+		fishWinCount = p.fishWinCount;
+		fishLoseCount = p.fishLoseCount;
+	}
+
+	public float getStars () {
+		return (getBoatStars () + getFishStars () + getMapStars ()) / 3f;
+	}
+
+	public float getBoatStars () {
+		return Server.Average (id, 0);
+	}
+
+	public float getFishStars () {
+		return Server.Average (id, 1);
+	}
+
+	public float getMapStars () {
+		return Server.Average (id, 2);
+	}
+}

@@ -1,0 +1,123 @@
+// Stand-in for the Google Play Games sign-in / events / achievements service: a local player signs in
+// at once; scores, achievement progress (100 = completed) and event counts are kept in memory.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SocialPlatforms;
+using GooglePlayGames.BasicApi;
+
+namespace GooglePlayGames
+{
+    public class PlayGamesPlatform : ISocialPlatform
+    {
+        static PlayGamesPlatform instance;
+        readonly LocalUser user = new LocalUser();
+        readonly Dictionary<string, long> scores = new Dictionary<string, long>();
+        readonly Dictionary<string, Achievement> achievements = new Dictionary<string, Achievement>();
+
+        public static PlayGamesPlatform Instance { get { return instance ?? (instance = new PlayGamesPlatform()); } }
+        public EventsClient Events { get; private set; }
+        public ILocalUser localUser { get { return user; } }
+
+        PlayGamesPlatform() { Events = new EventsClient(this); }
+
+        public static void InitializeInstance(PlayGamesClientConfiguration config)
+        {
+            if (instance == null) instance = new PlayGamesPlatform();
+        }
+
+        public static PlayGamesPlatform Activate()
+        {
+            Social.Active = Instance;
+            return Instance;
+        }
+
+        public bool IsAuthenticated() { return user.authenticated; }
+
+        public long GetScore(string board)
+        {
+            long s;
+            return scores.TryGetValue(board, out s) ? s : 0;
+        }
+
+        public void LoadAchievements(Action<IAchievement[]> callback)
+        {
+            IAchievement[] list = user.authenticated ? achievements.Values.ToArray<IAchievement>() : new IAchievement[0];
+            if (callback != null) callback(list);
+        }
+
+        public void ReportScore(long score, string board, Action<bool> callback)
+        {
+            bool ok = user.authenticated && board != null;
+            if (ok && (!scores.ContainsKey(board) || scores[board] < score)) scores[board] = score;
+            if (callback != null) callback(ok);
+        }
+
+        public void ReportProgress(string achievementID, double progress, Action<bool> callback)
+        {
+            bool ok = user.authenticated && achievementID != null;
+            if (ok)
+            {
+                Achievement a;
+                if (!achievements.TryGetValue(achievementID, out a)) achievements[achievementID] = a = new Achievement(achievementID);
+                a.percentCompleted = Math.Max(a.percentCompleted, Math.Min(progress, 100.0));
+            }
+            if (callback != null) callback(ok);
+        }
+
+        public void ShowLeaderboardUI() { }
+        public void ShowAchievementsUI() { }
+
+        class LocalUser : ILocalUser
+        {
+            public bool authenticated { get; private set; }
+            public void Authenticate(Action<bool> callback)
+            {
+                authenticated = true;
+                if (callback != null) callback(true);
+            }
+        }
+
+        class Achievement : IAchievement
+        {
+            public Achievement(string id) { this.id = id; }
+            public string id { get; private set; }
+            public double percentCompleted { get; set; }
+            public bool completed { get { return percentCompleted >= 100.0; } }
+        }
+    }
+}
+
+namespace GooglePlayGames.BasicApi
+{
+    public class PlayGamesClientConfiguration
+    {
+        public class Builder
+        {
+            public PlayGamesClientConfiguration Build() { return new PlayGamesClientConfiguration(); }
+        }
+    }
+
+    public class EventsClient
+    {
+        readonly PlayGamesPlatform platform;
+        readonly Dictionary<string, ulong> counts = new Dictionary<string, ulong>();
+
+        internal EventsClient(PlayGamesPlatform platform) { this.platform = platform; }
+
+        public void IncrementEvent(string eventId, uint steps)
+        {
+            if (!platform.IsAuthenticated() || eventId == null) return;
+            ulong c;
+            counts.TryGetValue(eventId, out c);
+            counts[eventId] = c + steps;
+        }
+
+        public ulong GetCount(string eventId)
+        {
+            ulong c;
+            return eventId != null && counts.TryGetValue(eventId, out c) ? c : 0;
+        }
+    }
+}
