@@ -6,8 +6,8 @@ public class MoneyView : MonoBehaviour {
 	public GameObject moneyIcon;
 	public GameObject coinIcon;
 
-	// text and n: every caller passes String.Empty (null) and 0 and nothing gives them a meaning;
-	// they are kept for the callers' signature and unused.
+	// text and n: the callers pass String.Empty (Build) or null (buy) and 0, and nothing gives them
+	// a meaning; they are kept for the callers' signature and unused.
 	public void Build(bool special, int value, string text, int n){
 		valueText.text = Money.getFormated (value);
 		moneyIcon.SetActive (!special);

@@ -1,0 +1,77 @@
+// A game for one test: a fresh save folder (optionally seeded with saved keys), the Start scene,
+// then the Game scene as the example host loads it; at the end the game quits and the folder goes.
+// The game's static caches outlive a scene in one process, so they are cleared as a new process
+// would have them.
+using System;
+using System.Collections;
+using System.IO;
+using System.Reflection;
+using Example;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public sealed class TestGame : IDisposable
+{
+    public readonly string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+
+    public TestGame(bool tutorialDone = true, Action seed = null)
+    {
+        ResetStatics();
+        Application.persistentDataPath = dir;
+        Directory.CreateDirectory(dir);
+        PlayerPrefs.Reload();
+        if (tutorialDone) PlayerPrefs.SetInt("Tutorial", 1);
+        seed?.Invoke();
+        PlayerPrefs.Save();
+        Host.Start(dir);
+        Host.Frames(3);
+    }
+
+    public static T Get<T>() where T : UnityEngine.Object
+    {
+        T[] all = UnityEngine.Object.FindObjectsOfType<T>();
+        return all.Length > 0 ? all[0] : null;
+    }
+
+    // Quits as the engine does (saving) and starts the same save again.
+    public void Restart()
+    {
+        Host.Quit();
+        ResetStatics();
+        Host.Start(dir);
+        Host.Frames(3);
+    }
+
+    public void Dispose()
+    {
+        Host.Quit();
+        try { Directory.Delete(dir, true); } catch (IOException) { }
+    }
+
+    static void Set(Type type, string field, object value)
+    {
+        FieldInfo f = type.GetField(field, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+        object current = f.GetValue(null);
+        if (value == null && current is IDictionary d && !f.IsInitOnly) d.Clear();
+        else f.SetValue(null, value);
+    }
+
+    static void ResetStatics()
+    {
+        Set(typeof(ItemsAttrs), "itemsHash", null);
+        Set(typeof(ItemsAttrs), "itemCount", null);
+        Set(typeof(ItemsAttrs), "dataMode", -1);
+        Set(typeof(FishsAttrs), "fishsHash", null);
+        Set(typeof(ShipsAttrs), "shipsHash", null);
+        Set(typeof(SocialController), "instance", null);
+        Set(typeof(ShopController), "instance", null);
+        SecurePrefs.instance = new SecurePrefs();
+        ShipScreenManager.isEdit = false;
+        FishValues.collected = 0;
+        GameServer.Server.Reset();
+        Application.openedURLs.Clear();
+        Time.timeScale = 1;
+    }
+}
