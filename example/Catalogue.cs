@@ -76,8 +76,6 @@ namespace Example
             rods.rods = new[] { Rod(rods.transform, "Bamboo", 0, 0, 1, 4, 1, 3), Rod(rods.transform, "Carbon", 1, 1, 2, 6, 2, 5) };
 
             Items();
-            Boats();
-            Npcs();
             Parts();
         }
 
@@ -135,15 +133,6 @@ namespace Example
             Ships ships = globals.GetComponentInChildren<Ships>(true);
             ships.shipObject = ship.GetComponent<TileObject>();
             ships.emptyTile = Resources.Load<GameObject>("Objects/Objects/EmptyTile").GetComponent<TileObject>();
-        }
-
-        static void Boats()
-        {
-        }
-
-        static void Npcs()
-        {
-            globals.GetComponentInChildren<NPCS>(true).npcs = new NPC[0];
         }
 
         // The own fish's parts: one default part of each type, a second of some, a boss's part.

@@ -35,8 +35,22 @@ namespace Example
             Ui();
             View();
             World();
+            FishingParts();
+            BoatParts();
+            NpcParts();
+            ShopParts();
+            ProgressParts();
+            OnlineParts();
             Wire();
         }
+
+        // The parts of the jobs, each made in its own file when there.
+        static partial void FishingParts();
+        static partial void BoatParts();
+        static partial void NpcParts();
+        static partial void ShopParts();
+        static partial void ProgressParts();
+        static partial void OnlineParts();
 
         static void Core()
         {
