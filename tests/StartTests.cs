@@ -7,7 +7,7 @@ public class StartTests
     [Fact]
     public void StartLoadsTheGameSceneAndItsHud()
     {
-        using (new TestGame())
+        using (TestGame game = new TestGame())
         {
             Host.Frames(30);
             Assert.Null(Host.Find("StartGame"));
@@ -16,6 +16,7 @@ public class StartTests
             Assert.Contains("Rank [rank0]", hud);
             Assert.Matches("Hour \"\\d+(am|pm)\"", hud);
             Assert.True(Host.Find("Canvas/Menus/MainMenu").activeInHierarchy);
+            Assert.Empty(game.exceptions);
         }
     }
 }

@@ -4,6 +4,7 @@
 // would have them.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Example;
@@ -15,10 +16,14 @@ using Xunit;
 public sealed class TestGame : IDisposable
 {
     public readonly string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+    // The exceptions the game's code threw (the engine logs them and goes on).
+    public readonly List<string> exceptions = new List<string>();
 
     public TestGame(bool tutorialDone = true, Action seed = null)
     {
         ResetStatics();
+        Application.logToConsole = false;
+        Application.logMessageReceived += Log;
         Application.persistentDataPath = dir;
         Directory.CreateDirectory(dir);
         PlayerPrefs.Reload();
@@ -44,9 +49,12 @@ public sealed class TestGame : IDisposable
         Host.Frames(3);
     }
 
+    void Log(string text, string stack, LogType type) { if (type == LogType.Exception) exceptions.Add(text); }
+
     public void Dispose()
     {
         Host.Quit();
+        Application.logMessageReceived -= Log;
         try { Directory.Delete(dir, true); } catch (IOException) { }
     }
 
