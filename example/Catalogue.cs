@@ -76,6 +76,7 @@ namespace Example
             rods.rods = new[] { Rod(rods.transform, "Bamboo", 0, 0, 1, 4, 1, 3), Rod(rods.transform, "Carbon", 1, 1, 2, 6, 2, 5) };
 
             Items();
+            Boats();
             Parts();
         }
 
@@ -133,6 +134,52 @@ namespace Example
             Ships ships = globals.GetComponentInChildren<Ships>(true);
             ships.shipObject = ship.GetComponent<TileObject>();
             ships.emptyTile = Resources.Load<GameObject>("Objects/Objects/EmptyTile").GetComponent<TileObject>();
+        }
+
+        // A boat prefab (Objects/Ships/<name>): its floors, each a tile grid with one layer that the
+        // boat editor edits and that is saved under "ship<id><floor>1".
+        static ShipValues Boat(string name, int id, int[] floorsLayout, int capacity, int value, List<string> preNames)
+        {
+            GameObject g = B.Go(name, assets.transform);
+            Ship ship = g.Add<Ship>();
+            ship.id = id;
+            ship.floorsLayout = floorsLayout;
+            ship.cameraSize = 4;
+            Swing swing = g.Add<Swing>();
+            swing.center = B.Go("Center", g.transform);
+            swing.intensity = 0.02f; swing.speed = 1; swing.rotateIntensity = 0.5f; swing.rotateSpeed = 0.8f;
+            swing.enabled = false;
+            int floors = 0;
+            foreach (int n in floorsLayout) floors += n;
+            ship.floors = new ShipFloor[floors];
+            for (int f = 0; f < floors; f++)
+            {
+                ShipFloor floor = B.Go("Floor" + (f + 1), g.transform).Add<ShipFloor>();
+                floor.baseSprite = B.Sprite2D(floor.transform, "Base", B.Spr(name + "_floor", 512, 256), Vector3.zero).gameObject;
+                TileMap grid = Grid(floor.transform, 6, 8);
+                TileMapLayer layer = Layer(grid, "Layer", 0);
+                grid.layers = new MapLayer[] { layer };
+                layer.gameObject.Add<EditableLayer>().i = 0;
+                MapPersistence save = layer.gameObject.Add<MapPersistence>();
+                save.map = layer;
+                save.preName = "ship" + id + (f + 1) + "1";
+                preNames.Add(save.preName);
+                ship.floors[f] = floor;
+            }
+            ShipValues v = g.Add<ShipValues>();
+            v.name = name; v.id = id; v.floors = floors; v.capacity = capacity; v.value = value;
+            v.showName = name; v.sprite = B.Spr("boat_" + name);
+            Resources.Register("Objects/Ships/" + name, g);
+            return v;
+        }
+
+        static void Boats()
+        {
+            List<string> preNames = new List<string>();
+            data.GetComponent<ShipsAttrs>().shipsAttrs = new[] {
+                Boat("Dinghy", 0, new[] { 1 }, 10, 20000, preNames),
+                Boat("Yacht", 1, new[] { 2, 1 }, 30, 150000, preNames) };
+            data.GetComponent<DataProcess>().floorsPreNames = preNames.ToArray();
         }
 
         // The own fish's parts: one default part of each type, a second of some, a boss's part.

@@ -1,8 +1,9 @@
 // The scenes the engine would load from its files, made in code: scene 0 "Start" (StartGame and
 // LoadingScene) and scene 1 "Game" with the game's objects, wired as the editor would wire them,
 // and a small catalogue of our own (Catalogue.cs). The parts of the Game scene are made in this
-// order, which is the order in which the engine wakes them: Globals, the tutorial, the data and
-// services, the cameras, the canvas (HUD, menus, dialogs), the world (maps).
+// order, which is the order in which the engine wakes and starts them: the data and services
+// (whose Start loads the catalogues before the boat is chosen), Globals, the tutorial, the
+// cameras, the canvas (HUD, menus, dialogs), the world (maps), then the jobs' parts.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -27,9 +28,9 @@ namespace Example
         public static void BuildGame()
         {
             assets = B.Go("Assets", null, false);
+            Data();
             Core();
             Tutorial();
-            Data();
             Catalogue();
             Cameras();
             Ui();
@@ -75,7 +76,6 @@ namespace Example
             d.Add<Bosses>();
             d.Add<TimeSystem>().speed = 0.02f;
             d.Add<StockManager>();
-            d.Add<Corrections>();
             d.Add<VoteManager>();
             d.Add<MyMap>();
             d.Add<EditableLayers>();
@@ -125,13 +125,14 @@ namespace Example
             bake.Add<BakeShip>();
         }
 
-        // The tutorial first after Globals: its Awake starts an unfinished tutorial from a clean save
-        // before anything reads the save.
+        // The tutorial right after Globals: its Awake starts an unfinished tutorial from a clean save
+        // before anything reads the save (Corrections, beside it, reads it in its Awake).
         static TutorialManager tutorial;
         static void Tutorial()
         {
             GameObject root = B.Ui("Tutorial", null);
             tutorial = root.Add<TutorialManager>();
+            root.Add<Corrections>();
             tutorial.screen = B.Img(root.transform, "Screen", B.Spr("panel")).gameObject;
             tutorial.text = B.Label(tutorial.screen.transform, "Text");
             tutorial.nextButton = B.Btn(tutorial.screen.transform, "Next", "next", tutorial, "nextStep").gameObject;
