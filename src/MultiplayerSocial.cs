@@ -44,6 +44,10 @@ public class MultiplayerSocial : SaveLoad {
 		}
 		userId = p.id;
 		save ();
+		// A player who owns no boat yet has none to upload (Ships.toBinary writes the shown one).
+		if (Globals.ships.get () == null) {
+			return;
+		}
 
 		MemoryStream stream = new MemoryStream ();
 		BinaryWriter writer = new BinaryWriter (stream);
