@@ -42,7 +42,7 @@ public class Maps : MonoBehaviour {
 		}
 		myMap.gameObject.SetActive (false);
 
-		m.gameObject.SetActive (true);
 		actual = m;
+		m.gameObject.SetActive (true);
 	}
 }
