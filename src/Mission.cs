@@ -40,7 +40,7 @@ public class MissionRequireAttr {
 		case RequireType.OneOfEach:
 			return FishsAttrs.oneOfEach ();
 		case RequireType.Rod:
-			return rod >= Globals.rods.maxRank ();
+			return Globals.rods.maxRank () >= rod;
 		}
 		return true;
 	}
