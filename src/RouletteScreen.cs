@@ -76,6 +76,7 @@ public class RouletteScreen : MonoBehaviour {
         {
             active = false;
             MapScreen.showButtons();
+            MainCamera.unlockMove();
         }
 
         if(screen.activeSelf)
