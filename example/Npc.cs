@@ -71,7 +71,7 @@ namespace Example
             globals.GetComponentInChildren<NPCS>(true).npcs = new[] {
                 new NPC { name = "Rosa", sprite = B.Spr("npc_Rosa"), map = 0, valueAmmount = 1500, missions = new[] {
                     Mission("mission_rosa0", Pay(250), Want("Sardine", 2)),
-                    Mission("mission_rosa1", Pay(0, false, 1), Want("Tuna", 1), Want("Mackerel", 2)),
+                    Mission("mission_rosa1", Pay(0, false, 3), Want("Tuna", 1), Want("Mackerel", 2)),
                     Mission("mission_rosa2", Pay(5, true), Want("Swordfish", 1, 2)) } },
                 new NPC { name = "Ned", sprite = B.Spr("npc_Ned"), map = 1, valueAmmount = 3000, valuefactor = 1.5f, missions = new[] {
                     Mission("mission_ned0", Pay(1, true), Want("Tuna", 5)),
