@@ -162,6 +162,8 @@ namespace Example
             if (image != null && image.enabled && image.sprite != null) s.Append(" [").Append(image.sprite.name).Append(']');
             SpriteRenderer sprite = g.GetComponent<SpriteRenderer>();
             if (sprite != null && sprite.enabled && sprite.sprite != null) s.Append(" <").Append(sprite.sprite.name).Append('>');
+            Collider2D hit = g.GetComponent<Collider2D>();
+            if (hit != null && hit.enabled) s.Append(string.Format(CultureInfo.InvariantCulture, " @{0:0.##} {1:0.##}", g.transform.position.x, g.transform.position.y));
             Toggle toggle = g.GetComponent<Toggle>();
             if (toggle != null) s.Append(toggle.isOn ? " (on)" : " (off)");
             InputField input = g.GetComponent<InputField>();
