@@ -33,7 +33,7 @@ namespace Example
         static TileObject fishJump, legendary;
 
         // A fish in the water: its sprite's one state ends after life seconds and the fish leaves;
-        // its collider takes the Manager's tap (FishJump.OnClick starts the battle).
+        // its collider, inside its tile, takes the Manager's tap (FishJump.OnClick starts the battle).
         static TileObject Jump(string name, string fishName, float life)
         {
             TileObject t = Tile(name, assets.transform, 1, 1, 1);
@@ -42,7 +42,7 @@ namespace Example
             f.fishName = fishName;
             f.sprite = t.GetComponentInChildren<SpriteRenderer>(true).gameObject;
             f.sprite.Add<Animator>().AddState("Jump", life, false);
-            t.gameObject.Add<BoxCollider2D>().size = new Vector2(1, 0.5f);
+            t.gameObject.Add<BoxCollider2D>().size = new Vector2(0.8f, 0.4f);
             return t;
         }
 
