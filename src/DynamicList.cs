@@ -47,6 +47,7 @@ public class DynamicList : MonoBehaviour {
 				continue;
 
 			GameObject e = Instantiate (entry);
+			e.name = names [i];
 			e.transform.SetParent (group, false);
 			e.GetComponent<Image> ().sprite = attrs.spriteUI;
 			e.GetComponentInChildren<Text> (true).text = attrs.count.ToString ();

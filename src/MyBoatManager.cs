@@ -28,6 +28,7 @@ public class MyBoatManager : MonoBehaviour {
 				b.gameObject.SetActive (true);
 				b.build (i, j, ship.floorsLayout [i] == 1);
 				b.i = f++;
+				b.name = floorButton.name + b.i;
 				b.myCastle = this;
 				buttons.Add (b);
 			}
