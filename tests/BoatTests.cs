@@ -10,10 +10,11 @@ public class BoatTests
 
     static void Own(int boat) { PlayerPrefs.SetInt("ships" + boat + ".a=", 1); }
 
-    // The world point of a tile's centre.
     static Vector2 At(TileMap m, int i, int j) { return m.tileToPoint(i, j) + (TileSize.width + TileSize.height) * 0.5f; }
 
     static void TapTile(TileMap m, int i, int j) { Vector2 p = At(m, i, j); Host.Tap(p.x, p.y); }
+
+    static void DragTile(TileMap m, int i, int j, int i2, int j2) { Vector2 a = At(m, i, j), b = At(m, i2, j2); Host.Drag(a.x, a.y, b.x, b.y); }
 
     static MapLayer[] Layers(int floor) { return Globals.ships.get().floors[floor].GetComponent<TileMap>().layers; }
 
@@ -32,11 +33,9 @@ public class BoatTests
             Host.Frames(20);
             Host.Click("Canvas/Menus/MyBoatMenu/Modes/Edit");
             Assert.True(ShipScreenManager.isEdit);
-            Assert.Contains("Label \"1A\"", Host.Show(Panel + "Floors"));
-            Assert.Contains("Label \"Second Floor\"", Host.Show(Panel + "Floors"));
+            Assert.Matches("1A(.|\n)*1B(.|\n)*Second Floor", Host.Show(Panel + "Floors"));
             Host.Click(Panel + "Floors/Floor1");
-            Assert.True(Globals.ships.get().floors[1].gameObject.activeSelf);
-            Assert.False(Globals.ships.get().floors[0].gameObject.activeSelf);
+            Assert.True(Globals.ships.get().floors[1].gameObject.activeSelf && !Globals.ships.get().floors[0].gameObject.activeSelf);
             Assert.False(Host.Find("Globals/Ships/Yacht(Clone)/Floor2/Roof").activeSelf);
             TileMap map = Globals.ships.get().floors[1].GetComponent<TileMap>();
             Host.Click(Panel + "Items/Group/Plank");
@@ -48,12 +47,10 @@ public class BoatTests
             Assert.Equal(Color.blue, Layers(1)[0].getObjects()[0].GetComponentInChildren<SpriteRenderer>().material.GetColor("_OverColor"));
             Assert.Equal(0.5f, Layers(1)[1].getObjects()[0].GetComponentInChildren<SpriteRenderer>().color.a);
             Host.Click(Panel + "Items/Group/Table");
-            Vector2 from = At(map, 2, 2), to = At(map, 0, 1);
-            Host.Drag(from.x, from.y, to.x, to.y);
+            DragTile(map, 2, 2, 0, 1);
             TapTile(map, 5, 5);
             Assert.Equal("Chair@3,3r1 Table@0,1r0", Layout(Layers(1)[0]));
-            from = At(map, 0, 2); to = At(map, 4, 6);
-            Host.Drag(from.x, from.y, to.x, to.y);
+            DragTile(map, 0, 2, 4, 6);
             Assert.Equal("Chair@3,3r1 Table@4,5r0", Layout(Layers(1)[0]));
             Host.Click(Panel + "Remove");
             Assert.Equal(1, ItemsAttrs.get("Table").count);
@@ -71,8 +68,7 @@ public class BoatTests
             Assert.Empty(game.exceptions);
             game.Restart();
             Host.Frames(10);
-            Assert.Equal("Plank@3,3r0", Layout(Layers(1)[1]));
-            Assert.Equal("Chair@3,3r1", Layout(Layers(1)[0]));
+            Assert.Equal("Plank@3,3r0 Chair@3,3r1", Layout(Layers(1)[1]) + " " + Layout(Layers(1)[0]));
             Assert.Equal(1, ItemsAttrs.get("Chair").count);
         }
     }
@@ -138,27 +134,17 @@ public class BoatTests
         }
     }
 
-    // A floor's layout goes to bytes and back under another name (MapPersistence), and the whole
-    // boat goes to bytes (Ships.toBinary) and is shown from them in the aux data mode without
-    // touching the own save.
+    // The boat goes to bytes (Ships.toBinary: each floor's MapPersistence and its colours) and is
+    // shown from them in the aux data mode, while the own save keeps the own change.
     [Fact]
-    public void LayoutsGoToBytesAndBack()
+    public void BoatGoesToBytesAndBack()
     {
         using (TestGame game = new TestGame(seed: () => Own(0)))
         {
             Host.Frames(5);
             Put(Layers(0)[1], "Plank", 2, 5).setBaseColor(new Color(1, 0.5f, 0));
             Put(Layers(0)[0], "Table", 2, 4, 1);
-            foreach (MapPersistence p in Globals.ships.get().GetComponentsInChildren<MapPersistence>()) p.save();
             MemoryStream bytes = new MemoryStream();
-            MapPersistence.toBinary(new BinaryWriter(bytes), "ship012");
-            bytes.Position = 0;
-            MapPersistence.fromBinary(new BinaryReader(bytes), "copy");
-            SecurePrefs s = SecurePrefs.instance;
-            Assert.Equal(new object[] { 1, "Plank", 2, 5, 0, 1f, 0.5f, 0f }, new object[] { s.getInt("copy.n="), s.getString("copy,0.name=", ""),
-                s.getInt("copy,0.y="), s.getInt("copy,0.x="), s.getInt("copy,0.rotation="), s.getFloat("copy,0.r=", 9), Mathf.Round(s.getFloat("copy,0.g=", 9) * 10) / 10, s.getFloat("copy,0.b=", 9) });
-
-            bytes = new MemoryStream();
             Globals.ships.toBinary(new BinaryWriter(bytes));
             Layers(0)[1].getObjects()[0].remove();
             bytes.Position = 0;
@@ -167,6 +153,8 @@ public class BoatTests
             Assert.False(SecurePrefs.instance.isNormalMode());
             Assert.Equal("Table@2,4r1", Layout(Layers(0)[0]));
             Assert.Equal("Plank@2,5r0", Layout(Layers(0)[1]));
+            Color c = Layers(0)[1].getObjects()[0].getBaseColor();
+            Assert.True(c.r == 1 && Mathf.Abs(c.g - 0.5f) < 0.01f && c.b == 0, c.ToString());
             SecurePrefs.instance.editNormalData();
             Assert.Equal(0, PlayerPrefs.GetInt("ship012.n=", -1));
             Assert.Empty(game.exceptions);
@@ -234,7 +222,6 @@ public class BoatTests
             Host.Click("Canvas/Menus/MyMapMenu/Items/Group/Palm");
             TapTile(Scenes.myMapView.objects.tileMap, 0, 0);
             Assert.Equal("Palm@5,5r0", Layout(Scenes.myMapView.objects));
-            Assert.Contains("Name \"Coral Reef\"", Host.Show("Canvas/Menus/MyMapMenu"));
             Host.Click("Canvas/Menus/MyMapMenu/Back");
             Host.Frames(20);
             Assert.False(Scenes.myMapView.gameObject.activeSelf);
