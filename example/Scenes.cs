@@ -126,13 +126,12 @@ namespace Example
         }
 
         // The tutorial right after Globals: its Awake starts an unfinished tutorial from a clean save
-        // before anything reads the save (Corrections, beside it, reads it in its Awake).
+        // before anything reads the save (Corrections reads it in its Awake, made last in Wire).
         static TutorialManager tutorial;
         static void Tutorial()
         {
             GameObject root = B.Ui("Tutorial", null);
             tutorial = root.Add<TutorialManager>();
-            root.Add<Corrections>();
             tutorial.screen = B.Img(root.transform, "Screen", B.Spr("panel")).gameObject;
             tutorial.text = B.Label(tutorial.screen.transform, "Text");
             tutorial.nextButton = B.Btn(tutorial.screen.transform, "Next", "next", tutorial, "nextStep").gameObject;
@@ -148,6 +147,7 @@ namespace Example
         // Cross references between parts made in different places.
         static void Wire()
         {
+            B.Go("Corrections").Add<Corrections>();
             tutorial.manager = manager;
         }
     }

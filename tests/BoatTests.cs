@@ -6,7 +6,7 @@ using Xunit;
 
 public class BoatTests
 {
-    const string Panel = "Canvas/Menus/MyBoatMenu/Modes/EditPanel/";
+    const string Panel = "Canvas/Menus/MyBoatMenu/Modes/EditPanel/", MyMap = "Canvas/Menus/MyMapMenu/";
 
     static void Own(int boat) { PlayerPrefs.SetInt("ships" + boat + ".a=", 1); }
 
@@ -23,12 +23,15 @@ public class BoatTests
     // Job 15: on the boat screen the player edits floor 1B: places a plank and a chair on it,
     // rotates the chair, places a table, moves it and removes it; leaving edit mode bakes the
     // picture and the boat sails to the world; the layout and counts come back on the next run.
+    // The save is older than Corrections' fixes: its chair in boat 9's slot moves to boat 10's
+    // and counts once.
     [Fact]
     public void BoatEditorPlacesRotatesAndKeepsTheLayout()
     {
-        using (TestGame game = new TestGame(seed: () => Own(1)))
+        using (TestGame game = new TestGame(seed: () => { Own(1); Own(9); Lay("ship911", ("Chair", 0, 0)); }))
         {
             Host.Frames(30);
+            Assert.Equal(1, PlayerPrefs.GetInt("ship1011.n="));
             Host.Click("Canvas/Menus/MainMenu/Boat/Button");
             Host.Frames(20);
             Host.Click("Canvas/Menus/MyBoatMenu/Modes/Edit");
@@ -69,18 +72,13 @@ public class BoatTests
             game.Restart();
             Host.Frames(10);
             Assert.Equal("Plank@3,3r0 Chair@3,3r1", Layout(Layers(1)[1]) + " " + Layout(Layers(1)[0]));
-            Assert.Equal(1, ItemsAttrs.get("Chair").count);
+            Assert.Equal(2, ItemsAttrs.get("Chair").count);
         }
     }
 
     static TileObject New(string item) { return Object.Instantiate(ItemsAttrs.get(item).o).GetComponent<TileObject>(); }
 
-    static TileObject Put(MapLayer l, string item, int i, int j, int r = 0)
-    {
-        TileObject o = New(item);
-        l.placeObject(o, i, j, r);
-        return o;
-    }
+    static TileObject Put(MapLayer l, string item, int i, int j, int r = 0) { TileObject o = New(item); l.placeObject(o, i, j, r); return o; }
 
     // A saved layout: item names and cells under a preName.
     static void Lay(string pre, params (string name, int i, int j)[] items)
@@ -163,7 +161,7 @@ public class BoatTests
 
     // Job 16: the world menu enters a map: the boat is placed at the map's ship cell, the pier of
     // the player's rank is shown and the camera, dragged far, stays within that pier's limits.
-    // (Map.Update asks the ContainerManager of job 10 for a container, so exceptions aren't checked.)
+    // (Map.Update asks job 10's ContainerManager for a container: exceptions aren't checked.)
     [Theory]
     [InlineData(0, "Pier", 8, 5)]
     [InlineData(2, "LuxuryPier", 10, 6)]
@@ -177,8 +175,7 @@ public class BoatTests
             Host.Click("Canvas/Menus/WorldMenu/MapScreen/Buttons/Map0");
             Host.Frames(5);
             Assert.Same(Scenes.maps[0], Globals.maps.getActual());
-            Assert.False(Scenes.maps[1].gameObject.activeSelf);
-            Assert.False(Globals.ships.get().gameObject.activeSelf);
+            Assert.False(Scenes.maps[1].gameObject.activeSelf || Globals.ships.get().gameObject.activeSelf);
             Assert.Equal("ShipObject@2,2r0", Layout(Scenes.maps[0].objects));
             Assert.True(Host.Find("World/CentralSea/" + pier).activeSelf);
             Camera cam = Camera.main;
@@ -192,8 +189,7 @@ public class BoatTests
             }
             Host.Click("Canvas/Menus/WorldMenu/Back");
             Host.Frames(20);
-            Assert.Null(Globals.maps.getActual());
-            Assert.False(Scenes.maps[0].gameObject.activeSelf);
+            Assert.False(Globals.maps.getActual() || Scenes.maps[0].gameObject.activeSelf);
             Assert.True(Globals.ships.get().gameObject.activeSelf);
         }
     }
@@ -215,14 +211,14 @@ public class BoatTests
             Host.Click("Canvas/Menus/MainMenu/MyMap/Button");
             Host.Frames(20);
             Assert.Same(Scenes.myMapView, Globals.maps.getActual());
-            Host.Click("Canvas/Menus/MyMapMenu/Rename");
+            Host.Click(MyMap + "Rename");
             Host.Type("Canvas/Dialogs/NameCreate/Screen/Input", "Coral Reef");
             Host.Click("Canvas/Dialogs/NameCreate/Screen/Confirm");
-            Host.Click("Canvas/Menus/MyMapMenu/ShowItems");
-            Host.Click("Canvas/Menus/MyMapMenu/Items/Group/Palm");
+            Host.Click(MyMap + "ShowItems");
+            Host.Click(MyMap + "Items/Group/Palm");
             TapTile(Scenes.myMapView.objects.tileMap, 0, 0);
             Assert.Equal("Palm@5,5r0", Layout(Scenes.myMapView.objects));
-            Host.Click("Canvas/Menus/MyMapMenu/Back");
+            Host.Click(MyMap + "Back");
             Host.Frames(20);
             Assert.False(Scenes.myMapView.gameObject.activeSelf);
             game.Restart();
