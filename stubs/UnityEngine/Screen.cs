@@ -1,6 +1,7 @@
 // Stand-in for the game engine (our own code, written from what src/ calls): Screen. It starts at
-// 1280x720, 60 Hz, full screen; SetResolution applies at once. The offered resolutions are a short
-// list, all at 60 Hz but one.
+// 1280x720, 60 Hz, full screen; SetResolution applies at once and, as the engine's players do, is
+// kept in the saved preferences for the next run. The offered resolutions are a short list, all at
+// 60 Hz but one.
 namespace UnityEngine
 {
     public struct Resolution
@@ -12,11 +13,15 @@ namespace UnityEngine
 
     public static class Screen
     {
-        static int refresh = 60;
+        static int refresh { get { return PlayerPrefs.GetInt("Screenmanager Refresh Rate", 60); } }
 
-        public static int width { get; private set; } = 1280;
-        public static int height { get; private set; } = 720;
-        public static bool fullScreen { get; set; } = true;
+        public static int width { get { return PlayerPrefs.GetInt("Screenmanager Resolution Width", 1280); } }
+        public static int height { get { return PlayerPrefs.GetInt("Screenmanager Resolution Height", 720); } }
+        public static bool fullScreen
+        {
+            get { return PlayerPrefs.GetInt("Screenmanager Fullscreen mode", 1) == 1; }
+            set { PlayerPrefs.SetInt("Screenmanager Fullscreen mode", value ? 1 : 0); }
+        }
 
         public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = refresh }; } }
 
@@ -37,10 +42,10 @@ namespace UnityEngine
 
         public static void SetResolution(int width, int height, bool fullscreen, int preferredRefreshRate)
         {
-            Screen.width = width;
-            Screen.height = height;
+            PlayerPrefs.SetInt("Screenmanager Resolution Width", width);
+            PlayerPrefs.SetInt("Screenmanager Resolution Height", height);
             fullScreen = fullscreen;
-            refresh = preferredRefreshRate;
+            PlayerPrefs.SetInt("Screenmanager Refresh Rate", preferredRefreshRate);
         }
     }
 }

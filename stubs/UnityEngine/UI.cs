@@ -1,6 +1,7 @@
 // Stand-in for the game engine (our own code, written from what src/ calls): the UI components.
 // They keep their state in serialized fields (nothing is drawn); a Button or Toggle reacts to a
-// pointer click that the host delivers only while it is interactable, active and enabled.
+// pointer click that the host delivers only while it is interactable, active and enabled (a Dropdown
+// too: it picks the next option).
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -88,7 +89,7 @@ namespace UnityEngine.UI
         public string text = "";
     }
 
-    public class Dropdown : Selectable
+    public class Dropdown : Selectable, IPointerClickHandler
     {
         [Serializable]
         public class OptionData
@@ -98,8 +99,32 @@ namespace UnityEngine.UI
             public OptionData(string text) { this.text = text; }
         }
 
+        [Serializable] public class DropdownEvent : UnityEvent { }
+
         public List<OptionData> options = new List<OptionData>();
-        public int value;
+        public Text captionText;
+        public DropdownEvent onValueChanged = new DropdownEvent();
+        [SerializeField] int m_Value;
+
+        // As in the engine, a new value shows in the caption and raises onValueChanged (the engine
+        // passes the index, which the game's handlers read from value instead).
+        public int value
+        {
+            get { return m_Value; }
+            set
+            {
+                if (value == m_Value) return;
+                m_Value = value;
+                if (captionText != null && value < options.Count) captionText.text = options[value].text;
+                onValueChanged.Invoke();
+            }
+        }
+
+        // A click stands for opening the list and picking the next option.
+        public void OnPointerClick(PointerEventData eventData)
+        {
+            if (interactable && isActiveAndEnabled && options.Count > 0) value = (m_Value + 1) % options.Count;
+        }
     }
 
     public class Scrollbar : Selectable { }
