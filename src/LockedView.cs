@@ -37,6 +37,7 @@ public class LockedView : MonoBehaviour {
                 iterBackup = new bool[buttons.Length];
                 for (int i = 0; i < buttons.Length; i++) {
                     iterBackup[i] = buttons[i].interactable;
+                    buttons[i].interactable = false;
                 }
 
                 rankImage.enabled = true;
