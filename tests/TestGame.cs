@@ -22,6 +22,7 @@ public sealed class TestGame : IDisposable
     public TestGame(bool tutorialDone = true, Action seed = null)
     {
         ResetStatics();
+        Set(typeof(GooglePlayGames.PlayGamesPlatform), "instance", null);
         Application.logToConsole = false;
         Application.logMessageReceived += Log;
         Application.persistentDataPath = dir;
@@ -71,7 +72,7 @@ public sealed class TestGame : IDisposable
         Set(typeof(ItemsAttrs), "itemsHash", null);
         Set(typeof(ItemsAttrs), "itemCount", null);
         Set(typeof(ItemsAttrs), "dataMode", -1);
-        Set(typeof(FishsAttrs), "fishsHash", null);
+        typeof(FishsAttrs).GetField("fishsHash", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         Set(typeof(ShipsAttrs), "shipsHash", null);
         Set(typeof(SocialController), "instance", null);
         Set(typeof(ShopController), "instance", null);
@@ -80,6 +81,7 @@ public sealed class TestGame : IDisposable
         FishValues.collected = 0;
         GameServer.Server.Reset();
         Application.openedURLs.Clear();
+        Social.Active = null;
         Time.timeScale = 1;
     }
 }
