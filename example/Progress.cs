@@ -19,6 +19,9 @@ namespace Example
             MsgGoManager go = dialogs.GetComponentInChildren<MsgGoManager>(true);
             menuManager.shopSwap = go.shopSwap = shop;
             menuManager.fishSwap = go.fishSwap = fish;
+            // The menus' one-time hints go to a page of their switcher, where there is one.
+            if (shop != null && shopMenu.GetComponent<ShopMenuManager>() == null) shopMenu.Add<ShopMenuManager>();
+            if (fish != null && fishsMenu.GetComponent<FishsMenuManager>() == null) fishsMenu.Add<FishsMenuManager>();
         }
 
         // An arrow of the tutorial, pointing at a control.
