@@ -22,6 +22,7 @@ public sealed class TestGame : IDisposable
     public TestGame(bool tutorialDone = true, Action seed = null)
     {
         ResetStatics();
+        Set(typeof(GooglePlayGames.PlayGamesPlatform), "instance", null);
         Application.logToConsole = false;
         Application.logMessageReceived += Log;
         Application.persistentDataPath = dir;
@@ -80,6 +81,7 @@ public sealed class TestGame : IDisposable
         FishValues.collected = 0;
         GameServer.Server.Reset();
         Application.openedURLs.Clear();
+        Social.Active = null;
         Time.timeScale = 1;
     }
 }
