@@ -82,7 +82,7 @@ namespace Example
             d.Add<Options>();
             d.Add<ImageRequestManager>();
             GameObject services = B.Go("Services");
-            services.Add<SocialController>();
+            B.Go("Social").Add<SocialController>();
             services.Add<AdsManager>();
             services.Add<ShopController>();
             services.Add<MultiplayerSocial>();
