@@ -71,7 +71,7 @@ public sealed class TestGame : IDisposable
         Set(typeof(ItemsAttrs), "itemsHash", null);
         Set(typeof(ItemsAttrs), "itemCount", null);
         Set(typeof(ItemsAttrs), "dataMode", -1);
-        Set(typeof(FishsAttrs), "fishsHash", null);
+        typeof(FishsAttrs).GetField("fishsHash", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         Set(typeof(ShipsAttrs), "shipsHash", null);
         Set(typeof(SocialController), "instance", null);
         Set(typeof(ShopController), "instance", null);
