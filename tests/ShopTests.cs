@@ -1,0 +1,197 @@
+using System;
+using System.Reflection;
+using Example;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using Xunit;
+
+public class ShopTests
+{
+    const string Bank = "Canvas/Menus/ShopMenu/Swap/Bank/", Edit = "Canvas/Menus/FishsMenu/Swap/Edit/";
+
+    static bool Playing(string sound) { return Host.Find("Sounds/" + sound).GetComponent<AudioSource>().isPlaying; }
+    static string Coins() { Host.Frames(1); return Host.Find("Canvas/HUD/Coins/Value").GetComponent<UnityEngine.UI.Text>().text; }
+    static void Seed(int money) { PlayerPrefs.SetInt("money", money); PlayerPrefs.SetInt("money_check", money + 379); }
+
+    // Job 13: the money button leads to the bank page (or, with freeMoney, gives money); coins traded for money roll the counter.
+    [Fact]
+    public void MoneyButtonLeadsToTheBankWhereCoinsBuyMoney()
+    {
+        using (TestGame game = new TestGame(seed: () => { PlayerPrefs.SetInt("coins", 15); Seed(1000); }))
+        {
+            Host.Click("Canvas/HUD/Money");
+            Host.Frames(20);
+            Host.Click(Bank + "Trade/Button");
+            Assert.True(Playing("BuySellSucess"));
+            Assert.Equal(11000, Money.get());
+            Host.Frames(1);
+            Assert.NotEqual("11.000", Host.Find("Canvas/HUD/Money/Value").GetComponent<UnityEngine.UI.Text>().text);
+            Host.Frames(150);
+            Assert.Contains("Value \"11.000\"", Host.Show("Canvas/HUD/Money"));
+            Assert.Equal("5", Coins());
+            Host.Click(Bank + "Trade/Button");
+            Assert.True(Playing("BuySellFailed"));
+            Assert.Equal(11000, Money.get());
+            Globals.get().freeMoney = true;
+            Host.Click("Canvas/HUD/Money");
+            Assert.Equal(111000, Money.get());
+            Assert.Empty(game.exceptions);
+        }
+    }
+
+    [Theory]
+    [InlineData(0, "0", 0)]
+    [InlineData(999, "999", 1000)]
+    [InlineData(1000, "1.000", 1000)]
+    [InlineData(1234567, "1.234.567", 1234750)]
+    public void MoneyIsFormatedAndNormalized(int value, string formated, int normalized)
+    {
+        Assert.Equal(formated, Money.getFormated(value));
+        Assert.Equal(normalized, Money.normalize(value));
+    }
+
+    // The saved amount with its check loads; a tampered one (check not matching) loads as 0.
+    [Theory]
+    [InlineData(5000, 5379, 5000)]
+    [InlineData(5000, 9999, 0)]
+    public void LoadResetsTamperedMoney(int money, int check, int loaded)
+    {
+        using (TestGame game = new TestGame(seed: () => { PlayerPrefs.SetInt("money", money); PlayerPrefs.SetInt("money_check", check); }))
+            Assert.Equal(loaded, Money.get());
+    }
+
+    // Past max or below 0 nothing changes (a trade into a full purse fails); a price above money or coins is refused.
+    [Fact]
+    public void MoneyAndCoinsRefuseWhatCannotBePaid()
+    {
+        using (TestGame game = new TestGame(seed: () => { PlayerPrefs.SetInt("coins", 15); Seed(99995000); }))
+        {
+            Money.add(10000, null);
+            Money.remove(100000000, null);
+            Assert.Equal(99995000, Money.get());
+            Host.Find(Bank + "Trade").GetComponent<TradeItem>().trade();
+            Assert.True(Playing("BuySellFailed"));
+            Assert.False(MoneyView.buy(true, 16, null, 0, null));
+            Assert.False(MoneyView.buy(false, 99995001, null, 0, null));
+            Assert.True(MoneyView.buy(true, 15, null, 0, null));
+            Assert.Equal("0", Coins());
+            Assert.Equal(99995000, Money.get());
+            Assert.Empty(game.exceptions);
+        }
+    }
+
+    // Job 14: a fish part bought with coins (a rank-locked one refused), then equipped; packs meet the licence
+    // check; a declined purchase shows its reason; restoring off iOS (its button hidden there) says it cannot.
+    [Fact]
+    public void ShopSellsPartsAndPacksAreRefusedByTheLicenceCheck()
+    {
+        using (TestGame game = new TestGame(seed: () => PlayerPrefs.SetInt("coins", 40)))
+        {
+            Host.Click("Canvas/Menus/MainMenu/Fishs");
+            Host.Frames(20);
+            Host.Click("Canvas/Menus/FishsMenu/Swap/Tabs/Edit");
+            Host.Frames(20);
+            Host.Click(Edit + "SharpFin/Item(Clone)/Buy");
+            Assert.Contains("higher rank", Host.Show("Canvas/Dialogs/Msg"));
+            Host.Click("Canvas/Dialogs/Msg/Screen/Ok");
+            Host.Click(Edit + "GoldTail/Item(Clone)/Buy");
+            Assert.True(Playing("BuySellSucess"));
+            Assert.Equal("10", Coins());
+            Host.Click(Edit + "GoldTail/Item(Clone)/Equip");
+            Assert.Contains("Selected \"Equipped\"", Host.Show(Edit + "GoldTail"));
+            Assert.Equal("GoldTail", FishParts.instance.get(FishPartType.Tail).name);
+            Host.Click("Canvas/Menus/FishsMenu/Back");
+            Host.Frames(20);
+            Host.Click("Canvas/Menus/MainMenu/Shop");
+            Host.Frames(20);
+            Host.Click("Canvas/Menus/ShopMenu/Swap/Tabs/Bank");
+            Host.Frames(20);
+            Assert.False(Host.Find(Bank + "Restore/Button").activeSelf);
+            Host.Click(Bank + "100_coins");
+            Assert.Contains("Application is not genuine!", Host.Show("Canvas/Dialogs/Msg"));
+            Assert.Equal("10", Coins());
+            UnityPurchasing.controller.InitiatePurchase(UnityPurchasing.controller.products.WithID("25_coins"));
+            Assert.Contains("Purchase failed, PaymentDeclined", Host.Show("Canvas/Dialogs/Msg"));
+            Host.Find(Bank + "Restore").GetComponent<RestorePurchases>().Press();
+            Assert.Contains("Purchases could not be restored here.", Host.Show("Canvas/Dialogs/Msg"));
+            Assert.Empty(game.exceptions);
+        }
+    }
+
+    // With the store set to paid, each package gives its coins or money (the big pack its coins on "Ok").
+    [Theory]
+    [InlineData("25_coins", 25, 0)]
+    [InlineData("100_coins", 100, 0)]
+    [InlineData("500_coins", 500, 0)]
+    [InlineData("1000_coins", 1000, 0)]
+    [InlineData("20000_money", 0, 20000)]
+    [InlineData("300000_money", 0, 300000)]
+    [InlineData("1500_coins1000000_money", 1500, 1000000)]
+    [InlineData("unknown", 0, 0)]
+    public void ProcessPurchaseGivesThePackage(string id, int coins, int money)
+    {
+        using (TestGame game = new TestGame(seed: () => Seed(1000)))
+        {
+            Product product = UnityPurchasing.controller.products.WithID(id) ?? new Product(new ProductDefinition(id, id));
+            UnityPurchasing.paid = true;
+            try { UnityPurchasing.controller.InitiatePurchase(product); }
+            finally { UnityPurchasing.paid = false; }
+            Host.Frames(1);
+            if (id == "unknown") Assert.Contains("Purchase failed. Please try again.", Host.Show("Canvas/Dialogs/Msg"));
+            else Host.Click("Canvas/Dialogs/Reward/Screen/Ok");
+            Assert.Equal(Money.getFormated(coins), Coins());
+            Assert.Equal(1000 + money, Money.get());
+            Assert.Empty(game.exceptions);
+        }
+    }
+
+    // Job 22: the free-coin video rewards one coin and game time runs again; entering the world shows an interstitial.
+    [Fact]
+    public void FreeCoinVideoGivesACoinAndMenusShowInterstitials()
+    {
+        using (TestGame game = new TestGame())
+        {
+            Host.Click("Canvas/HUD/FreeCoin/Button");
+            Host.Frames(1);
+            Assert.Equal(1f, Time.timeScale);
+            Assert.Contains("Coin [coin]", Host.Show("Canvas/Dialogs/Reward"));
+            Assert.Equal("1", Coins());
+            Assert.False(Host.Find("Canvas/HUD/FreeCoin/Button").activeSelf);
+            FieldInfo ad = typeof(AdsManager).GetField("interstitial", BindingFlags.NonPublic | BindingFlags.Instance);
+            AdsManager ads = TestGame.Get<AdsManager>();
+            Assert.NotNull(ad.GetValue(ads));
+            Host.Click("Canvas/Menus/MainMenu/World");
+            Host.Frames(20);
+            Assert.Null(ad.GetValue(ads));
+            Assert.Equal(1f, Time.timeScale);
+            Assert.Empty(game.exceptions);
+        }
+    }
+
+    // Job 27: a subscribe offer opens its link and gives its item once; the cross-app offer opens its link.
+    [Fact]
+    public void PromotionsOpenTheirLinksAndGiveTheItemOnce()
+    {
+        using (TestGame game = new TestGame())
+        {
+            Host.Wait(Math.Max(1, 61 - Time.unscaledTime));
+            Host.Click("Canvas/HUD/Subscribe/Offer1");
+            Assert.Contains("get a flag", Host.Show("Canvas/Dialogs/Ask"));
+            Host.Click("Canvas/Dialogs/Ask/Screen/Yes");
+            Assert.Equal("https://example.com/page", Application.openedURLs[0]);
+            Assert.Equal(1, ItemsAttrs.get("Flag").count);
+            Assert.True(Host.Find("Canvas/Dialogs/Reward/Screen").activeSelf);
+            Host.Wait(21);
+            Host.Wait(Math.Max(1, 91 - Time.unscaledTime));
+            Host.Click("Canvas/HUD/CrossApp/Button");
+            Host.Click("Canvas/Dialogs/Ask/Screen/Yes");
+            Assert.Contains("play.google.com", Application.openedURLs[1]);
+            game.Restart();
+            Host.Wait(100);
+            Assert.False(Host.Find("Canvas/HUD/Subscribe/Offer1").activeSelf);
+            Assert.False(Host.Find("Canvas/HUD/CrossApp/Button").activeSelf);
+            Assert.Equal(1, ItemsAttrs.get("Flag").count);
+            Assert.Empty(game.exceptions);
+        }
+    }
+}
