@@ -37,7 +37,7 @@ public class ProgressTests
             Assert.Matches("96.000.000(.|\\n)*\"7\"(.|\\n)*Hour \"9pm\"", Host.Show("Canvas/HUD"));
             Assert.Equal(3, ItemsAttrs.get("Lantern").count);
             Assert.True(FishsAttrs.get("Tuna").quantity == 1 && FishsAttrs.get("Tuna").sizeRecord == 1.5f);
-            Assert.Equal(20 + 5 + 10, Stars.instance.stars);
+            Assert.Equal(14 + 20 + 5 + 10, Stars.instance.stars); // 14: the catalogue's start items
             Assert.Equal(0, Globals.ships.actualShip[0]);
         }
     }
@@ -260,15 +260,15 @@ public class ProgressTests
             Assert.Contains("Rank up!", Host.Show(Dlg + "Msg"));
             Host.Click(Dlg + "Msg/Screen/Ok");
             Host.Click(Main + "RankButton");
-            Assert.Matches("Rank \\[rank1\\](.|\\n)*Max \"300\"\\n *Stars \"65\"", Host.Show(Dlg + "Rank"));
+            Assert.Matches("Rank \\[rank1\\](.|\\n)*Max \"300\"\\n *Stars \"79\"", Host.Show(Dlg + "Rank"));
             Assert.Contains("Rank [rank1]", Host.Show("Canvas/HUD/Stars"));
-            Assert.Equal(65f / 300, Host.Find("Canvas/HUD/Stars/Bar/Fill").transform.localScale.x, 3);
+            Assert.Equal(79f / 300, Host.Find("Canvas/HUD/Stars/Bar/Fill").transform.localScale.x, 3);
             Assert.DoesNotContain("(locked)", Host.Show(Main + "Achievements"));
             Assert.Empty(game.exceptions);
         }
     }
 
-    [Theory, InlineData(0, 0, 450, 2, 50, true), InlineData(1, 10, 20, 1, 30, false), InlineData(2, 700, 5000, 3, 2000, true), InlineData(3, 2000, 10, 3, 2000, false)]
+    [Theory, InlineData(0, 1, 449, 2, 50, true), InlineData(1, 10, 20, 1, 30, false), InlineData(2, 700, 5000, 3, 2000, true), InlineData(3, 2000, 10, 3, 2000, false)]
     public void AddStarsRollsIntoTheNextRanksAndStopsAtTheTop(int rank, int stars, int add, int newRank, int newStars, bool up)
     {
         using (TestGame game = new TestGame(seed: Save("rank", rank, "stars-int", stars, "my_map_msg", 1)))
