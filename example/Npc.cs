@@ -153,34 +153,6 @@ namespace Example
             cm.containerBase = box;
             cm.rewards = new[] { Pay(500), Pay(1000), Pay(2500) };
             cm.spawnDelay = 20;
-            Battle();
-        }
-
-        // The battle is the fishing part's; a plain one when the scene is built without it.
-        static void Battle()
-        {
-            if (Object.FindObjectsOfType<FishCatchManager>().Length > 0) return;
-            GameObject screen;
-            FishCatchManager f = Dialog("Battle", out screen).Add<FishCatchManager>();
-            Transform t = screen.transform;
-            f.screen = screen;
-            f.fishImage = B.Img(t, "Fish");
-            f.value = B.Ui("Bar", t).Add<BattleValue>();
-            f.value.valueView = B.Ui("Value", f.value.transform);
-            f.value.valueText = B.Label(f.value.valueView.transform, "Text");
-            f.value.valueText.gameObject.Add<Animator>();
-            f.value.minText = B.Label(f.value.transform, "Min");
-            f.value.maxText = B.Label(f.value.transform, "Max");
-            f.value.resizeSmooth = f.value.valueMoveSmooth = 1;
-            f.timeout = B.Label(t, "Time").gameObject.Add<BattleTimeout>();
-            f.timeout.timeText = f.timeout.GetComponent<Text>();
-            f.timeout.gameObject.Add<Animator>();
-            f.size = B.Label(t, "Size").gameObject.Add<BattleFishSize>();
-            f.size.text = f.size.GetComponent<Text>();
-            f.rate = B.Label(t, "Rate").gameObject.Add<BattleRate>();
-            f.rate.rates = new[] { new Rate { p = 1, text = "-" }, new Rate { p = 2, text = "+" } };
-            f.rate.goodSound = f.rate.badSound = B.Snd(t, "Pull");
-            B.Btn(t, "Pull", "pull", f, "pull");
         }
     }
 }

@@ -161,7 +161,6 @@ public class BoatTests
 
     // Job 16: the world menu enters a map: the boat is placed at the map's ship cell, the pier of
     // the player's rank is shown and the camera, dragged far, stays within that pier's limits.
-    // (Map.Update asks job 10's ContainerManager for a container: exceptions aren't checked.)
     [Theory]
     [InlineData(0, "Pier", 8, 5)]
     [InlineData(2, "LuxuryPier", 10, 6)]
@@ -191,6 +190,7 @@ public class BoatTests
             Host.Frames(20);
             Assert.False(Globals.maps.getActual() || Scenes.maps[0].gameObject.activeSelf);
             Assert.True(Globals.ships.get().gameObject.activeSelf);
+            Assert.Empty(game.exceptions);
         }
     }
 
@@ -229,6 +229,7 @@ public class BoatTests
             Assert.Contains("Name \"Coral Reef\"", Host.Show("Canvas/Menus/MyMapMenu"));
             Assert.Equal("Palm@5,5r0", Layout(Scenes.myMapView.objects));
             Assert.Equal(1, ItemsAttrs.get("Palm").count);
+            Assert.Empty(game.exceptions);
         }
     }
 }

@@ -9,7 +9,6 @@ public class FishingTests
     const string Battle = "Canvas/Dialogs/FishCatch/Screen", Baits = "Canvas/Menus/WorldMenu/Baits/";
 
     // The maps' container spawner is another job's part, absent on this branch: its fault is not ours.
-    static void NoFaults(TestGame game) { Assert.Empty(game.exceptions.FindAll(e => !e.Contains("ContainerManager"))); }
 
     // A save that owns the small boat (its hold takes 10 of each fish) and, with carbon, uses the better rod.
     static Action Save(bool carbon = false, Action more = null)
@@ -71,7 +70,7 @@ public class FishingTests
             Host.Frames(10);
             Assert.Contains("Quantity \"1\"", Host.Show("Canvas/HUD/Notices"));
             Assert.Contains("Fish [fish_" + name + "]", Host.Show("Canvas/Dialogs/FishFound"));
-            NoFaults(game);
+            Assert.Empty(game.exceptions);
             game.Restart();
             Assert.Equal(1, FishsAttrs.get(name).quantity);
             Assert.Equal(1, FishValues.collected);
@@ -130,7 +129,7 @@ public class FishingTests
             Assert.False(TimeSystem.isNight());
             Assert.Equal(new[] { 1, 2, 1, 1 }, Array.ConvertAll(new[] { "WormBait", "GoldBait", "SunBait", "MoonBait" }, b => ItemsAttrs.get(b).count));
             Assert.Contains("Count \"1\"", Host.Show(Baits + "WormBait"));
-            NoFaults(game);
+            Assert.Empty(game.exceptions);
         }
     }
 
@@ -147,7 +146,7 @@ public class FishingTests
             Assert.Equal("GoldenCarp", lend.fishName);
             Host.Tap(lend.transform.position.x, lend.transform.position.y);
             Assert.Contains("Fish [fish_GoldenCarp]", Host.Show(Battle));
-            NoFaults(game);
+            Assert.Empty(game.exceptions);
         }
     }
 

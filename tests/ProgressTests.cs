@@ -89,11 +89,13 @@ public class ProgressTests
             Assert.Equal("31", clock.timeText.text);
             Go("Tutorial/Screen/Next");
             Assert.Equal("29", clock.timeText.text);
+            UnityEngine.Object.DestroyImmediate(clock.gameObject);
             Go("Canvas/Menus/WorldMenu/Back");
             Assert.True(TutorialManager.isFinish());
             Assert.DoesNotContain("(locked)", Host.Show(Main + "Shop"));
             game.Restart();
             Assert.True(PlayerPrefs.GetInt("Tutorial") == 1 && TutorialManager.isFinish());
+            Assert.Empty(game.exceptions);
         }
     }
 
@@ -141,6 +143,7 @@ public class ProgressTests
             Assert.True(Host.Find("World/CentralSea/Lighthouse").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Night"));
             foreach (string s in new[] { "Sounds/NightMusic", "World/CentralSea/Crickets", "World/CentralSea/NightSea", "Sounds/DayMusic" })
                 Assert.Equal(!s.EndsWith("DayMusic"), Host.Find(s).GetComponent<AudioSource>().isPlaying);
+            Assert.Empty(game.exceptions);
         }
     }
 
