@@ -113,11 +113,5 @@ namespace GooglePlayGames.BasicApi
             counts.TryGetValue(eventId, out c);
             counts[eventId] = c + steps;
         }
-
-        public ulong GetCount(string eventId)
-        {
-            ulong c;
-            return eventId != null && counts.TryGetValue(eventId, out c) ? c : 0;
-        }
     }
 }

@@ -16,7 +16,9 @@ namespace SmartLocalization
         public static LanguageManager Instance { get { return instance ?? (instance = new LanguageManager("en")); } }
         public static bool HasInstance { get { return instance != null; } }
 
+#pragma warning disable 0067
         public event ChangeLanguageEventHandler OnChangeLanguage;
+#pragma warning restore 0067
 
         LanguageManager(string code) { load(code); }
 
@@ -24,12 +26,6 @@ namespace SmartLocalization
         {
             string text;
             return key != null && texts.TryGetValue(key, out text) ? text : key;
-        }
-
-        public void ChangeLanguage(string code)
-        {
-            load(code);
-            if (OnChangeLanguage != null) OnChangeLanguage(this);
         }
 
         void load(string code)

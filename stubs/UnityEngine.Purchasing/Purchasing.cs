@@ -10,7 +10,7 @@ using System.Collections.Generic;
 namespace UnityEngine.Purchasing
 {
     public enum ProductType { Consumable }
-    public enum PurchaseProcessingResult { Complete, Pending }
+    public enum PurchaseProcessingResult { Complete }
     public enum PurchaseFailureReason { PaymentDeclined }
     public enum InitializationFailureReason { NoProductsAvailable }
 
@@ -24,13 +24,12 @@ namespace UnityEngine.Purchasing
         public static StandardPurchasingModule Instance() { return instance; }
     }
 
-    public class IDs : IEnumerable<KeyValuePair<string, string>>
+    public class IDs : IEnumerable
     {
         readonly Dictionary<string, string> byStore = new Dictionary<string, string>();
         public void Add(string id, params string[] stores) { foreach (string s in stores) byStore[s] = id; }
         internal string get(string store) { string id; return byStore.TryGetValue(store, out id) ? id : null; }
-        public IEnumerator<KeyValuePair<string, string>> GetEnumerator() { return byStore.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+        IEnumerator IEnumerable.GetEnumerator() { return byStore.GetEnumerator(); }
     }
 
     public class ConfigurationBuilder

@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { WindowsPlayer, OSXPlayer, LinuxPlayer, IPhonePlayer, Android }
+    public enum RuntimePlatform { OSXPlayer, LinuxPlayer, IPhonePlayer }
     public enum SystemLanguage { English, Portuguese }
 
     public static class Application
@@ -54,12 +54,11 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public static class SceneManager
     {
         public static void LoadScene(string name) { Engine.RequestScene(Engine.SceneIndex(name)); }
-        public static void LoadScene(int index) { Engine.RequestScene(index); }
         public static AsyncOperation LoadSceneAsync(int index, LoadSceneMode mode)
         {
             return new AsyncOperation { scene = index }.Run();

@@ -1,7 +1,5 @@
 // Stand-in for the game engine (our own code, written from what src/ calls): Component,
 // Behaviour (enabled) and MonoBehaviour (print, Invoke, IsInvoking).
-using System;
-
 namespace UnityEngine
 {
     public class Component : Object
@@ -12,14 +10,9 @@ namespace UnityEngine
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            gameObject.SendMessage(methodName, value, options);
-        }
 
         // Work a built-in component does each frame (the Animator advances its state).
         internal virtual void EngineUpdate() { }

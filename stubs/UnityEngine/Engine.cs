@@ -31,8 +31,6 @@ namespace UnityEngine
         public static void AddScene(string name, Action build) { scenes.Add(new KeyValuePair<string, Action>(name, build)); }
 
         internal static int SceneIndex(string name) { return scenes.FindIndex(s => s.Key == name); }
-        internal static string SceneName(int index) { return index >= 0 && index < scenes.Count ? scenes[index].Key : ""; }
-        internal static int SceneCount { get { return scenes.Count; } }
 
         internal static void RequestScene(int index) { pendingScene = index; }
 
@@ -246,7 +244,7 @@ namespace UnityEngine
         }
     }
 
-    public enum LogType { Error, Assert, Warning, Log, Exception }
+    public enum LogType { Error, Log, Exception }
 
     public static class Debug
     {
@@ -265,7 +263,6 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public sealed class SpaceAttribute : Attribute
     {
         public SpaceAttribute() { }
-        public SpaceAttribute(float height) { }
     }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute
     {

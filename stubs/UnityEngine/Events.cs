@@ -86,7 +86,6 @@ namespace UnityEngine.Events
         [NonSerialized] UnityAction listeners;
 
         public void AddListener(UnityAction call) { listeners += call; }
-        public void RemoveListener(UnityAction call) { listeners -= call; }
 
         public void AddPersistentListener(Object target, string method) { m_Calls.Add(new PersistentCall { target = target, method = method }); }
         public void AddPersistentListener(Object target, string method, object argument)

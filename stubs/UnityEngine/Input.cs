@@ -1,15 +1,13 @@
 // Stand-in for the game engine (our own code, written from what src/ calls): Input, with the state
 // the host sets. Host: Input.PressButton(name) makes GetButtonDown(name) true until Input.EndFrame(),
-// which the host calls after each Engine.Frame; Input.SetAxis(name, value) holds until set again
-// (axes not set read 0); Input.SetTouches(positions) sets the fingers on the screen (no arguments:
-// none).
+// which the host calls after each Engine.Frame; axes read 0 and no finger is on the screen.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public struct Touch
     {
-        public Vector2 position { get; set; }
+        public Vector2 position { get; }
     }
 
     public static class Input
@@ -20,12 +18,6 @@ namespace UnityEngine
 
         public static void PressButton(string name) { pressed.Add(name); }
         public static void EndFrame() { pressed.Clear(); }
-        public static void SetAxis(string name, float value) { axes[name] = value; }
-        public static void SetTouches(params Vector2[] positions)
-        {
-            touches = new Touch[positions.Length];
-            for (int i = 0; i < positions.Length; i++) touches[i].position = positions[i];
-        }
 
         public static bool GetButtonDown(string buttonName) { return pressed.Contains(buttonName); }
         public static float GetAxisRaw(string axisName) { return axes.TryGetValue(axisName, out float v) ? v : 0; }

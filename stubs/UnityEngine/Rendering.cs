@@ -68,20 +68,11 @@ namespace UnityEngine
 
     public class Shader : Object
     {
-        static readonly Dictionary<string, Shader> shaders = new Dictionary<string, Shader>();
         static readonly Dictionary<string, Color> globalColors = new Dictionary<string, Color>();
         static readonly Dictionary<string, float> globalFloats = new Dictionary<string, float>();
 
-        public static Shader Find(string name)
-        {
-            if (!shaders.TryGetValue(name, out Shader s)) shaders[name] = s = new Shader { name = name };
-            return s;
-        }
-
         public static void SetGlobalColor(string name, Color value) { globalColors[name] = value; }
         public static void SetGlobalFloat(string name, float value) { globalFloats[name] = value; }
-        public static Color GetGlobalColor(string name) { return globalColors.TryGetValue(name, out Color c) ? c : default(Color); }
-        public static float GetGlobalFloat(string name) { return globalFloats.TryGetValue(name, out float f) ? f : 0; }
     }
 
     public class Material : Object
@@ -102,17 +93,15 @@ namespace UnityEngine
         }
 
         public void SetFloat(string name, float value) { floats[name] = value; }
-        public float GetFloat(string name) { return floats.TryGetValue(name, out float f) ? f : 0; }
         public void SetColor(string name, Color value) { colors[name] = value; }
         public Color GetColor(string name) { return colors.TryGetValue(name, out Color c) ? c : default(Color); }
         public void SetTexture(string name, Texture value) { textures[name] = value; }
-        public Texture GetTexture(string name) { return textures.TryGetValue(name, out Texture t) ? t : null; }
         public void SetTextureOffset(string name, Vector2 value) { offsets[name] = value; }
         public Vector2 GetTextureOffset(string name) { return offsets.TryGetValue(name, out Vector2 v) ? v : Vector2.zero; }
     }
 
-    public enum TextureFormat { ARGB32, RGB24, RGBA32 }
-    public enum RenderTextureFormat { ARGB32, Default }
+    public enum TextureFormat { RGBA32 }
+    public enum RenderTextureFormat { ARGB32 }
 
     public class Texture : Object
     {
@@ -137,7 +126,6 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
         public Vector2 pivot { get; private set; }
         public float pixelsPerUnit { get; private set; }
@@ -147,7 +135,7 @@ namespace UnityEngine
         // pivot is given as a fraction of the rectangle; the sprite keeps it in pixels.
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
         {
-            return new Sprite { texture = texture, rect = rect, pivot = Vector2.Scale(pivot, rect.size), pixelsPerUnit = pixelsPerUnit };
+            return new Sprite { rect = rect, pivot = Vector2.Scale(pivot, rect.size), pixelsPerUnit = pixelsPerUnit };
         }
     }
 
