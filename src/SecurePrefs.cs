@@ -36,35 +36,15 @@ public class SecurePrefs {
 	}
 
 
-	public int getInt (string key) {
-		return readInt (key, 0);
-	}
-
-	public int getInt (string key, int defaultValue) {
+	public int getInt (string key, int defaultValue = 0, bool flag = false, bool flag2 = false) {
 		return readInt (key, defaultValue);
 	}
 
-	public int getInt (string key, bool flag) {
+	public int getInt (string key, bool flag, bool flag2 = false) {
 		return readInt (key, 0);
 	}
 
-	public int getInt (string key, int defaultValue, bool flag) {
-		return readInt (key, defaultValue);
-	}
-
-	public int getInt (string key, bool flag, bool flag2) {
-		return readInt (key, 0);
-	}
-
-	public int getInt (string key, int defaultValue, bool flag, bool flag2) {
-		return readInt (key, defaultValue);
-	}
-
-	public float getFloat (string key, float defaultValue) {
-		return readFloat (key, defaultValue);
-	}
-
-	public float getFloat (string key, float defaultValue, bool flag, bool flag2) {
+	public float getFloat (string key, float defaultValue, bool flag = false, bool flag2 = false) {
 		return readFloat (key, defaultValue);
 	}
 
@@ -72,11 +52,7 @@ public class SecurePrefs {
 		return readFloat (key, 0f);
 	}
 
-	public string getString (string key, string defaultValue) {
-		return readString (key, defaultValue);
-	}
-
-	public string getString (string key, string defaultValue, bool flag, bool flag2) {
+	public string getString (string key, string defaultValue, bool flag = false, bool flag2 = false) {
 		return readString (key, defaultValue);
 	}
 
@@ -84,43 +60,17 @@ public class SecurePrefs {
 		return readString (key, string.Empty);
 	}
 
-
-	public void set (string key, int value) {
+	public void set (string key, int value, bool flag = false, bool flag2 = false) {
 		write (key, value);
 	}
 
-	public void set (string key, int value, bool flag) {
+	public void set (string key, float value, bool flag = false, bool flag2 = false) {
 		write (key, value);
 	}
 
-	public void set (string key, int value, bool flag, bool flag2) {
+	public void set (string key, string value, bool flag = false, bool flag2 = false) {
 		write (key, value);
 	}
-
-	public void set (string key, float value) {
-		write (key, value);
-	}
-
-	public void set (string key, float value, bool flag) {
-		write (key, value);
-	}
-
-	public void set (string key, float value, bool flag, bool flag2) {
-		write (key, value);
-	}
-
-	public void set (string key, string value) {
-		write (key, value);
-	}
-
-	public void set (string key, string value, bool flag) {
-		write (key, value);
-	}
-
-	public void set (string key, string value, bool flag, bool flag2) {
-		write (key, value);
-	}
-
 
 	public bool hasKey (string key) {
 		if (mode == 0) {

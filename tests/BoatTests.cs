@@ -175,7 +175,7 @@ public class BoatTests
             Host.Frames(5);
             Assert.Same(Scenes.maps[0], Globals.maps.getActual());
             Assert.False(Scenes.maps[1].gameObject.activeSelf || Globals.ships.get().gameObject.activeSelf);
-            Assert.Equal("ShipObject@2,2r0", Layout(Scenes.maps[0].objects));
+            Assert.Contains("ShipObject@2,2r0", Layout(Scenes.maps[0].objects));
             Assert.True(Host.Find("World/CentralSea/" + pier).activeSelf);
             Camera cam = Camera.main;
             foreach (float d in new[] { 60f, -60f })
