@@ -59,7 +59,7 @@ namespace Example
                 B.Btn(bank, id, id, shop, "BuyProductID", id);
             TradeItem trade = B.Ui("Trade", bank).Add<TradeItem>();
             trade.value = 10;
-            B.Btn(trade.transform, "Button", "trade", trade, "trade");
+            B.Btn(trade.transform, "Button", "trade_coins", trade, "trade");
             RestorePurchases restore = B.Ui("Restore", bank).Add<RestorePurchases>();
             restore.button = B.Btn(restore.transform, "Button", "restore", restore, "Press").gameObject;
             return swap;

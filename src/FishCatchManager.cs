@@ -84,9 +84,14 @@ public class FishCatchManager : MonoBehaviour {
 		}
 	}
 
+	// The battle ends first; only a fish that went into the hold is counted.
 	void win () {
+		hide ();
+		int held = fish.quantity;
 		fish.add (size.size);
-		FishValues.collected++;
+		if (fish.quantity > held) {
+			FishValues.collected++;
+		}
 
 		if (fish.boss) {
 			SecurePrefs.instance.set ("SpecialFishColected: " + fishName, 1, false);
@@ -101,8 +106,6 @@ public class FishCatchManager : MonoBehaviour {
 		if (o != null) {
 			o.SendMessage ("Win", SendMessageOptions.DontRequireReceiver);
 		}
-
-		hide ();
 	}
 
 	void hide () {

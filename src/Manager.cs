@@ -246,14 +246,15 @@ public class Manager : MonoBehaviour, IPointerClickHandler, IBeginDragHandler, I
 		}
 	}
 
-	// A copy of the item's prefab waits at the tile under the view's centre until a tap places it.
+	// A copy of the item's prefab waits at the tile under the view's centre until a tap places it;
+	// placing starts and ends only while one is owned.
 	public void startPlace (string itemName) {
 		dropPlace ();
 		deselect ();
 
 		ItemAttrs attrs = ItemsAttrs.get (itemName);
 		EditableLayer layer = EditableLayers.get () [attrs.layer];
-		if (layer == null)
+		if (layer == null || attrs.count <= 0)
 			return;
 
 		MapLayer ml = layer.GetComponent<MapLayer> ();
@@ -279,6 +280,10 @@ public class Manager : MonoBehaviour, IPointerClickHandler, IBeginDragHandler, I
 
 	void placeNow () {
 		MapLayer ml = place.map;
+		if (ItemsAttrs.get (place.name).count <= 0) {
+			dropPlace ();
+			return;
+		}
 		if (!ml.validObject (place, place.i, place.j, place.rotation))
 			return;
 

@@ -78,7 +78,7 @@ public class MultiplayerSocial : SaveLoad {
 	}
 
 	// The back button of the view's HUD: the own boat again, in normal mode, with the own data as
-	// it was saved when the view started.
+	// it was saved when the view started, but for what ran on meanwhile.
 	public void endView(){
 		Globals.ships.clearShip ();
 		// A shown own map would load its layout a second time in reloadAll: it is hidden first.
@@ -86,8 +86,11 @@ public class MultiplayerSocial : SaveLoad {
 		SecurePrefs.instance.editNormalData ();
 		MapsPersistenceManager.instance.editNormalData ();
 		viewUser = null;
-		// The votes given while viewing are own data: written to the normal store before the reload.
+		// The votes given, the time and the fish prices that ran on while viewing are own data:
+		// written to the normal store before the reload.
 		VoteManager.instance.save ();
+		FindObjectsOfType<TimeSystem> () [0].save ();
+		FindObjectsOfType<StockManager> () [0].save ();
 		SaveLoad.reloadAll ();
 
 		MenuManager.instance.goMainMenu ();

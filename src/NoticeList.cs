@@ -16,7 +16,7 @@ public class NoticeList : MonoBehaviour {
 		instance = this;
 	}
 
-	void OnEnable () {
+	void Start () {
 		lastQuantity = new int[FishsAttrs.attrs.fishsAttrs.Length];
 		for (int i = 0; i < FishsAttrs.attrs.fishsAttrs.Length; i++) {
 			lastQuantity[i] = FishsAttrs.attrs.fishsAttrs[i].quantity;

@@ -113,11 +113,13 @@ public class TileMapLayer : MapLayer {
 
 	/// <summary>
 	/// Clears only the cells that still point at this object, so cells another object has claimed
-	/// stay untouched. An object standing on this one (over) is removed and destroyed as well.
+	/// stay untouched. The ground under it drops its link (over) to it; an object standing on this
+	/// one (over) is removed and destroyed as well.
 	/// </summary>
 	void remove(TileObject o)
 	{
 		objects.Remove (o);
+		MapLayer ground = o.overGround > 0 && o.overGround <= tileMap.layers.Length ? tileMap.layers [o.overGround - 1] : null;
 		for (int i = o.i; i < o.i + o.lines; i++) {
 			for (int j = o.j; j < o.j + o.cols; j++) {
 				if (i < 0 || i >= tileMap.lines || j < 0 || j >= tileMap.cols)
@@ -125,6 +127,8 @@ public class TileMapLayer : MapLayer {
 
 				if (o.getSpace (i - o.i, j - o.j) && map [i, j] == o) {
 					map [i, j] = null;
+					if (ground != null && ground.map [i, j] != null && ground.map [i, j].over == o)
+						ground.map [i, j].over = null;
 				}
 			}
 		}

@@ -281,7 +281,7 @@ public class TutorialManager : SaveLoad
 
 	public static Step getStep()
 	{
-		if (t.finished) 
+		if (t.finished || t.actual >= t.steps.Length) 
 		{
 			return null;
 		}

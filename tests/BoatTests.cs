@@ -52,7 +52,11 @@ public class BoatTests
             Host.Click(Panel + "Items/Group/Table");
             DragTile(map, 2, 2, 0, 1);
             TapTile(map, 5, 5);
+            Scenes.manager.startPlace("Table");
+            TapTile(map, 5, 5);
             Assert.Equal("Chair@3,3r1 Table@0,1r0", Layout(Layers(1)[0]));
+            Assert.Equal(0, ItemsAttrs.get("Table").count);
+            TapTile(map, 0, 2);
             DragTile(map, 0, 2, 4, 6);
             Assert.Equal("Chair@3,3r1 Table@4,5r0", Layout(Layers(1)[0]));
             Host.Click(Panel + "Remove");
@@ -96,7 +100,8 @@ public class BoatTests
     // plank loads (the deck loads first), the one off the planks goes back to the owned count.
     // Off the grid fails; a chair needs a plank (overGround); a crate stays off planks
     // (blockMask); a table (priority 1) evicts a crate, whose cell a crate then can't take; planks
-    // auto-tile; removing a plank takes down the chair on it and both go back to the counts.
+    // auto-tile; removing a plank takes down the chair on it and both go back to the counts, but
+    // not a chair that moved away from it.
     [Fact]
     public void TileRulesDecideWhereObjectsGo()
     {
@@ -128,6 +133,11 @@ public class BoatTests
             Assert.Equal("Chair@4,3r0 Crate@0,0r0 Table@1,0r0 Table@4,0r1", Layout(objects));
             Assert.Equal(0, deck.getObjects()[0].rotation);
             Assert.Equal(new[] { 9, 4 }, new[] { ItemsAttrs.get("Plank").count, ItemsAttrs.get("Chair").count });
+            Put(deck, "Plank", 4, 4);
+            objects.moveObject(objects.getObjects()[0], 4, 4);
+            deck.getObjects()[0].remove();
+            Host.Frames(1);
+            Assert.Equal("Crate@0,0r0 Table@1,0r0 Table@4,0r1 Chair@4,4r0", Layout(objects));
             Assert.Empty(game.exceptions);
         }
     }

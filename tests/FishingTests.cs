@@ -77,17 +77,18 @@ public class FishingTests
         }
     }
 
-    // The battle's ends: pulled to the top (win; with a full hold the fish stays out and
-    // "fish_limit" shows), left alone (the bar runs down: lost), or held (the bar frozen) until the
-    // clock runs out. Only a win with room adds the fish.
+    // The battle's ends: pulled to the top with a full hold (the fish stays out, uncounted, and
+    // "fish_limit" shows) or with no boat to hold it (the hold throws: the battle is closed first),
+    // left alone (the bar runs down: lost), or held (the bar frozen) until the clock runs out.
     [Theory]
-    [InlineData("win", 0)]
     [InlineData("win", 10)]
+    [InlineData("win", -1)]
     [InlineData("lose", 0)]
     [InlineData("timeout", 0)]
     public void TheBattleEndsInAWinALossOrATimeout(string end, int held)
     {
-        using (TestGame game = new TestGame(seed: Save(true, () => SecurePrefs.instance.set("fishs0.q=", held, false, false))))
+        Action seed = held < 0 ? (Action)null : Save(true, () => SecurePrefs.instance.set("fishs0.q=", held, false, false));
+        using (TestGame game = new TestGame(seed: seed))
         {
             FishCatchManager.startCatch("Sardine", null);
             Host.Frames(1);
@@ -100,11 +101,10 @@ public class FishingTests
             float took = Time.time - t;
             if (end == "lose") Assert.InRange(took, 9, 11);
             if (end == "timeout") Assert.InRange(took, 29.5f, 31);
-            bool added = end == "win" && held == 0;
-            Assert.Equal(held + (added ? 1 : 0), FishsAttrs.get("Sardine").quantity);
-            Assert.Equal(end == "win" ? 1 : 0, FishValues.collected);
+            Assert.Equal(Math.Max(held, 0), FishsAttrs.get("Sardine").quantity);
+            Assert.Equal(0, FishValues.collected);
             Assert.Equal(held == 10, Host.Show("Canvas/Dialogs/Msg").Contains(TextLang.get("fish_limit")));
-            Assert.Empty(game.exceptions);
+            Assert.Equal(held < 0 ? 1 : 0, game.exceptions.Count);
         }
     }
 

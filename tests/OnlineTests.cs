@@ -124,7 +124,8 @@ public class OnlineTests
     }
 
     // The view runs in the aux data mode: going home brings back the own boat, and every key of the
-    // own save is as it was, though the view's saves (a minute of them) ran meanwhile.
+    // own save is as it was, though the view's saves (a minute of them) ran meanwhile, but the
+    // clock, which ran on.
     [Fact]
     public void ViewRoundTripLeavesOwnDataUntouched()
     {
@@ -137,10 +138,12 @@ public class OnlineTests
                 return File.ReadAllLines(Path.Combine(game.dir, "playerprefs.txt")).Where(l => !l.Contains("\ttime\t")).OrderBy(l => l).ToArray();
             };
             string[] before = saved();
+            float time = TimeSystem.getTime();
             ViewMarlin();
             Assert.False(SecurePrefs.instance.isNormalMode());
             Host.Wait(61);
             Home();
+            Assert.InRange(TimeSystem.getTime() - time, 1.2f, 1.3f);
             Assert.True(SecurePrefs.instance.isNormalMode() && MapsPersistenceManager.instance.isNormalMode());
             Assert.Equal(before, saved());
             Assert.Equal(1, ItemsAttrs.get("Pennant").count);
