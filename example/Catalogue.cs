@@ -188,7 +188,7 @@ namespace Example
             FishPart p = B.Go(name, parent).Add<FishPart>();
             p.id = list.Count;
             p.name = name;
-            p.showName = name;
+            p.showName = TextLang.get("part_" + name);
             p.type = type;
             p.isDefault = isDefault;
             p.value = value;

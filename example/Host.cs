@@ -21,6 +21,7 @@ namespace Example
             Application.persistentDataPath = Path.GetFullPath(saveDir);
             Directory.CreateDirectory(Application.persistentDataPath);
             PlayerPrefs.Reload();
+            GameServer.Server.file = Path.Combine(Application.persistentDataPath, "server.dat");
             if (!registered)
             {
                 Engine.AddScene("Start", Scenes.BuildStart);
@@ -44,16 +45,20 @@ namespace Example
         public static void Wait(float seconds) { Frames(Mathf.CeilToInt(seconds / FrameTime)); }
 
         // The object at a path of names from a root ("Canvas/HUD/Money"); an active one first.
+        // "name#n" is the n-th (from 1) of the siblings of that name.
         public static GameObject Find(string path)
         {
             string[] names = path.Split('/');
             IEnumerable<Transform> level = Array.ConvertAll(Engine.Roots(), g => g.transform);
             GameObject found = null;
-            foreach (string name in names)
+            foreach (string part in names)
             {
+                string[] w = part.Split('#');
+                string name = w[0];
+                int n = w.Length > 1 ? int.Parse(w[1]) : 0;
                 found = null;
                 foreach (Transform t in level)
-                    if (t.gameObject.name == name && (found == null || (!found.activeInHierarchy && t.gameObject.activeInHierarchy))) found = t.gameObject;
+                    if (t.gameObject.name == name && (n > 0 ? --n == 0 : found == null || (!found.activeInHierarchy && t.gameObject.activeInHierarchy))) found = t.gameObject;
                 if (found == null) return null;
                 level = Children(found.transform);
             }
@@ -86,9 +91,13 @@ namespace Example
         }
 
         // The game view's pointer handler: the last active one that also takes drags (the map and
-        // boat views' Manager or SimpleManager).
+        // boat views' Manager or SimpleManager). As the engine's event system does, a pointer goes
+        // to the screen over the view first: while a dialog's screen is shown, the view gets none.
         static MonoBehaviour View()
         {
+            foreach (Transform d in Children(Scenes.dialogs))
+                foreach (Transform s in Children(d))
+                    if (s.gameObject.activeInHierarchy && s.GetComponent<Image>() != null) return null;
             MonoBehaviour view = null;
             foreach (MonoBehaviour b in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
                 if (b is IDragHandler && b.isActiveAndEnabled) view = b;
@@ -101,6 +110,13 @@ namespace Example
         {
             MonoBehaviour view = View();
             if (view is IPointerClickHandler h) h.OnPointerClick(new PointerEventData { position = Screen(new Vector2(x, y)) });
+            Frames(1);
+        }
+
+        // The mouse wheel over a world point: zoom in (d > 0) or out.
+        public static void Scroll(float x, float y, float d)
+        {
+            if (View() is IScrollHandler h) h.OnScroll(new PointerEventData { position = Screen(new Vector2(x, y)), scrollDelta = new Vector2(0, d) });
             Frames(1);
         }
 
@@ -189,6 +205,7 @@ namespace Example
                     case "click": Click(rest); break;
                     case "tap": { float[] p = Nums(rest, 2); Tap(p[0], p[1]); break; }
                     case "drag": { float[] p = Nums(rest, 4); Drag(p[0], p[1], p[2], p[3]); break; }
+                    case "scroll": { float[] p = Nums(rest, 3); Scroll(p[0], p[1], p[2]); break; }
                     case "key": Key(rest); break;
                     case "type": { string[] a = rest.Split(new[] { ' ' }, 2); Type(a[0], a.Length > 1 ? a[1] : ""); break; }
                     case "show": output.Write(Show(rest)); break;

@@ -5,6 +5,16 @@ using UnityEngine.UI;
 
 namespace Example
 {
+    // An object the scene places on a map's object layer at its tile (i, j) when the map first
+    // shows, as the editor's placed objects are, so that no fish or container takes that tile.
+    public class PlacedObject : MonoBehaviour
+    {
+        public MapLayer layer;
+        public int i, j;
+
+        void Start() { layer.placeObject(GetComponent<TileObject>(), i, j, 0); }
+    }
+
     public static partial class Scenes
     {
         static MissionAttrs Mission(string key, MissionRewardAttr reward, params MissionFishAttr[] fishs)
@@ -19,12 +29,19 @@ namespace Example
             return new MissionRewardAttr { value = value, coin = coin, stars = stars, itemName = item, itens = item == null ? 0 : 1 };
         }
 
-        // A world object that takes the player's taps (the Manager sends it "OnClick").
-        static GameObject Spot(Map map, string name, Vector3 position)
+        // A world object on the map's object layer that takes the player's taps (the Manager sends
+        // it "OnClick"); its collider stays inside its tile.
+        static GameObject Spot(Map map, string name, int i, int j)
         {
-            GameObject g = B.Sprite2D(map.transform, name, B.Spr(name.ToLower()), position).gameObject;
-            g.Add<BoxCollider2D>();
-            return g;
+            TileObject t = Tile(name, map.objects.transform, 1, 1, 1);
+            t.canSelect = false;
+            t.GetComponentInChildren<SpriteRenderer>(true).sprite = B.Spr(name.ToLower());
+            t.gameObject.Add<BoxCollider2D>().size = new Vector2(0.8f, 0.4f);
+            PlacedObject p = t.gameObject.Add<PlacedObject>();
+            p.layer = map.objects;
+            p.i = i;
+            p.j = j;
+            return t.gameObject;
         }
 
         static MissionFish FishView(Transform parent)
@@ -41,13 +58,13 @@ namespace Example
             map.NPC = k;
             map.orb = k == 0 ? "SeaOrb" : "RiverOrb";
             map.orbs = 3;
-            GameObject npc = Spot(map, "NPC", new Vector3(-4, 1, 0));
+            GameObject npc = Spot(map, "NPC", 6, 2);
             npc.Add<DialogButton>().dialogNew = B.Sprite2D(npc.transform, "New", B.Spr("new"), new Vector3(0, 0.6f, 0)).gameObject;
             if (k == 0)
             {
                 map.GetComponent<MapValues>().boss = "Kraken";
-                Spot(map, "Boss", new Vector3(4, 2, 0)).Add<Boss>();
-                RouletteButton r = Spot(map, "Roulette", new Vector3(0, -3, 0)).Add<RouletteButton>();
+                Spot(map, "Boss", 14, 6).Add<Boss>();
+                RouletteButton r = Spot(map, "Roulette", 2, 14).Add<RouletteButton>();
                 r.sprite = B.Spr("wheel", 256, 256);
                 r.border = B.Spr("wheel_border", 256, 256);
                 r.rewards = new MissionRewardAttr[16];
@@ -55,7 +72,7 @@ namespace Example
             }
             else
             {
-                ExchangeButton e = Spot(map, "Exchange", new Vector3(-4, -2, 0)).Add<ExchangeButton>();
+                ExchangeButton e = Spot(map, "Exchange", 0, 8).Add<ExchangeButton>();
                 e.sprite = B.Spr("npc_Marta");
                 e.npcName = "Marta";
                 e.attrs = new[] {
@@ -90,7 +107,7 @@ namespace Example
             ms.reward = RewardView(t);
             B.Btn(t, "Complete", "complete", ms, "complete");
             B.Btn(t, "Another", "another_mission", ms, "another");
-            B.Btn(t, "Close", "close", ms, "hide");
+            Back(B.Btn(t, "Close", "close", ms, "hide"));
 
             GenericMissionScreen gs = Dialog("GenericMission", out screen).Add<GenericMissionScreen>();
             gs.screen = screen;
@@ -103,7 +120,7 @@ namespace Example
             n.missionEndView = B.Btn(t, "Complete", "complete", n, "complete").gameObject;
             n.reward = RewardView(t);
             n.reward.gameObject.SetActive(false);
-            B.Btn(t, "Hide", "hide", n, "hide");
+            Back(B.Btn(t, "Hide", "hide", n, "hide"));
             // The requirement template: active, kept outside the scene (the clones are not activated).
             MissionRequire mr = n.missionBase = B.Ui("Require", assets.transform).Add<MissionRequire>();
             mr.itemView = B.Ui("Item", mr.transform);
@@ -128,7 +145,7 @@ namespace Example
             rs.valueText = B.Label(B.Btn(rs.buttons.transform, "Buy", "spin", rs, "buy").transform, "Price");
             rs.or = B.Lang(rs.buttons.transform, "Or", "or").gameObject;
             rs.videoButton = B.Btn(rs.buttons.transform, "Video", "watch_video", rs, "video").gameObject;
-            B.Btn(rs.buttons.transform, "Close", "close", rs, "hide");
+            Back(B.Btn(rs.buttons.transform, "Close", "close", rs, "hide"));
             rs.value = 5000;
             rs.minSpeed = 10; rs.maxSpeed = 20; rs.accel = 30; rs.friction = 6;
 
@@ -144,7 +161,7 @@ namespace Example
             ex.offerFishs = B.Ui("Fishs", ex.offerBase.transform).transform;
             ex.offerButton = B.Btn(ex.offerBase.transform, "Trade", "trade", null, null);
             ex.fishBase = FishView(t);
-            B.Btn(t, "Close", "close", ex, "hide");
+            Back(B.Btn(t, "Close", "close", ex, "hide"));
 
             ContainerManager cm = B.Go("Containers", world).Add<ContainerManager>();
             TileObject box = Tile("Container", assets.transform, 1, 1, 1);

@@ -22,7 +22,7 @@ namespace Example
             B.Lang(screen.transform, "Title", "create_player");
             create.nickInput = B.Ui("Nick", screen.transform).Add<InputField>();
             B.Btn(screen.transform, "Confirm", "confirm", create, "confirm").onClick.AddPersistentListener(hud.GetComponentInChildren<SocialRateHUD>(true), "show");
-            B.Btn(screen.transform, "Cancel", "cancel", create, "cancel");
+            Back(B.Btn(screen.transform, "Cancel", "cancel", create, "cancel"));
             hud.GetComponentInChildren<NickNameManager>(true).createButton.GetComponent<Button>().onClick.AddPersistentListener(screen, "SetActive", true);
 
             VoteScreen vote = Dialog("Vote", out screen).Add<VoteScreen>();
@@ -31,12 +31,12 @@ namespace Example
             vote.fishStars = VoteStars(screen.transform, "Fish");
             vote.mapStars = VoteStars(screen.transform, "Map");
             vote.voteButton = B.Btn(screen.transform, "Vote", "vote", vote, "vote").gameObject;
-            vote.okButton = B.Btn(screen.transform, "Ok", "ok", vote, "hide").gameObject;
+            vote.okButton = Back(B.Btn(screen.transform, "Ok", "ok", vote, "hide")).gameObject;
 
             Dialog("WaitRoom", out screen);
             MultiplayerWaitRoomScreen wait = screen.Add<MultiplayerWaitRoomScreen>();
             wait.text = B.Label(screen.transform, "Text");
-            wait.exitButton = B.Btn(screen.transform, "Exit", "exit", wait, "exit").gameObject;
+            wait.exitButton = Back(B.Btn(screen.transform, "Exit", "exit", wait, "exit")).gameObject;
             social.GetComponent<MultiplayerBattleManager>().waitRoom = screen;
 
             Dialog("BattleEnd", out screen);
@@ -49,7 +49,7 @@ namespace Example
             end.youScoreText = B.Label(B.Lang(screen.transform, "You", "you").transform, "Score");
             end.opponentScoreText = B.Label(B.Lang(screen.transform, "Opponent", "opponent").transform, "Score");
             foreach (GameObject g in new[] { end.win, end.lose, end.draw, end.totalView }) g.SetActive(false);
-            B.Btn(screen.transform, "Ok", "ok", screen, "SetActive", false);
+            Back(B.Btn(screen.transform, "Ok", "ok", screen, "SetActive", false));
 
             // The social panel: its buttons, or the players list (one DataCloudItem a player).
             Transform m = mainMenu.transform;

@@ -73,7 +73,7 @@ namespace Example
         // the trophies won, on a shelf in the world.
         static void SocialParts()
         {
-            SocialController social = System.Array.Find(Engine.Roots(), g => g.name == "Services").GetComponent<SocialController>();
+            SocialController social = Host.Find("Social").GetComponent<SocialController>();
             B.Btn(mainMenu.transform, "Leaderboard", "leaderboard", social, "ShowLeaderboard2");
             LockedView locked = B.Ui("Achievements", mainMenu.transform).Add<LockedView>();
             locked.rank = 1;

@@ -10,14 +10,20 @@ namespace Example
         public static GameObject mainMenu, myBoatMenu, shopMenu, fishsMenu, worldMenu, optionsMenu, myMapMenu;
         public static MenuManager menuManager;
 
-        // A dialog: its manager on an active object, its screen a hidden child (with BackHide).
+        // A dialog: its manager on an active object, its screen a hidden child.
         static GameObject Dialog(string name, out GameObject screen)
         {
             GameObject g = B.Ui(name, dialogs);
             screen = B.Img(g.transform, "Screen", B.Spr("panel")).gameObject;
             screen.SetActive(false);
-            screen.Add<BackHide>();
             return g;
+        }
+
+        // The back key presses a dialog's own Ok or hide (its BackButton), so that its handler runs.
+        static Button Back(Button b)
+        {
+            b.gameObject.Add<BackButton>();
+            return b;
         }
 
         // A menu screen: hidden until MenuManager shows it; its ScreenState sets the HUD for it.
@@ -144,33 +150,33 @@ namespace Example
             MsgManager msg = Dialog("Msg", out screen).Add<MsgManager>();
             msg.screen = screen;
             msg.text = B.Label(screen.transform, "Text");
-            B.Btn(screen.transform, "Ok", "ok", msg, "hide");
+            Back(B.Btn(screen.transform, "Ok", "ok", msg, "hide"));
 
             MsgGoManager msgGo = Dialog("MsgGo", out screen).Add<MsgGoManager>();
             msgGo.screen = screen;
             msgGo.text = B.Label(screen.transform, "Text");
             B.Btn(screen.transform, "Go", "go", msgGo, "go");
-            B.Btn(screen.transform, "Close", "close", msgGo, "hide");
+            Back(B.Btn(screen.transform, "Close", "close", msgGo, "hide"));
 
             AskManager ask = Dialog("Ask", out screen).Add<AskManager>();
             ask.screen = screen;
             ask.text = B.Label(screen.transform, "Text");
             B.Btn(screen.transform, "Yes", "yes", ask, "yes");
-            B.Btn(screen.transform, "No", "no", ask, "no");
+            Back(B.Btn(screen.transform, "No", "no", ask, "no"));
 
             RewardScreen reward = Dialog("Reward", out screen).Add<RewardScreen>();
             reward.screen = screen;
             reward.text = B.Label(screen.transform, "Text");
             reward.background = screen.GetComponent<Image>();
             reward.reward = RewardView(screen.transform);
-            B.Btn(screen.transform, "Ok", "ok", reward, "hide");
+            Back(B.Btn(screen.transform, "Ok", "ok", reward, "hide"));
 
             NameCreateManager name = Dialog("NameCreate", out screen).Add<NameCreateManager>();
             name.screen = screen;
             name.text = B.Label(screen.transform, "Text");
             name.inputText = B.Ui("Input", screen.transform).Add<InputField>();
             B.Btn(screen.transform, "Confirm", "confirm", name, "confirm");
-            B.Btn(screen.transform, "Cancel", "cancel", name, "cancel");
+            Back(B.Btn(screen.transform, "Cancel", "cancel", name, "cancel"));
 
             LoadingManager loading = B.Ui("Loading", dialogs).Add<LoadingManager>();
             loading.view = B.Img(loading.transform, "View", B.Spr("loading")).gameObject;
@@ -180,7 +186,7 @@ namespace Example
             found.screen = screen;
             found.fishImage = B.Img(screen.transform, "Fish");
             B.Lang(screen.transform, "Text", "fish_found");
-            B.Btn(screen.transform, "Ok", "ok", found, "hide");
+            Back(B.Btn(screen.transform, "Ok", "ok", found, "hide"));
 
             TrophyManager trophy = Dialog("Trophy", out screen).Add<TrophyManager>();
             trophy.trophyScreen = screen;
@@ -188,7 +194,7 @@ namespace Example
             trophy.text = B.Label(screen.transform, "Text");
             trophy.trophys = new TrophyAttrs[5];
             for (int i = 0; i < 5; i++) trophy.trophys[i] = new TrophyAttrs { sprite = B.Spr("trophy" + i), text = new TextLang { keyName = "trophy" + i } };
-            B.Btn(screen.transform, "Ok", "ok", null, null).onClick.AddPersistentListener(screen, "SetActive", false);
+            Back(B.Btn(screen.transform, "Ok", "ok", null, null)).onClick.AddPersistentListener(screen, "SetActive", false);
 
             ClassViewManager rank = Dialog("Rank", out screen).Add<ClassViewManager>();
             rank.screen = screen;
@@ -202,7 +208,7 @@ namespace Example
             rank.barView = B.Ui("Bar", rank.xpView.transform).Add<BarView>();
             rank.barView.fill = B.Img(rank.barView.transform, "Fill", B.Spr("bar")).rectTransform;
             rank.fillBar = rank.barView.fill;
-            B.Btn(screen.transform, "Close", "close", rank, "hide");
+            Back(B.Btn(screen.transform, "Close", "close", rank, "hide"));
             B.Btn(mainMenu.transform, "RankButton", "rank", rank, "show");
         }
 

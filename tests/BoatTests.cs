@@ -32,6 +32,8 @@ public class BoatTests
         {
             Host.Frames(30);
             Assert.Equal(1, PlayerPrefs.GetInt("ship1011.n="));
+            Host.Key("Cancel");
+            Assert.False(Host.Find("Canvas/Dialogs/Msg/Screen").activeSelf);
             Host.Click("Canvas/Menus/MainMenu/Boat/Button");
             Host.Frames(20);
             Host.Click("Canvas/Menus/MyBoatMenu/Modes/Edit");
@@ -204,8 +206,9 @@ public class BoatTests
         }
     }
 
-    // Job 17: reaching rank 2 unlocks the own map with a message shown once; the player opens it,
-    // renames it and places a palm; the name and the palm come back on the next run.
+    // Job 17: reaching rank 2 unlocks the own map with a message shown once (closed by the back key,
+    // which presses its Ok); the player opens it, renames it and places a palm; the name and the
+    // palm come back on the next run.
     [Fact]
     public void OwnMapUnlocksAtItsRankAndKeepsNameAndItems()
     {
@@ -217,7 +220,7 @@ public class BoatTests
             Stars.instance.addStars(1);
             Host.Frames(2);
             Assert.Contains("Your own map is unlocked!", Host.Show("Canvas/Dialogs/Msg"));
-            Host.Click("Canvas/Dialogs/Msg/Screen/Ok");
+            Host.Key("Cancel");
             Host.Click("Canvas/Menus/MainMenu/MyMap/Button");
             Host.Frames(20);
             Assert.Same(Scenes.myMapView, Globals.maps.getActual());

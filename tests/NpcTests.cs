@@ -1,6 +1,5 @@
 using Example;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -64,7 +63,7 @@ public class NpcTests
         using (TestGame game = new TestGame(seed: () => { SecurePrefs.instance.set("ships0.a=", 1); SecurePrefs.instance.set("itemsSeaOrb.c=", 3); }))
         {
             EnterMap(0);
-            Host.Tap(4, 2);
+            Host.Tap(2, 2);
             Assert.Contains("Text \"3/3\"", Host.Show(D + "GenericMission"));
             Host.Click(D + "GenericMission/Screen/NPC/Complete");
             Assert.Equal(0, ItemsAttrs.get("SeaOrb").count);
@@ -75,11 +74,11 @@ public class NpcTests
                         Assert.True(Bosses.instance.isDefeated("Kraken"));
             Assert.Equal(4, FishParts.instance.points);
             Assert.Contains("You caught Kraken! The way to East River is open.", Host.Show(D + "Msg"));
-            Assert.False(Shown("World/CentralSea/Boss"));
+            Assert.False(Shown("World/CentralSea/Objects/Boss"));
             game.Restart();
             EnterMap(0);
             Assert.True(Bosses.instance.isDefeated("Kraken"));
-            Assert.False(Shown("World/CentralSea/Boss"));
+            Assert.False(Shown("World/CentralSea/Objects/Boss"));
             Assert.Empty(game.exceptions);
         }
     }
@@ -152,7 +151,7 @@ public class NpcTests
             Host.Tap(-4, -2);
             Transform offers = Host.Find(D + "Exchange/Screen/Offers").transform;
             Assert.Equal(2, offers.childCount);
-            offers.GetChild(1).GetComponentInChildren<Button>().OnPointerClick(new PointerEventData());
+            Host.Click(D + "Exchange/Screen/Offers/Offer(Clone)#2/Trade");
             Assert.Equal(0, ItemsAttrs.get("RiverOrb").count);
             Assert.Equal(2, FishsAttrs.get("Tuna").quantity);
             Assert.False(Shown(D + "Reward/Screen"));

@@ -96,6 +96,8 @@ public class OnlineTests
             Assert.Contains("Pennant(Clone)", Host.Show("Globals/Ships/Dinghy(Clone)"));
             Assert.Contains("World", Host.Show(Menu.TrimEnd('/')));
             Assert.Empty(game.exceptions);
+            game.Restart();
+            Assert.Equal("NickName\n  View\n    Nick\n      Text \"Skipper_1\"\n", Host.Show("Canvas/HUD/NickName"));
         }
     }
 
@@ -152,7 +154,8 @@ public class OnlineTests
         }
     }
 
-    // The voted ids are own data, kept through going home: a second vote for the player is refused.
+    // The voted ids are own data, kept through going home, and the server keeps its players: a
+    // second vote for the player, in the next run, is refused.
     [Fact]
     public void SecondVoteForAPlayerIsRefused()
     {
@@ -162,6 +165,7 @@ public class OnlineTests
             VoteFor(2, 5, 2);
             Msg();
             Home();
+            game.Restart();
             ViewMarlin();
             Assert.Contains("Stars \"3.5\"", Host.Show(Menu + "ViewHud/Vote"));
             VoteFor(1, 1, 1);

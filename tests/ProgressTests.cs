@@ -8,12 +8,12 @@ using Xunit;
 public class ProgressTests
 {
     const string Main = "Canvas/Menus/MainMenu/", Dlg = "Canvas/Dialogs/";
-    // A save of these keys and values; with "Trophy0" won (a new save has over 1,000,000) no dialog is open.
+    // A save of these keys and values.
     static System.Action Save(params object[] kv)
     {
         return () => { for (int i = 0; i < kv.Length; i += 2) if (kv[i + 1] is string s) PlayerPrefs.SetString((string)kv[i], s); else PlayerPrefs.SetInt((string)kv[i], (int)kv[i + 1]); };
     }
-    static readonly System.Action Won = Save("Trophy0", 1);
+    static readonly System.Action NoTrophy = () => PlayerPrefs.DeleteKey("Trophy0");
 
     static bool On(string path) { GameObject g = Host.Find(path); return g != null && g.activeInHierarchy; }
     static void Go(params string[] clicks) { foreach (string c in clicks) { Host.Click(c); Host.Wait(1.2f); } }
@@ -164,7 +164,7 @@ public class ProgressTests
     [Fact]
     public void MenusSwitchAndTheBackKeyClosesTheTopFirst()
     {
-        using (TestGame game = new TestGame(seed: Won))
+        using (TestGame game = new TestGame())
         {
             Assert.Contains("Button [button] (locked)", Host.Show(Main + "Achievements"));
             Host.Click(Main + "Options");
@@ -230,7 +230,7 @@ public class ProgressTests
     [Fact]
     public void NoTextShowsARawKey()
     {
-        using (TestGame game = new TestGame(seed: Won))
+        using (TestGame game = new TestGame())
         {
             List<string> keys = new List<string>();
             foreach (GameObject root in Engine.Roots())
@@ -258,7 +258,7 @@ public class ProgressTests
     [Fact]
     public void OwnedThingsRaiseTheRankAndUnlockViews()
     {
-        using (TestGame game = new TestGame(seed: Save("Trophy0", 1, "ships1.a=", 1, "itemsLantern.c=", 2, "ship011.n=", 1, "ship011,0.name=", "Lantern")))
+        using (TestGame game = new TestGame(seed: Save("ships1.a=", 1, "itemsLantern.c=", 2, "ship011.n=", 1, "ship011,0.name=", "Lantern")))
         {
             Assert.Contains("Rank up!", Host.Show(Dlg + "Msg"));
             Host.Click(Dlg + "Msg/Screen/Ok");
@@ -283,11 +283,11 @@ public class ProgressTests
     }
 
     // Job 21: the money trophy shows once and stands in the world; the scores and the achievement go
-    // to the sign-in service, which gives the achievement back in the next run.
+    // to the sign-in service, which shows the leaderboard and gives the achievement back in the next run.
     [Fact]
     public void TrophyShowsOnceAndIsReported()
     {
-        using (TestGame game = new TestGame())
+        using (TestGame game = new TestGame(seed: NoTrophy))
         {
             FishValues.collected = 12;
             Host.Frames(12);
@@ -297,6 +297,8 @@ public class ProgressTests
             Assert.False(On(Dlg + "Trophy/Screen"));
             Assert.Contains("Trophy0 <trophy0>", Host.Show("World/Trophies"));
             Assert.True(PlayGamesPlatform.Instance.GetScore("LEADERBOARD_ID_RICHEST_PLAYERS") == 96969696 && PlayGamesPlatform.Instance.GetScore("LEADERBOARD_ID_FISHES_CAUGHT") == 12);
+            Host.Click(Main + "Leaderboard");
+            Assert.Contains("SHOW LEADERBOARD : True", game.log);
             game.Restart();
             Host.Frames(12);
             Assert.False(On(Dlg + "Trophy/Screen"));
@@ -309,7 +311,7 @@ public class ProgressTests
     [Theory, InlineData(0), InlineData(1), InlineData(2), InlineData(3), InlineData(4)]
     public void EachTrophyHasItsRule(int i)
     {
-        using (TestGame game = new TestGame(seed: Save("money", 10, "money_check", 389)))
+        using (TestGame game = new TestGame(seed: NoTrophy + Save("money", 10, "money_check", 389)))
         {
             Host.Frames(12);
             Assert.False(On(Dlg + "Trophy/Screen"));

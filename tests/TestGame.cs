@@ -16,8 +16,8 @@ using Xunit;
 public sealed class TestGame : IDisposable
 {
     public readonly string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-    // The exceptions the game's code threw (the engine logs them and goes on).
-    public readonly List<string> exceptions = new List<string>();
+    // The engine's log, and the exceptions the game's code threw (the engine logs them and goes on).
+    public readonly List<string> log = new List<string>(), exceptions = new List<string>();
 
     public TestGame(bool tutorialDone = true, Action seed = null)
     {
@@ -28,7 +28,9 @@ public sealed class TestGame : IDisposable
         Application.persistentDataPath = dir;
         Directory.CreateDirectory(dir);
         PlayerPrefs.Reload();
-        if (tutorialDone) PlayerPrefs.SetInt("Tutorial", 1);
+        // A played save: the tutorial done and the first trophy (a new save's money wins it) shown,
+        // so that no dialog covers the game view.
+        if (tutorialDone) { PlayerPrefs.SetInt("Tutorial", 1); PlayerPrefs.SetInt("Trophy0", 1); }
         seed?.Invoke();
         PlayerPrefs.Save();
         Host.Start(dir);
@@ -50,7 +52,7 @@ public sealed class TestGame : IDisposable
         Host.Frames(3);
     }
 
-    void Log(string text, string stack, LogType type) { if (type == LogType.Exception) exceptions.Add(text); }
+    void Log(string text, string stack, LogType type) { (type == LogType.Exception ? exceptions : log).Add(text); }
 
     public void Dispose()
     {
@@ -79,7 +81,6 @@ public sealed class TestGame : IDisposable
         SecurePrefs.instance = new SecurePrefs();
         ShipScreenManager.isEdit = false;
         FishValues.collected = 0;
-        GameServer.Server.Reset();
         Application.openedURLs.Clear();
         Social.Active = null;
         Time.timeScale = 1;

@@ -1,7 +1,9 @@
 // Stand-in for the game's online server, in process: players (id, nick, win/lose counts), their
-// uploaded boat bytes and the votes they got. A static in-memory store; no network.
+// uploaded boat bytes and the votes they got, kept in the file that the host names (Server.file):
+// loaded on first use, written on each change. No network.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 
 namespace GameServer
@@ -18,66 +20,98 @@ namespace GameServer
 
     public static class Server
     {
-        static readonly object sync = new object();
-        static readonly Dictionary<string, Player> players = new Dictionary<string, Player>();
+        static string path;
+        static Dictionary<string, Player> players;
 
-        public static IEnumerable<Player> Players { get { lock (sync) return players.Values.ToArray(); } }
+        // The server's file; naming another one starts from what that one holds.
+        public static string file { get { return path; } set { path = value; players = null; } }
+
+        public static IEnumerable<Player> Players { get { return Store().Values.ToArray(); } }
+
+        static Dictionary<string, Player> Store()
+        {
+            if (players != null) return players;
+            players = new Dictionary<string, Player>();
+            if (path == null || !File.Exists(path)) return players;
+            using (BinaryReader r = new BinaryReader(File.OpenRead(path)))
+            {
+                for (int n = r.ReadInt32(); n > 0; n--)
+                {
+                    Player p = new Player { id = r.ReadString(), nick = r.ReadString(), fishWinCount = r.ReadInt32(), fishLoseCount = r.ReadInt32(), votes = r.ReadInt32() };
+                    for (int k = 0; k < 3; k++) p.voteSums[k] = r.ReadInt32();
+                    int length = r.ReadInt32();
+                    if (length >= 0) p.boat = r.ReadBytes(length);
+                    players[p.id] = p;
+                }
+            }
+            return players;
+        }
+
+        static void Write()
+        {
+            if (path == null) return;
+            using (BinaryWriter w = new BinaryWriter(File.Create(path)))
+            {
+                w.Write(players.Count);
+                foreach (Player p in players.Values)
+                {
+                    w.Write(p.id); w.Write(p.nick); w.Write(p.fishWinCount); w.Write(p.fishLoseCount); w.Write(p.votes);
+                    foreach (int sum in p.voteSums) w.Write(sum);
+                    w.Write(p.boat == null ? -1 : p.boat.Length);
+                    if (p.boat != null) w.Write(p.boat);
+                }
+            }
+        }
 
         public static bool HasNick(string nick)
         {
-            lock (sync) return nick != null && players.Values.Any(p => string.Equals(p.nick, nick, StringComparison.OrdinalIgnoreCase));
+            return Store().Values.Any(p => string.Equals(p.nick, nick, StringComparison.OrdinalIgnoreCase));
         }
 
         public static Player Register(string nick)
         {
-            lock (sync)
-            {
-                if (string.IsNullOrEmpty(nick) || HasNick(nick)) return null;
-                Player p = new Player { id = Guid.NewGuid().ToString(), nick = nick };
-                players[p.id] = p;
-                return p;
-            }
+            if (string.IsNullOrEmpty(nick) || HasNick(nick)) return null;
+            Player p = new Player { id = Guid.NewGuid().ToString(), nick = nick };
+            Store()[p.id] = p;
+            Write();
+            return p;
         }
 
         public static Player Get(string id)
         {
             Player p;
-            lock (sync) return id != null && players.TryGetValue(id, out p) ? p : null;
+            return id != null && Store().TryGetValue(id, out p) ? p : null;
         }
 
         public static void Upload(string id, byte[] boat)
         {
-            lock (sync) { Player p = Get(id); if (p != null) p.boat = boat == null ? null : (byte[])boat.Clone(); }
+            Player p = Get(id);
+            if (p == null) return;
+            p.boat = boat;
+            Write();
         }
 
         public static byte[] Download(string id)
         {
-            lock (sync) { Player p = Get(id); return p == null || p.boat == null ? null : (byte[])p.boat.Clone(); }
+            Player p = Get(id);
+            return p == null ? null : p.boat;
         }
 
         public static void Vote(string id, int boat, int fish, int map)
         {
-            lock (sync)
-            {
-                Player p = Get(id);
-                if (p == null) return;
-                p.votes++;
-                p.voteSums[0] += boat;
-                p.voteSums[1] += fish;
-                p.voteSums[2] += map;
-            }
+            Player p = Get(id);
+            if (p == null) return;
+            p.votes++;
+            p.voteSums[0] += boat;
+            p.voteSums[1] += fish;
+            p.voteSums[2] += map;
+            Write();
         }
 
         public static float Average(string id, int kind)
         {
-            lock (sync)
-            {
-                Player p = Get(id);
-                if (p == null || p.votes == 0 || kind < 0 || kind > 2) return 0f;
-                return (float)p.voteSums[kind] / p.votes;
-            }
+            Player p = Get(id);
+            return p == null || p.votes == 0 ? 0f : (float)p.voteSums[kind] / p.votes;
         }
-
-        public static void Reset() { lock (sync) players.Clear(); }
     }
 }

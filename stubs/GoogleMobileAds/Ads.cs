@@ -1,5 +1,6 @@
 // Stand-in for the Google Mobile Ads service (GoogleMobileAds.Api): a requested ad loads at once;
-// showing a loaded rewarded video raises rewarded then closed, an interstitial raises closed.
+// showing a loaded rewarded video raises rewarded then closed, an interstitial logs a line and
+// raises closed.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -73,6 +74,7 @@ namespace GoogleMobileAds.Api
         {
             if (!loaded) return;
             loaded = false;
+            UnityEngine.Debug.Log("Interstitial ad shown: " + adUnitId);
             if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty);
         }
     }

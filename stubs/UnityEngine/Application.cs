@@ -1,6 +1,6 @@
 // Stand-in for the game engine (our own code, written from what src/ calls): Application (the
-// platform the game runs on, the saved-data folder, links opened, quit, the log), SceneManager
-// over the scenes that the host registers with Engine.AddScene, and AsyncOperation.
+// platform the game runs on, the saved-data folder, links opened: kept and logged, quit, the log),
+// SceneManager over the scenes that the host registers with Engine.AddScene, and AsyncOperation.
 using System;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
@@ -21,7 +21,7 @@ namespace UnityEngine
         public static readonly List<string> openedURLs = new List<string>();
         public static bool quitRequested { get; private set; }
 
-        public static void OpenURL(string url) { openedURLs.Add(url); }
+        public static void OpenURL(string url) { openedURLs.Add(url); Debug.Log("Link opened: " + url); }
         public static void Quit() { quitRequested = true; }
         internal static void Log(string text, LogType type) { logMessageReceived?.Invoke(text, "", type); }
     }

@@ -6,7 +6,7 @@ namespace UnityEngine.EventSystems
     {
         public Vector2 position { get; set; }
         public Vector2 delta { get; set; }
-        public Vector2 scrollDelta { get; }
+        public Vector2 scrollDelta { get; set; }
         public Vector2 pressPosition { get; set; }
     }
 
@@ -14,5 +14,5 @@ namespace UnityEngine.EventSystems
     public interface IBeginDragHandler { void OnBeginDrag(PointerEventData eventData); }
     public interface IDragHandler { void OnDrag(PointerEventData eventData); }
     public interface IEndDragHandler { void OnEndDrag(PointerEventData eventData); }
-    public interface IScrollHandler { }
+    public interface IScrollHandler { void OnScroll(PointerEventData eventData); }
 }
