@@ -1,7 +1,6 @@
-// The boat and its editor, and the own map: the furniture items (some owned from the start), a
-// ground layer on each boat floor (the deck, saved under "ship<id><floor>2"), the boat screen
-// (the edit panel with the floor buttons, the furniture list and the remove button) and the own
-// map's list and rank.
+// The boat and its editor, and the own map: the furniture items (some owned from the start), the
+// boat screen (the edit panel with the floor buttons, the furniture list and the remove button)
+// and the own map's list and rank.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -14,7 +13,6 @@ namespace Example
         static partial void BoatParts()
         {
             Furniture();
-            Decks();
             BoatMenu();
             data.GetComponent<MyMap>().minRank = 2;
             Furnish("Palm", ItemType.Building, 800, 0, 2);
@@ -41,34 +39,6 @@ namespace Example
             table.rotations[0].space = new[] { true, true, false, false };
             table.rotations[1].space = new[] { true, false, true, false };
             Furnish("Crate", ItemType.Other, 300, 1, 3).blockMask = 2;
-        }
-
-        // Each floor gets its deck layer (loaded before the objects that stand on it; the editor's
-        // layer 0, so a tap picks the furniture on it first) and a roof that edit mode hides.
-        static void Decks()
-        {
-            DataProcess process = data.GetComponent<DataProcess>();
-            List<string> preNames = new List<string>(process.floorsPreNames);
-            foreach (ShipValues v in data.GetComponent<ShipsAttrs>().shipsAttrs)
-            {
-                Ship ship = v.GetComponent<Ship>();
-                for (int f = 0; f < ship.floors.Length; f++)
-                {
-                    TileMap grid = ship.floors[f].GetComponent<TileMap>();
-                    TileMapLayer deck = Layer(grid, "Deck", 1);
-                    deck.transform.SetSiblingIndex(0);
-                    deck.layerOffset = -1000;
-                    grid.layers = new[] { grid.layers[0], deck };
-                    grid.layers[0].GetComponent<EditableLayer>().i = 1;
-                    deck.gameObject.Add<EditableLayer>().i = 0;
-                    MapPersistence save = deck.gameObject.Add<MapPersistence>();
-                    save.map = deck;
-                    save.preName = "ship" + v.id + (f + 1) + "2";
-                    preNames.Add(save.preName);
-                    B.Sprite2D(ship.floors[f].transform, "Roof", B.Spr("roof"), new Vector3(0, 1, 0)).gameObject.Add<HideInEdit>();
-                }
-            }
-            process.floorsPreNames = preNames.ToArray();
         }
 
         static void BoatMenu()

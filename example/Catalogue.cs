@@ -73,7 +73,9 @@ namespace Example
             values.itemValueFactor = 1;
 
             Rods rods = globals.GetComponentInChildren<Rods>(true);
-            rods.rods = new[] { Rod(rods.transform, "Bamboo", 0, 0, 1, 4, 1, 3), Rod(rods.transform, "Carbon", 1, 1, 2, 6, 2, 5) };
+            rods.rods = new[] {
+                Rod(rods.transform, "Bamboo", 0, 0, 0, 0, 1, 4, 1, 3), Rod(rods.transform, "Carbon", 1, 1, 0, 5000, 2, 6, 2, 5),
+                Rod(rods.transform, "Titanium", 2, 2, 1, 120000, 7, 13, 8, 14) };
 
             Items();
             Boats();
@@ -82,10 +84,10 @@ namespace Example
 
         static Rank RankOf(int i, int maxStars) { return new Rank { sprite = B.Spr("rank" + i), maxStars = maxStars }; }
 
-        static Rod Rod(Transform parent, string name, int id, int rank, int dayMin, int dayMax, int nightMin, int nightMax)
+        static Rod Rod(Transform parent, string name, int id, int rank, int minRank, int value, int dayMin, int dayMax, int nightMin, int nightMax)
         {
             Rod r = B.Go(name, parent).Add<Rod>();
-            r.name = name; r.id = id; r.rank = rank; r.sprite = B.Spr("rod_" + name);
+            r.name = name; r.id = id; r.rank = rank; r.minRank = minRank; r.value = value; r.sprite = B.Spr("rod_" + name);
             r.dayMin = dayMin; r.dayMax = dayMax; r.nightMin = nightMin; r.nightMax = nightMax;
             r.multProb = new[] { 0.1f };
             return r;
@@ -136,9 +138,22 @@ namespace Example
             ships.emptyTile = Resources.Load<GameObject>("Objects/Objects/EmptyTile").GetComponent<TileObject>();
         }
 
-        // A boat prefab (Objects/Ships/<name>): its floors, each a tile grid with one layer that the
-        // boat editor edits and that is saved under "ship<id><floor>1".
-        static ShipValues Boat(string name, int id, int[] floorsLayout, int capacity, int value, List<string> preNames)
+        // A layer that the editor edits (its index i in EditableLayers) and that is saved under preName.
+        static void Edited(TileMapLayer layer, int i, string preName, List<string> preNames)
+        {
+            layer.gameObject.Add<EditableLayer>().i = i;
+            MapPersistence save = layer.gameObject.Add<MapPersistence>();
+            save.map = layer;
+            save.preName = preName;
+            preNames.Add(preName);
+        }
+
+        // A boat prefab (Objects/Ships/<name>), its price in money (or in coins) and the rank it asks
+        // for: its floors, each a tile grid with the objects layer that the boat editor edits (saved
+        // under "ship<id><floor>1"), the deck (saved under "ship<id><floor>2", loaded before the
+        // objects that stand on it; the editor's layer 0, so a tap picks the furniture on it first)
+        // and a roof that edit mode hides.
+        static ShipValues Boat(string name, int id, int[] floorsLayout, int capacity, int value, int minRank, List<string> preNames, bool coins = false)
         {
             GameObject g = B.Go(name, assets.transform);
             Ship ship = g.Add<Ship>();
@@ -157,28 +172,32 @@ namespace Example
                 ShipFloor floor = B.Go("Floor" + (f + 1), g.transform).Add<ShipFloor>();
                 floor.baseSprite = B.Sprite2D(floor.transform, "Base", B.Spr(name + "_floor", 512, 256), Vector3.zero).gameObject;
                 TileMap grid = Grid(floor.transform, 6, 8);
-                TileMapLayer layer = Layer(grid, "Layer", 0);
-                grid.layers = new MapLayer[] { layer };
-                layer.gameObject.Add<EditableLayer>().i = 0;
-                MapPersistence save = layer.gameObject.Add<MapPersistence>();
-                save.map = layer;
-                save.preName = "ship" + id + (f + 1) + "1";
-                preNames.Add(save.preName);
+                TileMapLayer deck = Layer(grid, "Deck", -1), layer = Layer(grid, "Layer", 0);
+                grid.layers = new MapLayer[] { layer, deck };
+                Edited(layer, 1, "ship" + id + (f + 1) + "1", preNames);
+                Edited(deck, 0, "ship" + id + (f + 1) + "2", preNames);
+                B.Sprite2D(floor.transform, "Roof", B.Spr("roof"), new Vector3(0, 1, 0)).gameObject.Add<HideInEdit>();
                 ship.floors[f] = floor;
             }
             ShipValues v = g.Add<ShipValues>();
-            v.name = name; v.id = id; v.floors = floors; v.capacity = capacity; v.value = value;
+            v.name = name; v.id = id; v.floors = floors; v.capacity = capacity; v.value = value; v.minRank = minRank; v.specialMoney = coins;
             v.showName = name; v.sprite = B.Spr("boat_" + name);
             Resources.Register("Objects/Ships/" + name, g);
             return v;
         }
 
+        // Seven boats, as the trophy for boats asks.
         static void Boats()
         {
             List<string> preNames = new List<string>();
             data.GetComponent<ShipsAttrs>().shipsAttrs = new[] {
-                Boat("Dinghy", 0, new[] { 1 }, 10, 20000, preNames),
-                Boat("Yacht", 1, new[] { 2, 1 }, 30, 150000, preNames) };
+                Boat("Dinghy", 0, new[] { 1 }, 10, 20000, 0, preNames),
+                Boat("Yacht", 1, new[] { 2, 1 }, 30, 150000, 1, preNames),
+                Boat("Sloop", 2, new[] { 1 }, 15, 50000, 0, preNames),
+                Boat("Catamaran", 3, new[] { 1, 1 }, 25, 80, 1, preNames, true),
+                Boat("Trawler", 4, new[] { 2 }, 50, 300000, 2, preNames),
+                Boat("Schooner", 5, new[] { 2, 1 }, 40, 500000, 2, preNames),
+                Boat("Galleon", 6, new[] { 3 }, 80, 1000000, 3, preNames) };
             data.GetComponent<DataProcess>().floorsPreNames = preNames.ToArray();
         }
 

@@ -1,33 +1,11 @@
 // Fishing (jobs 4-7): on each fishing map the fish that jump (FishMap, FishJumpGenerator) and the
 // legendary fish (LendaryFishGenerator); the battle dialog (FishCatchManager with its bar, clock,
-// size and rate); the baits, which the player uses from the world menu's bait buttons.
+// size and rate); the baits, which the player uses from the world menu's bait buttons (BaitButton).
 using UnityEngine;
 using UnityEngine.UI;
 
 namespace Example
 {
-    // The scene's bait button: nothing in the game's scripts calls BaitManager.use, so the button
-    // uses one owned bait when BaitManager.canUse allows it, and shows how many are left.
-    public class BaitButton : MonoBehaviour
-    {
-        public string bait;
-        public Text count;
-
-        void OnEnable() { count.text = ItemsAttrs.get(bait).count.ToString(); }
-
-        public void use()
-        {
-            ItemAttrs a = ItemsAttrs.get(bait);
-            if (a.count > 0 && BaitManager.canUse(bait))
-            {
-                a.add(-1);
-                BaitManager.use(bait);
-            }
-            else Sounds.PlayBuySellFailed();
-            OnEnable();
-        }
-    }
-
     public static partial class Scenes
     {
         static TileObject fishJump, legendary;
@@ -46,19 +24,20 @@ namespace Example
             return t;
         }
 
-        static void Bait(string name, int type, float duration, int value)
+        static ItemValues Bait(string name, int type, float duration, int value)
         {
             ItemValues v = Item(name, ItemType.Bait, value, tile: false);
             v.startCount = 2;
             BaitValues b = v.gameObject.Add<BaitValues>();
             b.type = type;
             b.duration = duration;
+            return v;
         }
 
         static partial void FishingParts()
         {
             Bait("WormBait", 0, 120, 500);
-            Bait("GoldBait", 4, 120, 5000);
+            Bait("GoldBait", 4, 120, 5000).maxCount = 3;
             Bait("SunBait", 5, 0, 300);
             Bait("MoonBait", 6, 0, 300);
             Transform baits = B.Ui("Baits", worldMenu.transform).transform;

@@ -10,7 +10,7 @@ namespace Example
     {
         static partial void ProgressParts()
         {
-            Item("Lantern", ItemType.Furniture, 5000);
+            Item("Lantern", ItemType.Furniture, 5000).minRank = 1;
             TutorialSteps();
             OptionsParts();
             SocialParts();
@@ -35,16 +35,23 @@ namespace Example
         }
 
         // A short tutorial that a new player (a clean save) can follow: read and go on, open the
-        // world, enter a map, read the battle tip (battles wait meanwhile), go back to the harbour.
+        // shop, buy the first boat, back to the harbour, open the world, enter a map, read the battle
+        // tip (battles wait meanwhile), go back to the harbour.
         static void TutorialSteps()
         {
             RectTransform place = B.Ui("TextPlace", tutorial.transform).GetComponent<RectTransform>();
             place.anchoredPosition = new Vector2(0, -200);
             place.sizeDelta = new Vector2(600, 160);
             Transform world = B.Child(mainMenu.transform, "World"), buttons = B.Child(B.Child(worldMenu.transform, "MapScreen"), "Buttons");
-            Transform back = B.Child(worldMenu.transform, "Back");
+            Transform back = B.Child(worldMenu.transform, "Back"), shop = B.Child(mainMenu.transform, "Shop"), shopBack = B.Child(shopMenu.transform, "Back");
+            GameObject boats = shopMenu.GetComponentInChildren<SwapMenu>(true).menus[0];
             tutorial.steps = new[] {
                 new Step { text = new TextLang { keyName = "tut_welcome" }, rect = place, arrow = ArrowAt(tutorial.nextButton.transform) },
+                new Step { text = new TextLang { keyName = "tut_shop" }, rect = place, waitMode = 1, waitActive = shopMenu,
+                    onlyActive = mainMenu, onlyActiveChild = shop.GetSiblingIndex(), arrow = ArrowAt(shop) },
+                new Step { text = new TextLang { keyName = "tut_boat" }, rect = place, waitMode = 2, waitShip = "Dinghy", onlyActive = boats, arrow = ArrowAt(boats.transform) },
+                new Step { text = new TextLang { keyName = "tut_harbour" }, rect = place, waitMode = 1, waitActive = mainMenu,
+                    onlyActive = shopMenu, onlyActiveChild = shopBack.GetSiblingIndex(), arrow = ArrowAt(shopBack) },
                 new Step { text = new TextLang { keyName = "tut_world" }, rect = place, waitMode = 1, waitActive = worldMenu,
                     onlyActive = mainMenu, onlyActiveChild = world.GetSiblingIndex(), arrow = ArrowAt(world) },
                 new Step { text = new TextLang { keyName = "tut_map" }, rect = place, waitMode = 1, waitActive = maps[0].gameObject,

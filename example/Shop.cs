@@ -1,7 +1,8 @@
-// Jobs 13, 14, 18, 22, 27: the shop menu (its pages; the bank page with the in-app packs, coins
-// traded for money and restore purchases), the fish menu (the own fish: picture, info and name,
-// attribute points, colours, parts to buy and equip) and the promotions on the HUD (subscribe
-// offers, the cross-app offer). Money, coins, the free-coin button and the services are the lead's.
+// Jobs 13, 14, 18, 22, 27: the shop menu (its pages: the lists of boats, rods and items; the bank
+// page with the in-app packs, coins traded for money and restore purchases), the fish menu (the
+// own fish: picture, info and name, attribute points, colours, parts to buy and equip) and the
+// promotions on the HUD (subscribe offers, the cross-app offer). Money, coins, the free-coin
+// button and the services are the lead's.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -47,12 +48,56 @@ namespace Example
             return m;
         }
 
-        // Pages 0..6 are left for the shop's item lists; page 7, where the money button leads, is the bank.
+        // A list of items (ItemGenerator over their names) made from a template.
+        static ItemGenerator List(GameObject page, BaseItem template, string[] names)
+        {
+            ItemGenerator g = page.Add<ItemGenerator>();
+            g.itemBase = template;
+            g.group = page.transform;
+            g.names = names;
+            return g;
+        }
+
+        // An item's buy and choose buttons and the mark of the one in use.
+        static GameObject[] Choice(BaseItem item)
+        {
+            return new[] { B.Btn(item.transform, "Buy", "buy", item, "buy").gameObject, B.Btn(item.transform, "Choose", "choose", item, "choose").gameObject,
+                B.Lang(item.transform, "Selected", "in_use").gameObject };
+        }
+
+        // The shop's lists, one a page: the boats (ShipsItems fills the list), the rods, the baits,
+        // the boat's furniture and the own map's items. Pages 5 and 6 are empty; page 7, where the
+        // money button leads, is the bank.
         static SwapMenu ShopMenu()
         {
             shopMenu.Add<ShopMenuManager>();
             SwapMenu swap = Swap(shopMenu.transform, new[] { "Page0", "Page1", "Page2", "Page3", "Page4", "Page5", "Page6", "Bank" },
-                new string[] { null, null, null, null, null, null, null, "bank" });
+                new string[] { "boats", "rods", "baits", "furniture", "island", null, null, "bank" });
+            ShipItem boat = B.Ui("Boat", assets.transform, false).Add<ShipItem>();
+            boat.nameText = B.Label(boat.transform, "Name");
+            boat.image = B.Img(boat.transform, "Image");
+            boat.moneyView = Price(boat.transform, "Price");
+            GameObject[] c = Choice(boat);
+            boat.buyButton = c[0]; boat.chooseButton = c[1]; boat.selectedView = c[2];
+            swap.menus[0].Add<ShipsItems>().generator = List(swap.menus[0], boat, new string[0]);
+            RodItem rod = B.Ui("Rod", assets.transform, false).Add<RodItem>();
+            rod.rodView = B.Ui("View", rod.transform).Add<RodView>();
+            rod.rodView.image = B.Img(rod.rodView.transform, "Image");
+            rod.rodView.nameText = B.Label(rod.rodView.transform, "Name");
+            rod.rodView.rangeText = B.Label(rod.rodView.transform, "Range");
+            rod.moneyView = Price(rod.transform, "Price");
+            c = Choice(rod);
+            rod.buyButton = c[0]; rod.chooseButton = c[1]; rod.selectedView = c[2];
+            List(swap.menus[1], rod, System.Array.ConvertAll(globals.GetComponentInChildren<Rods>(true).rods, r => r.name));
+            ShopItem item = B.Ui("Item", assets.transform, false).Add<ShopItem>();
+            item.nameText = B.Label(item.transform, "Name");
+            item.image = B.Img(item.transform, "Image");
+            item.moneyView = Price(item.transform, "Price");
+            item.countText = B.Label(item.transform, "Count");
+            B.Btn(item.transform, "Buy", "buy", item, "buy");
+            List(swap.menus[2], item, new[] { "WormBait", "GoldBait", "SunBait", "MoonBait" });
+            List(swap.menus[3], item, new[] { "Plank", "Chair", "Table", "Crate", "Lantern", "Pennant", "Lifebuoy", "Flag" });
+            List(swap.menus[4], item, new[] { "Palm", "Hut" });
             Transform bank = swap.menus[7].transform;
             ShopController shop = Object.FindObjectsOfType<ShopController>()[0];
             foreach (string id in new[] { "25_coins", "100_coins", "500_coins", "1000_coins", "20000_money", "300000_money", "1500_coins1000000_money" })
@@ -113,20 +158,15 @@ namespace Example
             tpl.buyButton = B.Btn(tpl.transform, "Buy", "buy", tpl, "buy").gameObject;
             tpl.equipButton = B.Btn(tpl.transform, "Equip", "equip", tpl, "equip").gameObject;
             tpl.selectedView = B.Lang(tpl.transform, "Selected", "equipped").gameObject;
-            foreach (FishPart p in parts.parts)
-            {
-                ItemGenerator g = B.Ui(p.gameObject.name, edit).Add<ItemGenerator>();
-                g.itemBase = tpl;
-                g.group = g.transform;
-                g.names = new[] { p.gameObject.name };
-            }
+            foreach (FishPart p in parts.parts) List(B.Ui(p.gameObject.name, edit), tpl, new[] { p.gameObject.name });
             return swap;
         }
 
         static void Promotions()
         {
-            Item("Lifebuoy", ItemType.Furniture, 0);
-            Item("Flag", ItemType.Other, 0);
+            // The offers' items: not for sale.
+            Item("Lifebuoy", ItemType.Furniture, 0).hideShop = true;
+            Item("Flag", ItemType.Other, 0).hideShop = true;
             SubscribeManager sub = B.Ui("Subscribe", hud).Add<SubscribeManager>();
             sub.key = new[] { "subscribe_channel", "like_page" };
             sub.link = new[] { "https://example.com/channel", "https://example.com/page" };

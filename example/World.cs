@@ -1,6 +1,7 @@
 // The world: the two fishing maps and the player's own map (a tile grid with an objects layer,
 // the piers that set the camera's limits by rank), the world menu that enters them, and the view
 // that takes the player's taps and drags on the maps and the boat (the Manager).
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -77,16 +78,15 @@ namespace Example
             TileMap grid = Grid(myMapView.transform, 10, 10);
             TileMapLayer layer = Layer(grid, "Objects", 0);
             grid.layers = new MapLayer[] { layer };
-            layer.gameObject.Add<EditableLayer>().i = 0;
-            layer.gameObject.Add<MapPersistence>().map = layer;
-            layer.GetComponent<MapPersistence>().preName = "mymap";
+            List<string> preNames = new List<string>();
+            Edited(layer, 0, "mymap", preNames);
             myMapView.objects = layer;
             myMapView.shipI = -1;
             myMapView.gameObject.Add<Landscape>().piers = new[] { Pier(myMapView.transform, "Pier", 0, new Vector3(12, 8, 0)) };
             Maps m = globals.GetComponentInChildren<Maps>(true);
             m.maps = maps;
             m.myMap = myMapView;
-            data.GetComponent<DataProcess>().mapsPreNames = new[] { "mymap" };
+            data.GetComponent<DataProcess>().mapsPreNames = preNames.ToArray();
 
             WorldMenu();
             MyMapMenu();

@@ -55,23 +55,31 @@ public class NpcTests
         }
     }
 
-    // Job 9: the boss asks for the map's orbs; complete takes them and starts the battle; a win (on
-    // a boat: the fish goes to its hold) defeats it (saved), unlocks its fish part, gives 4 points and names the next map.
+    // Job 9: the boss asks for the map's orbs; complete takes them and starts the battle; pulled with
+    // the best rod (bought and chosen in the shop) to a win (on a boat: the fish goes to its hold),
+    // it is defeated (saved), unlocks its fish part, gives 4 points and names the next map.
     [Fact]
     public void BossTakesTheOrbsAndIsDefeatedByAWonBattle()
     {
-        using (TestGame game = new TestGame(seed: () => { SecurePrefs.instance.set("ships0.a=", 1); SecurePrefs.instance.set("itemsSeaOrb.c=", 3); }))
+        using (TestGame game = new TestGame(seed: () => { SecurePrefs.instance.set("ships0.a=", 1); SecurePrefs.instance.set("itemsSeaOrb.c=", 3); SecurePrefs.instance.set("rank", 1); }))
         {
+            Host.Click("Canvas/Menus/MainMenu/Shop");
+            Host.Frames(20);
+            Host.Click("Canvas/Menus/ShopMenu/Swap/Tabs/Page1");
+            Host.Frames(20);
+            Host.Click("Canvas/Menus/ShopMenu/Swap/Page1/Rod(Clone)#3/Buy");
+            Host.Click("Canvas/Menus/ShopMenu/Swap/Page1/Rod(Clone)#3/Choose");
+            Assert.Equal("Titanium", Globals.rods.get().name);
+            Host.Click("Canvas/Menus/ShopMenu/Back");
             EnterMap(0);
             Host.Tap(2, 2);
             Assert.Contains("Text \"3/3\"", Host.Show(D + "GenericMission"));
             Host.Click(D + "GenericMission/Screen/NPC/Complete");
             Assert.Equal(0, ItemsAttrs.get("SeaOrb").count);
             Assert.True(FishParts.instance.getBossPart("Kraken").available);
-            // The pull rule is the battle's: the bar is filled as won pulls fill it.
-            TestGame.Get<BattleValue>().addValue(100);
+            for (int k = 0; k < 100 && Shown(D + "FishCatch/Screen"); k++) Host.Click(D + "FishCatch/Screen/Pull");
             Host.Frames(2);
-                        Assert.True(Bosses.instance.isDefeated("Kraken"));
+            Assert.True(Bosses.instance.isDefeated("Kraken"));
             Assert.Equal(4, FishParts.instance.points);
             Assert.Contains("You caught Kraken! The way to East River is open.", Host.Show(D + "Msg"));
             Assert.False(Shown("World/CentralSea/Objects/Boss"));

@@ -65,8 +65,9 @@ public class ProgressTests
         }
     }
 
-    // Job 3: the scene's tutorial from a clean save locks other controls, goes on by the next button and
-    // by screens shown or hidden, holds the battle clock on its stopBattle step; its end is saved.
+    // Job 3: the scene's tutorial from a clean save locks other controls, goes on by the next button, by
+    // screens shown or hidden and by the first boat bought (it is the boat in use), holds the battle
+    // clock on its stopBattle step, ends with a battle open; its end is saved.
     [Fact]
     public void TutorialStepsAdvanceAndTheEndIsSaved()
     {
@@ -77,19 +78,20 @@ public class ProgressTests
             Assert.Contains("Welcome aboard", Host.Show("Tutorial"));
             Go("Tutorial/Screen/Next");
             Host.Wait(2.5f);
-            Assert.Contains("Shop [button] (locked)", Host.Show(Main + "Shop"));
+            Assert.Contains("World [button] (locked)", Host.Show(Main + "World"));
             Assert.Contains("Arrow [arrow]", Host.Show("Tutorial"));
+            Go(Main + "Shop", "Canvas/Menus/ShopMenu/Swap/Page0/Boat(Clone)/Buy", "Canvas/Menus/ShopMenu/Back");
+            Assert.Equal(0, Globals.ships.actualShip[0]);
             EnterMap();
             Assert.True(TutorialManager.getStep().stopBattle);
-            BattleTimeout clock = B.Ui("Battle", Scenes.canvas).Add<BattleTimeout>();
-            clock.timeText = B.Label(clock.transform, "Time");
-            clock.timeText.gameObject.Add<Animator>();
-            clock.start(30);
+            FishCatchManager.startCatch("Sardine", null);
+            UnityEngine.UI.Text clock = Host.Find(Dlg + "FishCatch/Screen/Time/Seconds").GetComponent<UnityEngine.UI.Text>();
             Host.Wait(1);
-            Assert.Equal("31", clock.timeText.text);
+            string held = clock.text;
+            Host.Wait(1);
+            Assert.Equal(held, clock.text);
             Go("Tutorial/Screen/Next");
-            Assert.Equal("29", clock.timeText.text);
-            UnityEngine.Object.DestroyImmediate(clock.gameObject);
+            Assert.NotEqual(held, clock.text);
             Go("Canvas/Menus/WorldMenu/Back");
             Assert.True(TutorialManager.isFinish());
             Assert.DoesNotContain("(locked)", Host.Show(Main + "Shop"));

@@ -9,7 +9,123 @@ public class ShopTests
 {
     const string Bank = "Canvas/Menus/ShopMenu/Swap/Bank/", Edit = "Canvas/Menus/FishsMenu/Swap/Edit/";
 
+    const string Shop = "Canvas/Menus/ShopMenu/Swap/";
+
     static bool Playing(string sound) { return Host.Find("Sounds/" + sound).GetComponent<AudioSource>().isPlaying; }
+
+    static void OpenShop(int page)
+    {
+        Host.Click("Canvas/Menus/MainMenu/Shop");
+        Host.Frames(20);
+        Host.Click(Shop + "Tabs/Page" + page);
+        Host.Frames(20);
+    }
+
+    // The path of the entry of a shop page that shows that name (its first text), one of the page's clones.
+    static string Entry(int page, string shown)
+    {
+        Transform p = Host.Find(Shop + "Page" + page).transform;
+        for (int i = 0; i < p.childCount; i++)
+            if (p.GetChild(i).GetComponentInChildren<UnityEngine.UI.Text>().text == shown) return Shop + "Page" + page + "/" + p.GetChild(i).name + "#" + (i + 1);
+        return null;
+    }
+
+    static string Msg()
+    {
+        string text = Host.Show("Canvas/Dialogs/Msg");
+        Host.Key("Cancel");
+        return text;
+    }
+
+    // Job 15's boats from the shop: one above the rank is refused, one for coins not held fails; one
+    // bought is available and, chosen, is the boat in use on the boat screen and on the maps; kept.
+    [Fact]
+    public void BoatsAreBoughtAndChosen()
+    {
+        using (TestGame game = new TestGame(seed: () => { PlayerPrefs.SetInt("ships0.a=", 1); PlayerPrefs.SetInt("rank", 1); Seed(200000); }))
+        {
+            OpenShop(0);
+            Assert.Contains("Selected \"In use\"", Host.Show(Entry(0, "Dinghy")));
+            Host.Click(Entry(0, "Trawler") + "/Buy");
+            Assert.Contains("higher rank", Msg());
+            Host.Click(Entry(0, "Catamaran") + "/Buy");
+            Assert.True(Playing("BuySellFailed"));
+            Host.Click(Entry(0, "Yacht") + "/Buy");
+            Host.Click(Entry(0, "Yacht") + "/Choose");
+            Assert.Equal(50000, Money.get());
+            Assert.Contains("Selected \"In use\"", Host.Show(Entry(0, "Yacht")));
+            Assert.Contains("Choose", Host.Show(Entry(0, "Dinghy")));
+            Assert.DoesNotContain("Choose", Host.Show(Entry(0, "Catamaran")));
+            Host.Click("Canvas/Menus/ShopMenu/Back");
+            Host.Frames(20);
+            Host.Click("Canvas/Menus/MainMenu/Boat/Button");
+            Host.Frames(20);
+            Assert.True(Host.Find("Globals/Ships/Yacht(Clone)").activeInHierarchy);
+            Host.Click("Canvas/Menus/MyBoatMenu/Sail/Button");
+            Host.Frames(20);
+            Host.Click("Canvas/Menus/WorldMenu/MapScreen/Buttons/Map0");
+            Host.Frames(5);
+            Assert.Contains("ShipObject(Clone)", Host.Show("World/CentralSea/Objects"));
+            Assert.Empty(game.exceptions);
+            game.Restart();
+            Assert.True(ShipsAttrs.get("Yacht").avalible && Globals.ships.actualShip[0] == 1);
+        }
+    }
+
+    // The rods from the shop: one above the rank is refused; one bought and chosen is the rod in use, kept.
+    [Fact]
+    public void RodsAreBoughtAndChosen()
+    {
+        using (TestGame game = new TestGame(seed: () => Seed(10000)))
+        {
+            OpenShop(1);
+            Host.Click(Entry(1, "Titanium") + "/Buy");
+            Assert.Contains("higher rank", Msg());
+            Host.Click(Entry(1, "Carbon") + "/Buy");
+            Host.Click(Entry(1, "Carbon") + "/Choose");
+            Assert.Equal(5000, Money.get());
+            Assert.Matches("Range \"2-6\"(.|\n)*Selected \"In use\"", Host.Show(Entry(1, "Carbon")));
+            Assert.Contains("Choose", Host.Show(Entry(1, "Bamboo")));
+            game.Restart();
+            Assert.Equal("Carbon", Globals.rods.get().name);
+            Assert.Empty(game.exceptions);
+        }
+    }
+
+    // The item lists: a bait and a chair bought add one each; a gold bait stops at its maxCount,
+    // a table is more than the money left, a lantern is above the rank; the offers' items are
+    // not for sale. The bait is used from its button; the counts are kept.
+    [Fact]
+    public void ItemsAreBoughtUpToTheirMaxCount()
+    {
+        using (TestGame game = new TestGame(seed: () => Seed(7000)))
+        {
+            OpenShop(2);
+            Host.Click(Entry(2, "Worm bait") + "/Buy");
+            Host.Click(Entry(2, "Gold bait") + "/Buy");
+            Host.Click(Entry(2, "Gold bait") + "/Buy");
+            Assert.True(Playing("BuySellFailed"));
+            Assert.Contains("Count \"3\"", Host.Show(Entry(2, "Gold bait")));
+            Host.Click(Shop + "Tabs/Page3");
+            Host.Frames(20);
+            Assert.DoesNotContain("Lifebuoy", Host.Show(Shop + "Page3"));
+            Host.Click(Entry(3, "Chair") + "/Buy");
+            Host.Click(Entry(3, "Table") + "/Buy");
+            Assert.True(Playing("BuySellFailed"));
+            Host.Click(Entry(3, "Lantern") + "/Buy");
+            Assert.Contains("higher rank", Msg());
+            Assert.Equal(1000, Money.get());
+            Host.Click("Canvas/Menus/ShopMenu/Back");
+            Host.Frames(20);
+            Host.Click("Canvas/Menus/MainMenu/World");
+            Host.Frames(20);
+            Host.Click("Canvas/Menus/WorldMenu/Baits/WormBait");
+            Assert.Equal("WormBait", BaitManager.inUse().name);
+            game.Restart();
+            Assert.Equal(new[] { 2, 3, 3, 1, 0 }, Array.ConvertAll(new[] { "WormBait", "GoldBait", "Chair", "Table", "Lantern" }, i => ItemsAttrs.get(i).count));
+            Assert.Empty(game.exceptions);
+        }
+    }
     static string Coins() { Host.Frames(1); return Host.Find("Canvas/HUD/Coins/Value").GetComponent<UnityEngine.UI.Text>().text; }
     static void Seed(int money) { PlayerPrefs.SetInt("money", money); PlayerPrefs.SetInt("money_check", money + 379); }
 
