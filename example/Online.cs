@@ -104,29 +104,13 @@ namespace Example
             b.gameObject.Add<VoteButton>().text = B.Label(b.transform, "Stars");
         }
 
-        // One other player, with the bytes Ships.toBinary writes for a Yacht whose first floor holds a
-        // Pennant: the boat's id, each floor's layout as MapsPersistenceManager.saveMapsData writes
-        // MapPersistence.toBinary's, then the boat's own values (a DataHash: none).
+        // One other player on the server, with a Yacht that the game's Ships.toBinary wrote
+        // (Marlin_Joe.boat: planks on the first floor's deck, a chair on them and a pennant).
         static void SeedServer()
         {
             if (Server.HasNick("Marlin_Joe")) return;
-            MemoryStream s = new MemoryStream();
-            BinaryWriter w = new BinaryWriter(s);
-            w.Write(1);
-            w.Write(3);
-            for (int f = 1; f <= 3; f++)
-            {
-                MemoryStream floor = new MemoryStream();
-                BinaryWriter l = new BinaryWriter(floor);
-                l.Write(f == 1 ? 1 : 0);
-                if (f == 1) { l.Write("Pennant"); l.Write((short)3); l.Write((short)2); l.Write((byte)0); l.Write(new byte[] { 255, 255, 255 }); }
-                w.Write("ship1" + f + "1");
-                w.Write((int)floor.Length);
-                w.Write(floor.ToArray());
-            }
-            new DataHash().save(w);
             Player p = Server.Register("Marlin_Joe");
-            Server.Upload(p.id, s.ToArray());
+            Server.Upload(p.id, File.ReadAllBytes(Path.Combine(System.AppContext.BaseDirectory, "Marlin_Joe.boat")));
             Server.Vote(p.id, 4, 5, 3);
         }
     }
