@@ -17,7 +17,6 @@ namespace Example
             data.GetComponent<MyMap>().minRank = 2;
             Furnish("Palm", ItemType.Building, 800, 0, 2);
             Furnish("Hut", ItemType.Building, 3000, 0, 1, 2, 2).priority = 1;
-            myMapMenu.GetComponent<MyMapManager>().itemsList.names = new[] { "Palm", "Hut" };
         }
 
         static TileObject Furnish(string name, ItemType type, int value, int layer, int start, int lines = 1, int cols = 1, int rotations = 1)

@@ -93,11 +93,15 @@ namespace Example
             return r;
         }
 
+        // The grid objects' sprites' material.
+        static readonly Material sprites = new Material((Shader)null) { name = "Sprites" };
+
         // A grid object: lines x cols cells, one TileRenderer a rotation with one blank sprite.
         public static TileObject Tile(string name, Transform parent, int lines, int cols, int rotations)
         {
             TileObject t = B.Go(name, parent).Add<TileObject>();
             t.name = name;
+            t.material = sprites;
             t.lines = lines;
             t.cols = cols;
             t.rotations = new ObjectRotation[rotations];
@@ -133,6 +137,8 @@ namespace Example
             Item("EmptyTile", ItemType.None, 0);
             ItemValues ship = Item("ShipObject", ItemType.None, 0);
             ship.gameObject.Add<ShipTileObject>().sprite = ship.GetComponentInChildren<SpriteRenderer>(true);
+            // The boat's picture keeps the material that holds its baked textures.
+            ship.GetComponentInChildren<SpriteRenderer>(true).gameObject.Add<TileObjectSprite>().lockMaterial = true;
             Ships ships = globals.GetComponentInChildren<Ships>(true);
             ships.shipObject = ship.GetComponent<TileObject>();
             ships.emptyTile = Resources.Load<GameObject>("Objects/Objects/EmptyTile").GetComponent<TileObject>();

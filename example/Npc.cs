@@ -155,11 +155,12 @@ namespace Example
             ex.NPCImage = B.Img(t, "NPC");
             ex.nameText = B.Label(t, "Name");
             ex.offersView = B.Ui("Offers", t).transform;
-            ex.offerBase = B.Ui("Offer", t, false);
-            ex.offerImage = B.Img(ex.offerBase.transform, "Image");
-            ex.offerName = B.Label(ex.offerBase.transform, "Name");
-            ex.offerFishs = B.Ui("Fishs", ex.offerBase.transform).transform;
-            ex.offerButton = B.Btn(ex.offerBase.transform, "Trade", "trade", null, null);
+            OrbItem offer = ex.offerBase = B.Ui("Offer", t, false).Add<OrbItem>();
+            offer.image = B.Img(offer.transform, "Image");
+            offer.nameText = B.Label(offer.transform, "Name");
+            offer.quantityView = B.Ui("Owned", offer.transform);
+            offer.quantityText = B.Label(offer.quantityView.transform, "Quantity");
+            B.Btn(offer.transform, "Trade", "trade", null, null);
             ex.fishBase = FishView(t);
             Back(B.Btn(t, "Close", "close", ex, "hide"));
 

@@ -1,6 +1,6 @@
 // The parts of progress: the tutorial's steps with their arrows, the options screen, the social
 // buttons (one locked below rank 1), the trophies shown in the world, the day and night objects of
-// the fishing maps, the menus' page switchers for the hints, and an item that earns stars.
+// the fishing maps, and an item that earns stars.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -15,13 +15,6 @@ namespace Example
             OptionsParts();
             SocialParts();
             foreach (Map m in maps) NightParts(m.transform);
-            SwapMenu shop = shopMenu.GetComponentInChildren<SwapMenu>(true), fish = fishsMenu.GetComponentInChildren<SwapMenu>(true);
-            MsgGoManager go = dialogs.GetComponentInChildren<MsgGoManager>(true);
-            menuManager.shopSwap = go.shopSwap = shop;
-            menuManager.fishSwap = go.fishSwap = fish;
-            // The menus' one-time hints go to a page of their switcher, where there is one.
-            if (shop != null && shopMenu.GetComponent<ShopMenuManager>() == null) shopMenu.Add<ShopMenuManager>();
-            if (fish != null && fishsMenu.GetComponent<FishsMenuManager>() == null) fishsMenu.Add<FishsMenuManager>();
         }
 
         // An arrow of the tutorial, pointing at a control.

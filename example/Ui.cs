@@ -178,10 +178,6 @@ namespace Example
             B.Btn(screen.transform, "Confirm", "confirm", name, "confirm");
             Back(B.Btn(screen.transform, "Cancel", "cancel", name, "cancel"));
 
-            LoadingManager loading = B.Ui("Loading", dialogs).Add<LoadingManager>();
-            loading.view = B.Img(loading.transform, "View", B.Spr("loading")).gameObject;
-            loading.view.SetActive(false);
-
             FishFoundManager found = Dialog("FishFound", out screen).Add<FishFoundManager>();
             found.screen = screen;
             found.fishImage = B.Img(screen.transform, "Fish");

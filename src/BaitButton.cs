@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-// A bait's button: uses one owned bait when BaitManager.canUse allows it, and shows how many are left.
 public class BaitButton : MonoBehaviour {
 	public string bait;
 	public Text count;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using System.Collections.Generic;
 
 public class ExchangeScreen : MonoBehaviour {
 	public static ExchangeScreen instance;
@@ -10,14 +9,9 @@ public class ExchangeScreen : MonoBehaviour {
 	public Text nameText;
 	[Space]
 	public Transform offersView;
-	// The offer template and its parts: the item's image and name, the parent of the wanted fish
-	// and the trade button. Each offer is a clone of offerBase; the parts are found in the clone
-	// at the places they hold in the template.
-	public GameObject offerBase;
-	public Image offerImage;
-	public Text offerName;
-	public Transform offerFishs;
-	public Button offerButton;
+	// The offer template: the item's view (an OrbItem) with its trade Button; each offer is a clone
+	// of it, with the wanted fish (clones of fishBase) under it.
+	public OrbItem offerBase;
 	public MissionFish fishBase;
 
 	ExchangeButton b;
@@ -27,7 +21,7 @@ public class ExchangeScreen : MonoBehaviour {
 		instance = this;
 	}
 
-	// Closing by hide() or by the back key (BackHide) lands here.
+	// Closing by hide() (the back key presses the Close button) lands here.
 	void Update(){
 		if (!screen.activeSelf && active) {
 			active = false;
@@ -52,23 +46,19 @@ public class ExchangeScreen : MonoBehaviour {
 			DestroyImmediate (offersView.GetChild (0).gameObject);
 		}
 		foreach (ExchangeAttrs a in b.attrs) {
-			ItemAttrs item = ItemsAttrs.get (a.itemName);
-			GameObject o = Instantiate (offerBase);
+			OrbItem o = Instantiate (offerBase);
+			o.name = a.itemName;
 			o.transform.SetParent (offersView, true);
 			o.transform.localScale = Vector3.one;
-			o.SetActive (true);
-
-			part (o, offerImage).sprite = item.spriteUI;
-			part (o, offerName).text = item.showName.get ();
-			Transform fishs = part (o, offerFishs);
+			o.gameObject.SetActive (true);
 			foreach (MissionFishAttr f in a.fishes) {
 				GameObject fo = Instantiate (fishBase.gameObject);
-				fo.transform.SetParent (fishs, true);
+				fo.transform.SetParent (o.transform, true);
 				fo.transform.localScale = Vector3.one;
 				fo.SetActive (true);
 				fo.GetComponent<MissionFish> ().set (f);
 			}
-			part (o, offerButton).onClick.AddListener (() => trade (a));
+			o.GetComponentInChildren<Button> ().onClick.AddListener (() => trade (a));
 		}
 	}
 
@@ -94,17 +84,5 @@ public class ExchangeScreen : MonoBehaviour {
 
 	public void hide(){
 		screen.SetActive (false);
-	}
-
-	T part<T>(GameObject clone, T templatePart) where T : Component {
-		List<int> path = new List<int> ();
-		for (Transform t = templatePart.transform; t != offerBase.transform; t = t.parent) {
-			path.Insert (0, t.GetSiblingIndex ());
-		}
-		Transform c = clone.transform;
-		foreach (int i in path) {
-			c = c.GetChild (i);
-		}
-		return c.GetComponent<T> ();
 	}
 }

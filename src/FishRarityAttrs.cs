@@ -1,7 +1,5 @@
 using UnityEngine;
 
-// One rarity tier of the fish catalogue (FishsAttrs.fishRarityAttrs); a fish's stats blend its own tier
-// with the next one by its rank.
 [System.Serializable]
 public class FishRarityAttrs {
 	public int minNumber;

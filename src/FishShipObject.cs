@@ -1,7 +1,5 @@
 using UnityEngine;
 
-// On fishing-boat items: its fishing area around the object (AreaMap shows it), its speed and capacity
-// (FishsShipItem) and the time FishShipsMap keeps.
 public class FishShipObject : MonoBehaviour {
 
 	public int i;

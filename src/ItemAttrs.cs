@@ -1,7 +1,5 @@
 using UnityEngine;
 
-// The record of one item that ItemsAttrs.get fills from the item's prefab (ItemValues) and keeps in its
-// cache; count is the number the player owns and has not placed.
 public class ItemAttrs {
 	public GameObject o;
 	public ItemType type;
@@ -44,9 +42,8 @@ public class ItemAttrs {
 
 	// Gained items earn their stars; missions take items with a negative n.
 	public void add (int n) {
-		int c = Mathf.Max (0, count + n);
-		globalCount += c - count;
-		count = c;
+		count += n;
+		globalCount += n;
 		if (n > 0) {
 			Stars.instance.addStars (stars * n);
 		}

@@ -1,7 +1,5 @@
 using UnityEngine;
 
-// Inspector data on every item prefab (Resources Objects/Objects/<item>); ItemsAttrs.get copies it into
-// an ItemAttrs.
 public class ItemValues : MonoBehaviour {
 	public ItemType type;
 	public TextLang showName;

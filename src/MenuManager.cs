@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Globalization;
 
 public class MenuManager : MonoBehaviour {
 	public static MenuManager instance;
@@ -69,9 +68,9 @@ public class MenuManager : MonoBehaviour {
 	// "menu,submenu,pos" with MsgGoManager.go's numbering: 2,7,0 is the shop's page 7 at pos 0.
 	public void goDirect(string s){
 		string[] p = s.Split (',');
-		int menu = int.Parse (p [0], CultureInfo.InvariantCulture);
-		int submenu = int.Parse (p [1], CultureInfo.InvariantCulture);
-		float pos = float.Parse (p [2], CultureInfo.InvariantCulture);
+		int menu = int.Parse (p [0]);
+		int submenu = int.Parse (p [1]);
+		float pos = float.Parse (p [2]);
 
 		switch (menu) {
 		case 0: goMainMenu (); break;

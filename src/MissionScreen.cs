@@ -21,7 +21,7 @@ public class MissionScreen : MonoBehaviour {
 		m = this;
 	}
 
-	// Closing by hide() or by the back key (BackHide) lands here.
+	// Closing by hide() (the back key presses the Close button) lands here.
 	void Update(){
 		if (!screen.activeSelf && active) {
 			active = false;

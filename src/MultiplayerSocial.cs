@@ -6,11 +6,11 @@ using GameServer;
 public class MultiplayerSocial : SaveLoad {
 	public static MultiplayerSocial instance;
 
-	// The players list: one DataCloudItem (a clone of itemBase) per other player under list.
+	// The players list: one DataCloudItem (a clone of itemBase) per other player under list, the
+	// best rated first.
 	public GameObject playersScreen;
 	public DataCloudItem itemBase;
 	public Transform list;
-	public int sortMode;
 
 	string userId;
 	PlayerInfo viewUser;
@@ -61,9 +61,6 @@ public class MultiplayerSocial : SaveLoad {
 	}
 
 	public void startViewUser(PlayerInfo p){
-		if (isView ()) {
-			endView ();
-		}
 		byte[] boat = Server.Download (p.id);
 		if (boat == null) {
 			return;
@@ -118,24 +115,14 @@ public class MultiplayerSocial : SaveLoad {
 				players.Add (new PlayerInfo (p));
 			}
 		}
-		players.Sort ((a, b) => stars (b).CompareTo (stars (a)));
+		players.Sort ((a, b) => b.getStars ().CompareTo (a.getStars ()));
 
 		for (int i = 0; i < players.Count; i++) {
 			GameObject o = Instantiate (itemBase.gameObject);
 			o.transform.SetParent (list, true);
 			o.transform.localScale = Vector3.one;
 			o.SetActive (true);
-			o.GetComponent<DataCloudItem> ().build (players [i], sortMode, i);
-		}
-	}
-
-	// The value DataCloudItem shows for the sort mode.
-	float stars(PlayerInfo p){
-		switch (sortMode) {
-		case 2: return p.getBoatStars ();
-		case 3: return p.getFishStars ();
-		case 4: return p.getMapStars ();
-		default: return p.getStars ();
+			o.GetComponent<DataCloudItem> ().build (players [i], 0, i);
 		}
 	}
 

@@ -11,15 +11,11 @@ public class MyBoatManager : MonoBehaviour {
 	// One button per floor: a level with several sub-floors gets 1A, 1B..., a single one its name.
 	void OnEnable () {
 		foreach (FloorButton b in buttons) {
-			if (b != null)
-				Destroy (b.gameObject);
+			Destroy (b.gameObject);
 		}
 		buttons.Clear ();
 
 		Ship ship = Globals.ships.get ();
-		if (ship == null)
-			return;
-
 		int f = 0;
 		for (int i = 0; i < ship.floorsLayout.Length; i++) {
 			for (int j = 0; j < ship.floorsLayout [i]; j++) {

@@ -1,7 +1,5 @@
 using GameServer;
 
-// A player of the online part as the server holds it: nick, win/lose counts and the averages of the
-// votes the others gave to the player's boat, fish and map.
 public class PlayerInfo {
 	public string id;
 	public string name;

@@ -1,7 +1,5 @@
 using UnityEngine;
 
-// A rod of the shop's rod list, shown through its RodView: bought, it is available; chosen, it is
-// the rod in use (marked).
 public class RodItem : BaseItem {
 	public RodView rodView;
 	public MoneyView moneyView;

@@ -76,7 +76,6 @@ public class RouletteScreen : MonoBehaviour {
         {
             active = false;
             MapScreen.showButtons();
-            MainCamera.unlockMove();
         }
 
         if(screen.activeSelf)

@@ -145,7 +145,7 @@ public class SecurePrefs {
 		if (mode == 0) {
 			PlayerPrefs.SetString (key, value);
 		} else {
-			auxData [key] = value ?? string.Empty;
+			auxData [key] = value;
 		}
 	}
 }

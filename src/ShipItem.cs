@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-// A boat of the shop's boat list (the template of ShipsItems' generator): bought, it is available;
-// chosen, it is the boat in use.
 public class ShipItem : BaseItem {
 	public Text nameText;
 	public Image image;

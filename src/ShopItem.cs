@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-// An item of the shop's item lists (baits, furniture, the own map's items): shown unless hideShop;
-// each buy adds one, up to maxCount.
 public class ShopItem : BaseItem {
 	public Text nameText;
 	public Image image;

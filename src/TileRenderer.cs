@@ -55,11 +55,7 @@ public class TileRenderer : MonoBehaviour {
 		}
 	}
 
-	// A null material leaves the sprites' own.
 	public void setMaterial (Material m) {
-		if (m == null) {
-			return;
-		}
 		foreach (Renderer r in getSprites ()) {
 			if (!lockMaterial (r)) {
 				r.material = m;

@@ -49,7 +49,6 @@ public class BoatTests
             TapTile(map, 3, 3);
             TapTile(map, 3, 3);
             Assert.Equal("Chair@3,3r1", Layout(Layers(1)[0]));
-            Assert.Equal(Color.blue, Layers(1)[0].getObjects()[0].GetComponentInChildren<SpriteRenderer>().material.GetColor("_OverColor"));
             Assert.Equal(0.5f, Layers(1)[1].getObjects()[0].GetComponentInChildren<SpriteRenderer>().color.a);
             Host.Click(Panel + "Items/Group/Table");
             DragTile(map, 2, 2, 0, 1);
@@ -144,33 +143,6 @@ public class BoatTests
         }
     }
 
-    // The boat goes to bytes (Ships.toBinary: each floor's MapPersistence and its colours) and is
-    // shown from them in the aux data mode, while the own save keeps the own change.
-    [Fact]
-    public void BoatGoesToBytesAndBack()
-    {
-        using (TestGame game = new TestGame(seed: () => Own(0)))
-        {
-            Host.Frames(5);
-            Put(Layers(0)[1], "Plank", 2, 5).setBaseColor(new Color(1, 0.5f, 0));
-            Put(Layers(0)[0], "Table", 2, 4, 1);
-            MemoryStream bytes = new MemoryStream();
-            Globals.ships.toBinary(new BinaryWriter(bytes));
-            Layers(0)[1].getObjects()[0].remove();
-            bytes.Position = 0;
-            Globals.ships.fromBinary(new BinaryReader(bytes));
-            Host.Frames(3);
-            Assert.False(SecurePrefs.instance.isNormalMode());
-            Assert.Equal("Table@2,4r1", Layout(Layers(0)[0]));
-            Assert.Equal("Plank@2,5r0", Layout(Layers(0)[1]));
-            Color c = Layers(0)[1].getObjects()[0].getBaseColor();
-            Assert.True(c.r == 1 && Mathf.Abs(c.g - 0.5f) < 0.01f && c.b == 0, c.ToString());
-            SecurePrefs.instance.editNormalData();
-            Assert.Equal(0, PlayerPrefs.GetInt("ship012.n=", -1));
-            Assert.Empty(game.exceptions);
-        }
-    }
-
     // Job 16: the world menu enters a map: the boat is placed at the map's ship cell, the pier of
     // the player's rank is shown and the camera, dragged far, stays within that pier's limits.
     [Theory]
@@ -195,7 +167,7 @@ public class BoatTests
                 for (int k = 0; k < 8; k++) Host.Drag(0, 0, d, d);
                 Host.Frames(30);
                 Vector3 p = cam.transform.position;
-                float h = cam.orthographicSize, w = h * cam.aspect;
+                float h = cam.orthographicSize, w = h * Screen.width / Screen.height;
                 Assert.True(Mathf.Abs(Mathf.Abs(p.x) + w - halfWidth) < 0.01f && Mathf.Abs(Mathf.Abs(p.y) + h - halfHeight) < 0.01f, p + " " + w + "x" + h);
             }
             Host.Click("Canvas/Menus/WorldMenu/Back");

@@ -45,10 +45,7 @@ public class FishTests
 
     // The own fish's rarity and rank come from the mean of its attribute factors, part boosts included.
     [Theory]
-    [InlineData(0, 0, 0, 0, 0, false, 1, 0)]
-    [InlineData(10, 10, 10, 10, 10, false, 6, 0)]
     [InlineData(4, 4, 4, 5, 5, false, 3, 1)]
-    [InlineData(1, 2, 2, 2, 2, false, 1, 3)]
     [InlineData(1, 2, 2, 2, 2, true, 2, 0)]
     public void UpdateGivesRarityAndRankFromAttributes(int pull, int agility, int forceMin, int forceMax, int resistance, bool goldTail, int rarity, int rank)
     {

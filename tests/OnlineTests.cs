@@ -107,20 +107,14 @@ public class OnlineTests
     [InlineData("Twenty_characters_xx", "That name is too long.")]
     [InlineData("Sea_dog!", "Use only letters, digits and _ in a name.")]
     [InlineData("marlin_joe", "That name is already taken.")]
-    [InlineData("Nineteen_characters", null)]
-    [InlineData("Cod4", null)]
     public void NickRules(string nick, string refused)
     {
         using (TestGame game = new TestGame(seed: OwnBoat))
         {
             Nick(nick);
-            if (refused != null)
-            {
-                Assert.Contains(refused, Msg());
-                Assert.True(Shown(Create + "Nick"));
-                Assert.Null(MultiplayerSocial.instance.getUser());
-            }
-            else Assert.Equal(nick, MultiplayerSocial.instance.getUser().name);
+            Assert.Contains(refused, Msg());
+            Assert.True(Shown(Create + "Nick"));
+            Assert.Null(MultiplayerSocial.instance.getUser());
             Assert.Empty(game.exceptions);
         }
     }

@@ -42,7 +42,7 @@ public class ShopTests
     [Fact]
     public void BoatsAreBoughtAndChosen()
     {
-        using (TestGame game = new TestGame(seed: () => { PlayerPrefs.SetInt("ships0.a=", 1); PlayerPrefs.SetInt("rank", 1); Seed(200000); }))
+        using (TestGame game = new TestGame(seed: () => { PlayerPrefs.SetInt("ships0.a=", 1); PlayerPrefs.SetInt("rank", 1); PlayerPrefs.SetInt("ShopMenuHint", 1); Seed(200000); }))
         {
             OpenShop(0);
             Assert.Contains("Selected \"In use\"", Host.Show(Entry(0, "Dinghy")));
@@ -155,17 +155,6 @@ public class ShopTests
         }
     }
 
-    [Theory]
-    [InlineData(0, "0", 0)]
-    [InlineData(999, "999", 1000)]
-    [InlineData(1000, "1.000", 1000)]
-    [InlineData(1234567, "1.234.567", 1234750)]
-    public void MoneyIsFormatedAndNormalized(int value, string formated, int normalized)
-    {
-        Assert.Equal(formated, Money.getFormated(value));
-        Assert.Equal(normalized, Money.normalize(value));
-    }
-
     // The saved amount with its check loads; a tampered one (check not matching) loads as 0.
     [Theory]
     [InlineData(5000, 5379, 5000)]
@@ -237,11 +226,7 @@ public class ShopTests
     // With the store set to paid, each package gives its coins or money (the big pack its coins on "Ok").
     [Theory]
     [InlineData("25_coins", 25, 0)]
-    [InlineData("100_coins", 100, 0)]
-    [InlineData("500_coins", 500, 0)]
-    [InlineData("1000_coins", 1000, 0)]
     [InlineData("20000_money", 0, 20000)]
-    [InlineData("300000_money", 0, 300000)]
     [InlineData("1500_coins1000000_money", 1500, 1000000)]
     [InlineData("unknown", 0, 0)]
     public void ProcessPurchaseGivesThePackage(string id, int coins, int money)

@@ -35,35 +35,26 @@ namespace GooglePlayGames
 
         public bool IsAuthenticated() { return user.authenticated; }
 
-        public long GetScore(string board)
-        {
-            long s;
-            return scores.TryGetValue(board, out s) ? s : 0;
-        }
-
         public void LoadAchievements(Action<IAchievement[]> callback)
         {
-            IAchievement[] list = user.authenticated ? achievements.Values.ToArray<IAchievement>() : new IAchievement[0];
-            if (callback != null) callback(list);
+            callback(user.authenticated ? achievements.Values.ToArray<IAchievement>() : new IAchievement[0]);
         }
 
         public void ReportScore(long score, string board, Action<bool> callback)
         {
-            bool ok = user.authenticated && board != null;
-            if (ok && (!scores.ContainsKey(board) || scores[board] < score)) scores[board] = score;
-            if (callback != null) callback(ok);
+            if (user.authenticated && (!scores.ContainsKey(board) || scores[board] < score)) scores[board] = score;
+            callback(user.authenticated);
         }
 
         public void ReportProgress(string achievementID, double progress, Action<bool> callback)
         {
-            bool ok = user.authenticated && achievementID != null;
-            if (ok)
+            if (user.authenticated)
             {
                 Achievement a;
                 if (!achievements.TryGetValue(achievementID, out a)) achievements[achievementID] = a = new Achievement(achievementID);
                 a.percentCompleted = Math.Max(a.percentCompleted, Math.Min(progress, 100.0));
             }
-            if (callback != null) callback(ok);
+            callback(user.authenticated);
         }
 
         public void ShowLeaderboardUI() { }
@@ -75,7 +66,7 @@ namespace GooglePlayGames
             public void Authenticate(Action<bool> callback)
             {
                 authenticated = true;
-                if (callback != null) callback(true);
+                callback(true);
             }
         }
 
@@ -108,7 +99,7 @@ namespace GooglePlayGames.BasicApi
 
         public void IncrementEvent(string eventId, uint steps)
         {
-            if (!platform.IsAuthenticated() || eventId == null) return;
+            if (!platform.IsAuthenticated()) return;
             ulong c;
             counts.TryGetValue(eventId, out c);
             counts[eventId] = c + steps;

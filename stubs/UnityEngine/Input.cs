@@ -13,14 +13,13 @@ namespace UnityEngine
     public static class Input
     {
         static readonly HashSet<string> pressed = new HashSet<string>();
-        static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         static Touch[] touches = new Touch[0];
 
         public static void PressButton(string name) { pressed.Add(name); }
         public static void EndFrame() { pressed.Clear(); }
 
         public static bool GetButtonDown(string buttonName) { return pressed.Contains(buttonName); }
-        public static float GetAxisRaw(string axisName) { return axes.TryGetValue(axisName, out float v) ? v : 0; }
+        public static float GetAxisRaw(string axisName) { return 0; }
         public static int touchCount { get { return touches.Length; } }
         public static Touch GetTouch(int index) { return touches[index]; }
     }

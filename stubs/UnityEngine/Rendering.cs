@@ -94,7 +94,6 @@ namespace UnityEngine
 
         public void SetFloat(string name, float value) { floats[name] = value; }
         public void SetColor(string name, Color value) { colors[name] = value; }
-        public Color GetColor(string name) { return colors.TryGetValue(name, out Color c) ? c : default(Color); }
         public void SetTexture(string name, Texture value) { textures[name] = value; }
         public void SetTextureOffset(string name, Vector2 value) { offsets[name] = value; }
         public Vector2 GetTextureOffset(string name) { return offsets.TryGetValue(name, out Vector2 v) ? v : Vector2.zero; }
@@ -163,7 +162,6 @@ namespace UnityEngine
             }
         }
 
-        public float aspect { get { return (float)Screen.width / Screen.height; } }
 
         public void Render() { }
 
