@@ -54,11 +54,10 @@ namespace Example
             foreach (string part in names)
             {
                 string[] w = part.Split('#');
-                string name = w[0];
                 int n = w.Length > 1 ? int.Parse(w[1]) : 0;
                 found = null;
                 foreach (Transform t in level)
-                    if (t.gameObject.name == name && (n > 0 ? --n == 0 : found == null || (!found.activeInHierarchy && t.gameObject.activeInHierarchy))) found = t.gameObject;
+                    if (t.gameObject.name == w[0] && (w.Length > 1 ? --n == 0 : found == null || (!found.activeInHierarchy && t.gameObject.activeInHierarchy))) found = t.gameObject;
                 if (found == null) return null;
                 level = Children(found.transform);
             }

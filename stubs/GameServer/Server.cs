@@ -24,7 +24,7 @@ namespace GameServer
         static Dictionary<string, Player> players;
 
         // The server's file; naming another one starts from what that one holds.
-        public static string file { get { return path; } set { path = value; players = null; } }
+        public static string file { set { path = value; players = null; } }
 
         public static IEnumerable<Player> Players { get { return Store().Values.ToArray(); } }
 
