@@ -32,6 +32,7 @@ namespace Example
             vote.mapStars = VoteStars(screen.transform, "Map");
             vote.voteButton = B.Btn(screen.transform, "Vote", "vote", vote, "vote").gameObject;
             vote.okButton = Back(B.Btn(screen.transform, "Ok", "ok", vote, "hide")).gameObject;
+            Back(B.Btn(screen.transform, "Close", "close", vote, "hide"));
 
             Dialog("WaitRoom", out screen);
             MultiplayerWaitRoomScreen wait = screen.Add<MultiplayerWaitRoomScreen>();

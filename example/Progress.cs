@@ -42,7 +42,7 @@ namespace Example
                 new Step { text = new TextLang { keyName = "tut_welcome" }, rect = place, arrow = ArrowAt(tutorial.nextButton.transform) },
                 new Step { text = new TextLang { keyName = "tut_shop" }, rect = place, waitMode = 1, waitActive = shopMenu,
                     onlyActive = mainMenu, onlyActiveChild = shop.GetSiblingIndex(), arrow = ArrowAt(shop) },
-                new Step { text = new TextLang { keyName = "tut_boat" }, rect = place, waitMode = 2, waitShip = "Dinghy", onlyActive = boats, arrow = ArrowAt(boats.transform) },
+                new Step { text = new TextLang { keyName = "tut_boat" }, rect = place, waitMode = 2, waitShip = "Dinghy", onlyActive = boats, onlyActiveChild = 0, arrow = ArrowAt(boats.transform) },
                 new Step { text = new TextLang { keyName = "tut_harbour" }, rect = place, waitMode = 1, waitActive = mainMenu,
                     onlyActive = shopMenu, onlyActiveChild = shopBack.GetSiblingIndex(), arrow = ArrowAt(shopBack) },
                 new Step { text = new TextLang { keyName = "tut_world" }, rect = place, waitMode = 1, waitActive = worldMenu,

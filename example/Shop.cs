@@ -70,7 +70,7 @@ namespace Example
         // money button leads, is the bank.
         static SwapMenu ShopMenu()
         {
-            shopMenu.Add<ShopMenuManager>();
+            B.Ui("Hint", shopMenu.transform).Add<ShopMenuManager>(); // after Back, so that its hint is over it
             SwapMenu swap = Swap(shopMenu.transform, new[] { "Page0", "Page1", "Page2", "Page3", "Page4", "Page5", "Page6", "Bank" },
                 new string[] { "boats", "rods", "baits", "furniture", "island", null, null, "bank" });
             ShipItem boat = B.Ui("Boat", assets.transform, false).Add<ShipItem>();
@@ -112,7 +112,7 @@ namespace Example
 
         static SwapMenu FishsMenu()
         {
-            fishsMenu.Add<FishsMenuManager>();
+            B.Ui("Hint", fishsMenu.transform).Add<FishsMenuManager>();
             SwapMenu swap = Swap(fishsMenu.transform, new[] { "Fish", "Edit" }, new[] { "my_fish", "fish_edit" });
             MyFishScreen screen = swap.menus[0].Add<MyFishScreen>();
             screen.screen = B.Ui("Screen", screen.transform);

@@ -4,6 +4,9 @@ using UnityEngine.UI;
 
 public class BackButton : MonoBehaviour {
     static List<BackButton> actives=new List<BackButton>();
+    // Each BackButton or BackHide enabled takes the next number: the highest is the top-most.
+    public static int enables;
+    int order;
 
     void Start()  {
     }
@@ -11,6 +14,7 @@ public class BackButton : MonoBehaviour {
     void OnEnable()
     {
         actives.Add(this);
+        order = ++enables;
     }
 
     void OnDisable()
@@ -21,6 +25,11 @@ public class BackButton : MonoBehaviour {
     public static bool isBack()
     {
         return actives.Count>0;
+    }
+
+    public static int top()
+    {
+        return actives[actives.Count-1].order;
     }
 
     public static void back()

@@ -4,6 +4,7 @@ using UnityEngine.UI;
 
 public class BackHide : MonoBehaviour {
     static List<BackHide> actives=new List<BackHide>();
+    int order;
 
     void Start()  {
     }
@@ -12,6 +13,7 @@ public class BackHide : MonoBehaviour {
     void OnEnable()
     {
         actives.Add(this);
+        order = ++BackButton.enables;
     }
 
     void OnDisable()
@@ -22,6 +24,11 @@ public class BackHide : MonoBehaviour {
     public static bool isBack()
     {
         return actives.Count>0;
+    }
+
+    public static int top()
+    {
+        return actives[actives.Count-1].order;
     }
 
     public static void back()

@@ -47,6 +47,7 @@ public class FishCatchManager : MonoBehaviour {
 		size.size = 0f;
 		size.start (fish.boss, fish.minSize, fish.maxSize, fish.sizeRecord);
 		rate.start ();
+		MenuManager.instance.disableBack ();
 
 		running = true;
 	}
@@ -113,5 +114,6 @@ public class FishCatchManager : MonoBehaviour {
 		value.stop ();
 		timeout.stop ();
 		screen.SetActive (false);
+		MenuManager.instance.enableBack ();
 	}
 }

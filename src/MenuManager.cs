@@ -27,9 +27,9 @@ public class MenuManager : MonoBehaviour {
 	}
 
 	void Update(){
-		if (back && Input.GetButtonDown ("Cancel")) {
-			// A BackHide panel lies over the screen whose back button it hides, so it closes first.
-			if (BackHide.isBack ()) {
+		if (back && TutorialManager.isFinish () && Input.GetButtonDown ("Cancel")) {
+			// The one shown last is on top: a BackHide panel over a screen's back button, a dialog over the panel.
+			if (BackHide.isBack () && (!BackButton.isBack () || BackHide.top () > BackButton.top ())) {
 				BackHide.back ();
 			} else if (BackButton.isBack ()) {
 				BackButton.back ();

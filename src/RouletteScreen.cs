@@ -51,10 +51,10 @@ public class RouletteScreen : MonoBehaviour {
                 {
                     MissionRewardAttr mr = rewards2[(int)((Mathf.Repeat(-rotation,360))/22.5f)];
                     mr.process();
-                    RewardScreen.show(TextLang.get("earned"), mr, Color.white, Color.black);
                     finish = true;
                     buttons.SetActive(true);
                     MenuManager.instance.enableBack();
+                    RewardScreen.show(TextLang.get("earned"), mr, Color.white, Color.black);
                 }
             }
             else

@@ -45,7 +45,7 @@ public class FishingTests
     }
 
     // Job 4: a fish jumps on the shown map; the player taps it and pulls until the battle ends,
-    // fish after fish until one is caught: it is in the hold (notice, first-catch popup), with its
+    // fish after fish until one is caught (the back key waits meanwhile): it is in the hold (notice, first-catch popup), with its
     // size record and the caught count, and comes back from the save.
     [Fact]
     public void AJumpingFishIsTappedAndCaught()
@@ -61,6 +61,8 @@ public class FishingTests
                 Host.Tap(jump.transform.position.x, jump.transform.position.y);
                 Assert.Contains("Fish [fish_" + name + "]", Host.Show(Battle));
                 Assert.True(jump == null);
+                Host.Key("Cancel");
+                Assert.NotNull(Globals.maps.getActual());
                 PullUntilOver();
             }
             FishValues fish = FishsAttrs.get(name);

@@ -111,7 +111,7 @@ public class NpcTests
     }
 
     // Job 11: the roulette refuses a buy without the money, spins after a video or a buy with back
-    // disabled, and gives the reward of the 22.5° sector under the pointer.
+    // disabled, and gives the reward of the 22.5° sector under the pointer (back closes the reward first).
     [Fact]
     public void RouletteSpinsAndGivesTheSectorUnderThePointer()
     {
@@ -146,8 +146,8 @@ public class NpcTests
         float z = 2 * System.MathF.Atan2(q.z, q.w) * Mathf.Rad2Deg;
         MissionRewardAttr r = TestGame.Get<RouletteButton>().rewards[(int)(Mathf.Repeat(-z, 360) / 22.5f)];
         Assert.Equal(r.stars > 0 ? r.getStars().ToString() : Money.getFormated(r.value), Host.Find(D + "Reward/Screen/Reward/Value").GetComponent<Text>().text);
-        Host.Click(D + "Reward/Screen/Ok");
-        Assert.True(Shown(D + "Roulette/Screen/Buttons"));
+        Host.Key("Cancel");
+        Assert.True(!Shown(D + "Reward/Screen") && Shown(D + "Roulette/Screen/Buttons"));
     }
 
     // Job 12: an offer whose fish are held trades them for its item; one with fish missing is refused.

@@ -43,8 +43,9 @@ public class ProgressTests
     }
 
     // Job 3: the scene's tutorial from a clean save locks other controls, goes on by the next button, by
-    // screens shown or hidden and by the first boat bought (it is the boat in use), holds the battle
-    // clock on its stopBattle step, ends with a battle open; its end is saved.
+    // screens shown or hidden and by the first boat bought (it is the boat in use; back and the other
+    // boats are locked meanwhile), holds the battle clock on its stopBattle step, ends with a battle
+    // open; its end is saved.
     [Fact]
     public void TutorialStepsAdvanceAndTheEndIsSaved()
     {
@@ -57,7 +58,12 @@ public class ProgressTests
             Host.Wait(2.5f);
             Assert.Contains("World [button] (locked)", Host.Show(Main + "World"));
             Assert.Contains("Arrow [arrow]", Host.Show("Tutorial"));
-            Go(Main + "Shop", "Canvas/Menus/ShopMenu/Swap/Page0/Boat(Clone)/Buy", "Canvas/Menus/ShopMenu/Back");
+            Go(Main + "Shop");
+            Host.Key("Cancel");
+            Host.Wait(1.2f);
+            Assert.True(On("Canvas/Menus/ShopMenu"));
+            Assert.Contains("(locked)", Host.Show("Canvas/Menus/ShopMenu/Swap/Page0/Boat(Clone)#2/Buy"));
+            Go("Canvas/Menus/ShopMenu/Swap/Page0/Boat(Clone)/Buy", "Canvas/Menus/ShopMenu/Back");
             Assert.Equal(0, Globals.ships.actualShip[0]);
             EnterMap();
             Assert.True(TutorialManager.getStep().stopBattle);
@@ -138,8 +144,8 @@ public class ProgressTests
     }
 
     // Job 23: a menu button shows its screen through the transition with the HUD its state asks for;
-    // the back key closes the top dialog, then presses the screen's back button, not while back is
-    // disabled (a spinning roulette); a hint's Go button goes to its page.
+    // the back key closes the top dialog or panel (the players list), then presses the screen's back
+    // button, not while back is disabled (a spinning roulette); a hint's Go button goes to its page.
     [Fact]
     public void MenusSwitchAndTheBackKeyClosesTheTopFirst()
     {
@@ -165,6 +171,12 @@ public class ProgressTests
             Host.Key("Cancel");
             Host.Wait(1);
             Assert.True(On("Canvas/Menus/MainMenu") && On("Canvas/HUD/Stars"));
+            Host.Click(Main + "Social/Buttons/Players");
+            MsgManager.show("three");
+            Host.Key("Cancel");
+            Assert.True(!On(Dlg + "Msg/Screen") && On(Main + "Social/Players"));
+            Host.Key("Cancel");
+            Assert.False(On(Main + "Social/Players"));
             MsgGoManager.show("hint", 4, 0);
             Go(Dlg + "MsgGo/Screen/Go");
             Assert.True(On("Canvas/Menus/WorldMenu"));
