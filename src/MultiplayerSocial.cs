@@ -44,8 +44,8 @@ public class MultiplayerSocial : SaveLoad {
 		}
 		userId = p.id;
 		save ();
-		// A player who owns no boat yet has none to upload (Ships.toBinary writes the shown one).
-		if (Globals.ships.get () == null) {
+		// Only an own boat is uploaded: Ships.toBinary writes the shown one, and only in normal mode.
+		if (Globals.ships.get () == null || isView ()) {
 			return;
 		}
 

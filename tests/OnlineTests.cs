@@ -121,7 +121,7 @@ public class OnlineTests
 
     // The view runs in the aux data mode: going home brings back the own boat, and every key of the
     // own save is as it was, though the view's saves (a minute of them) ran meanwhile, but the
-    // clock, which ran on.
+    // clock, which ran on. A player created meanwhile uploads no boat (the shown one is not theirs).
     [Fact]
     public void ViewRoundTripLeavesOwnDataUntouched()
     {
@@ -137,6 +137,8 @@ public class OnlineTests
             float time = TimeSystem.getTime();
             ViewMarlin();
             Assert.False(SecurePrefs.instance.isNormalMode());
+            Nick("Skipper_1");
+            Assert.Null(Server.Players.Single(p => p.nick == "Skipper_1").boat);
             Host.Wait(61);
             Home();
             Assert.InRange(TimeSystem.getTime() - time, 1.2f, 1.3f);
