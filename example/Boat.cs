@@ -35,6 +35,7 @@ namespace Example
             Furnish("Chair", ItemType.Furniture, 500, 1, 2, 1, 1, 4).overGround = 2;
             TileObject table = Furnish("Table", ItemType.Furniture, 1500, 1, 1, 2, 2, 2);
             table.priority = 1;
+            table.GetComponent<ItemValues>().rankLimit = new[] { 2, 4, 6, 8 }; // owned and placed, by rank
             table.rotations[0].space = new[] { true, true, false, false };
             table.rotations[1].space = new[] { true, false, true, false };
             Furnish("Crate", ItemType.Other, 300, 1, 3).blockMask = 2;

@@ -33,7 +33,7 @@ public class ShopItem : BaseItem {
 		string analytics = string.IsNullOrEmpty(a.analyticsName)? a.name : a.analyticsName;
 		if(Stars.instance.rank < a.minRank){
 			MsgManager.show(TextLang.get("need_rank"));
-		}else if(a.count >= a.maxCount){
+		}else if(a.count >= a.maxCount || (a.rankLimit != null && a.rankLimit.Length > 0 && a.globalCount >= a.rankLimit[Stars.instance.rank])){
 			Sounds.PlayBuySellFailed();
 		}else if(MoneyView.buy(a.isSpecial(), a.getValue(), null, 0, null)){
 			a.add(1);

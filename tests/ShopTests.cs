@@ -93,12 +93,12 @@ public class ShopTests
     }
 
     // The item lists: a bait and a chair bought add one each; a gold bait stops at its maxCount,
-    // a table is more than the money left, a lantern is above the rank; the offers' items are
-    // not for sale. The bait is used from its button; the counts are kept.
+    // a table at its rank's limit of owned and placed ones (2), a lantern is above the rank; the
+    // offers' items are not for sale. The bait is used from its button; the counts are kept.
     [Fact]
     public void ItemsAreBoughtUpToTheirMaxCount()
     {
-        using (TestGame game = new TestGame(seed: () => Seed(7000)))
+        using (TestGame game = new TestGame(seed: () => Seed(10000)))
         {
             OpenShop(2);
             Host.Click(Entry(2, "Worm bait") + "/Buy");
@@ -111,10 +111,11 @@ public class ShopTests
             Assert.DoesNotContain("Lifebuoy", Host.Show(Shop + "Page3"));
             Host.Click(Entry(3, "Chair") + "/Buy");
             Host.Click(Entry(3, "Table") + "/Buy");
+            Host.Click(Entry(3, "Table") + "/Buy");
             Assert.True(Playing("BuySellFailed"));
             Host.Click(Entry(3, "Lantern") + "/Buy");
             Assert.Contains("higher rank", Msg());
-            Assert.Equal(1000, Money.get());
+            Assert.Equal(2500, Money.get());
             Host.Click("Canvas/Menus/ShopMenu/Back");
             Host.Frames(20);
             Host.Click("Canvas/Menus/MainMenu/World");
@@ -122,7 +123,7 @@ public class ShopTests
             Host.Click("Canvas/Menus/WorldMenu/Baits/WormBait");
             Assert.Equal("WormBait", BaitManager.inUse().name);
             game.Restart();
-            Assert.Equal(new[] { 2, 3, 3, 1, 0 }, Array.ConvertAll(new[] { "WormBait", "GoldBait", "Chair", "Table", "Lantern" }, i => ItemsAttrs.get(i).count));
+            Assert.Equal(new[] { 2, 3, 3, 2, 0 }, Array.ConvertAll(new[] { "WormBait", "GoldBait", "Chair", "Table", "Lantern" }, i => ItemsAttrs.get(i).count));
             Assert.Empty(game.exceptions);
         }
     }
