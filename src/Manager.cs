@@ -280,10 +280,6 @@ public class Manager : MonoBehaviour, IPointerClickHandler, IBeginDragHandler, I
 
 	void placeNow () {
 		MapLayer ml = place.map;
-		if (ItemsAttrs.get (place.name).count <= 0) {
-			dropPlace ();
-			return;
-		}
 		if (!ml.validObject (place, place.i, place.j, place.rotation))
 			return;
 

@@ -119,7 +119,7 @@ public class TileMapLayer : MapLayer {
 	void remove(TileObject o)
 	{
 		objects.Remove (o);
-		MapLayer ground = o.overGround > 0 && o.overGround <= tileMap.layers.Length ? tileMap.layers [o.overGround - 1] : null;
+		MapLayer ground = o.overGround > 0 ? tileMap.layers [o.overGround - 1] : null;
 		for (int i = o.i; i < o.i + o.lines; i++) {
 			for (int j = o.j; j < o.j + o.cols; j++) {
 				if (i < 0 || i >= tileMap.lines || j < 0 || j >= tileMap.cols)

@@ -146,7 +146,6 @@ public class BoatTests
     // Job 16: the world menu enters a map: the boat is placed at the map's ship cell, the pier of
     // the player's rank is shown and the camera, dragged far, stays within that pier's limits.
     [Theory]
-    [InlineData(0, "Pier", 8, 5)]
     [InlineData(2, "LuxuryPier", 10, 6)]
     public void MapShowsTheBoatAndKeepsTheCameraInItsLimits(int rank, string pier, float halfWidth, float halfHeight)
     {

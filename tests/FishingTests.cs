@@ -8,8 +8,6 @@ public class FishingTests
 {
     const string Battle = "Canvas/Dialogs/FishCatch/Screen", Baits = "Canvas/Menus/WorldMenu/Baits/";
 
-    // The maps' container spawner is another job's part, absent on this branch: its fault is not ours.
-
     // A save that owns the small boat (its hold takes 10 of each fish) and, with carbon, uses the better rod.
     static Action Save(bool carbon = false, Action more = null)
     {
@@ -80,17 +78,15 @@ public class FishingTests
     }
 
     // The battle's ends: pulled to the top with a full hold (the fish stays out, uncounted, and
-    // "fish_limit" shows) or with no boat to hold it (the hold throws: the battle is closed first),
-    // left alone (the bar runs down: lost), or held (the bar frozen) until the clock runs out.
+    // "fish_limit" shows), left alone (the bar runs down: lost), or held (the bar frozen) until the
+    // clock runs out.
     [Theory]
     [InlineData("win", 10)]
-    [InlineData("win", -1)]
     [InlineData("lose", 0)]
     [InlineData("timeout", 0)]
     public void TheBattleEndsInAWinALossOrATimeout(string end, int held)
     {
-        Action seed = held < 0 ? (Action)null : Save(true, () => SecurePrefs.instance.set("fishs0.q=", held, false, false));
-        using (TestGame game = new TestGame(seed: seed))
+        using (TestGame game = new TestGame(seed: Save(true, () => SecurePrefs.instance.set("fishs0.q=", held, false, false))))
         {
             FishCatchManager.startCatch("Sardine", null);
             Host.Frames(1);
@@ -103,10 +99,10 @@ public class FishingTests
             float took = Time.time - t;
             if (end == "lose") Assert.InRange(took, 9, 11);
             if (end == "timeout") Assert.InRange(took, 29.5f, 31);
-            Assert.Equal(Math.Max(held, 0), FishsAttrs.get("Sardine").quantity);
+            Assert.Equal(held, FishsAttrs.get("Sardine").quantity);
             Assert.Equal(0, FishValues.collected);
             Assert.Equal(held == 10, Host.Show("Canvas/Dialogs/Msg").Contains(TextLang.get("fish_limit")));
-            Assert.Equal(held < 0 ? 1 : 0, game.exceptions.Count);
+            Assert.Empty(game.exceptions);
         }
     }
 

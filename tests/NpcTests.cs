@@ -143,7 +143,7 @@ public class NpcTests
         Assert.True(Shown(D + "Roulette/Screen"));
         Host.Wait(10);
         Quaternion q = Host.Find(D + "Roulette/Screen/Wheel").transform.localRotation;
-        float z = 2 * System.MathF.Atan2(q.z, q.w) * Mathf.Rad2Deg;
+        float z = 2 * System.MathF.Atan2(q.z, q.w) * 180 / System.MathF.PI;
         MissionRewardAttr r = TestGame.Get<RouletteButton>().rewards[(int)(Mathf.Repeat(-z, 360) / 22.5f)];
         Assert.Equal(r.stars > 0 ? r.getStars().ToString() : Money.getFormated(r.value), Host.Find(D + "Reward/Screen/Reward/Value").GetComponent<Text>().text);
         Host.Key("Cancel");

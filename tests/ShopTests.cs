@@ -280,14 +280,14 @@ public class ShopTests
             Host.Click("Canvas/HUD/Subscribe/Offer1");
             Assert.Contains("get a flag", Host.Show("Canvas/Dialogs/Ask"));
             Host.Click("Canvas/Dialogs/Ask/Screen/Yes");
-            Assert.Equal("https://example.com/page", Application.openedURLs[0]);
+            Assert.Contains("Link opened: https://example.com/page", game.log);
             Assert.Equal(1, ItemsAttrs.get("Flag").count);
             Assert.True(Host.Find("Canvas/Dialogs/Reward/Screen").activeSelf);
             Host.Wait(21);
             Host.Wait(Math.Max(1, 91 - Time.unscaledTime));
             Host.Click("Canvas/HUD/CrossApp/Button");
             Host.Click("Canvas/Dialogs/Ask/Screen/Yes");
-            Assert.Contains("play.google.com", Application.openedURLs[1]);
+            Assert.Contains(game.log, l => l.StartsWith("Link opened: https://play.google.com"));
             game.Restart();
             Host.Wait(100);
             Assert.False(Host.Find("Canvas/HUD/Subscribe/Offer1").activeSelf);

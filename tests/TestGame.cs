@@ -7,6 +7,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -16,15 +17,18 @@ using Xunit;
 public sealed class TestGame : IDisposable
 {
     public readonly string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-    // The engine's log, and the exceptions the game's code threw (the engine logs them and goes on).
-    public readonly List<string> log = new List<string>(), exceptions = new List<string>();
+    // The engine's log (its standard error), and the exceptions the game's code threw (the engine
+    // logs them and goes on).
+    readonly StringWriter err = new StringWriter();
+    readonly TextWriter console = Console.Error;
+    public List<string> log { get { return new List<string>(err.ToString().Split(Environment.NewLine)); } }
+    public List<string> exceptions { get { return log.FindAll(l => Regex.IsMatch(l, @"^[\w.]*Exception: ")); } }
 
     public TestGame(bool tutorialDone = true, Action seed = null)
     {
         ResetStatics();
         Set(typeof(GooglePlayGames.PlayGamesPlatform), "instance", null);
-        Application.logToConsole = false;
-        Application.logMessageReceived += Log;
+        Console.SetError(err);
         Application.persistentDataPath = dir;
         Directory.CreateDirectory(dir);
         PlayerPrefs.Reload();
@@ -52,12 +56,10 @@ public sealed class TestGame : IDisposable
         Host.Frames(3);
     }
 
-    void Log(string text, string stack, LogType type) { (type == LogType.Exception ? exceptions : log).Add(text); }
-
     public void Dispose()
     {
         Host.Quit();
-        Application.logMessageReceived -= Log;
+        Console.SetError(console);
         try { Directory.Delete(dir, true); } catch (IOException) { }
     }
 
@@ -81,7 +83,6 @@ public sealed class TestGame : IDisposable
         SecurePrefs.instance = new SecurePrefs();
         ShipScreenManager.isEdit = false;
         FishValues.collected = 0;
-        Application.openedURLs.Clear();
         Social.Active = null;
         Time.timeScale = 1;
     }

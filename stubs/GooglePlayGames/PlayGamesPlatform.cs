@@ -1,5 +1,5 @@
 // Stand-in for the Google Play Games sign-in / events / achievements service: a local player signs in
-// at once; scores, achievement progress (100 = completed) and event counts are kept in memory.
+// at once; achievement progress (100 = completed) is kept in memory; scores and events are taken.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,14 +13,13 @@ namespace GooglePlayGames
     {
         static PlayGamesPlatform instance;
         readonly LocalUser user = new LocalUser();
-        readonly Dictionary<string, long> scores = new Dictionary<string, long>();
         readonly Dictionary<string, Achievement> achievements = new Dictionary<string, Achievement>();
 
         public static PlayGamesPlatform Instance { get { return instance ?? (instance = new PlayGamesPlatform()); } }
         public EventsClient Events { get; private set; }
         public ILocalUser localUser { get { return user; } }
 
-        PlayGamesPlatform() { Events = new EventsClient(this); }
+        PlayGamesPlatform() { Events = new EventsClient(); }
 
         public static void InitializeInstance(PlayGamesClientConfiguration config)
         {
@@ -42,7 +41,6 @@ namespace GooglePlayGames
 
         public void ReportScore(long score, string board, Action<bool> callback)
         {
-            if (user.authenticated && (!scores.ContainsKey(board) || scores[board] < score)) scores[board] = score;
             callback(user.authenticated);
         }
 
@@ -92,17 +90,6 @@ namespace GooglePlayGames.BasicApi
 
     public class EventsClient
     {
-        readonly PlayGamesPlatform platform;
-        readonly Dictionary<string, ulong> counts = new Dictionary<string, ulong>();
-
-        internal EventsClient(PlayGamesPlatform platform) { this.platform = platform; }
-
-        public void IncrementEvent(string eventId, uint steps)
-        {
-            if (!platform.IsAuthenticated()) return;
-            ulong c;
-            counts.TryGetValue(eventId, out c);
-            counts[eventId] = c + steps;
-        }
+        public void IncrementEvent(string eventId, uint steps) { }
     }
 }

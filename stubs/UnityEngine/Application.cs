@@ -1,5 +1,5 @@
 // Stand-in for the game engine (our own code, written from what src/ calls): Application (the
-// platform the game runs on, the saved-data folder, links opened: kept and logged, quit, the log),
+// platform the game runs on, the saved-data folder, links opened: logged, quit),
 // SceneManager over the scenes that the host registers with Engine.AddScene, and AsyncOperation.
 using System;
 using System.Collections.Generic;
@@ -12,18 +12,13 @@ namespace UnityEngine
 
     public static class Application
     {
-        public delegate void LogCallback(string condition, string stackTrace, LogType type);
-        public static event LogCallback logMessageReceived;
-        public static bool logToConsole = true;
         public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
         public static SystemLanguage systemLanguage = SystemLanguage.English;
         public static string persistentDataPath = AppContext.BaseDirectory;
-        public static readonly List<string> openedURLs = new List<string>();
         public static bool quitRequested { get; private set; }
 
-        public static void OpenURL(string url) { openedURLs.Add(url); Debug.Log("Link opened: " + url); }
+        public static void OpenURL(string url) { Debug.Log("Link opened: " + url); }
         public static void Quit() { quitRequested = true; }
-        internal static void Log(string text, LogType type) { logMessageReceived?.Invoke(text, "", type); }
     }
 
     public class AsyncOperation

@@ -244,18 +244,11 @@ namespace UnityEngine
         }
     }
 
-    public enum LogType { Error, Log, Exception }
-
     public static class Debug
     {
-        static void Write(string text, LogType type)
-        {
-            Application.Log(text, type);
-            if (Application.logToConsole) Console.Error.WriteLine(text);
-        }
-        public static void Log(object message) { Write(message == null ? "Null" : message.ToString(), LogType.Log); }
-        public static void LogError(object message) { Write(message == null ? "Null" : message.ToString(), LogType.Error); }
-        public static void LogException(Exception e) { Write(e.ToString(), LogType.Exception); }
+        public static void Log(object message) { Console.Error.WriteLine(message == null ? "Null" : message.ToString()); }
+        public static void LogError(object message) { Log(message); }
+        public static void LogException(Exception e) { Console.Error.WriteLine(e.ToString()); }
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
