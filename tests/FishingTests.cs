@@ -43,8 +43,9 @@ public class FishingTests
     }
 
     // Job 4: a fish jumps on the shown map; the player taps it and pulls until the battle ends,
-    // fish after fish until one is caught (the back key waits meanwhile): it is in the hold (notice, first-catch popup), with its
-    // size record and the caught count, and comes back from the save.
+    // fish after fish until one is caught (the back key waits meanwhile): it is in the hold
+    // (notice, first-catch popup), with its size record and the caught count, and comes back from
+    // the save.
     [Fact]
     public void AJumpingFishIsTappedAndCaught()
     {
