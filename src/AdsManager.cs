@@ -29,7 +29,7 @@ public class AdsManager : MonoBehaviour {
 
     void Update () {
         if (reward) {
-            o.SendMessage("Reward", SendMessageOptions.DontRequireReceiver);
+            if (o != null) o.SendMessage("Reward", SendMessageOptions.DontRequireReceiver);
             reward = false;
         }
     }
@@ -47,6 +47,10 @@ public class AdsManager : MonoBehaviour {
 
         rewardVideo.LoadAd(request, adUnitId);
 
+        rewardVideo.OnAdRewarded -= HandleReward;
+        rewardVideo.OnAdClosed -= HandleClose;
+        rewardVideo.OnAdLeavingApplication -= HandleCancel;
+        rewardVideo.OnAdFailedToLoad -= HandleCancel;
         rewardVideo.OnAdRewarded += HandleReward;
         rewardVideo.OnAdClosed += HandleClose;
         rewardVideo.OnAdLeavingApplication += HandleCancel;

@@ -27,6 +27,7 @@ public class AskManager : MonoBehaviour
         instance.screen.SetActive(true);
         instance.text.text = text;
         instance.target = target;
+        instance.action = null;
     }
 
     public static void show(string text, UnityEvent action)
@@ -34,6 +35,7 @@ public class AskManager : MonoBehaviour
         instance.screen.SetActive(true);
         instance.text.text = text;
         instance.action = action;
+        instance.target = null;
     }
 
     /// <summary>

@@ -19,7 +19,7 @@ public class AutoGridLayout : MonoBehaviour {
 		g.padding.bottom = verticalSpace;
 		float wid = r.rect.width-space*2;
 		n = (int)(wid/g.cellSize.x);
-		g.spacing = new Vector2((wid-n*g.cellSize.x)/(n-1),g.spacing.y);
+		g.spacing = new Vector2((wid-n*g.cellSize.x)/Mathf.Max(n-1,1),g.spacing.y);
 	}
 	
 	// Update is called once per frame

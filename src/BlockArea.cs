@@ -8,7 +8,7 @@ public class BlockArea : MonoBehaviour {
     void OnEnable () {
         RectTransform r = GetComponent<RectTransform>();
         Vector3[] v4 = new Vector3[4];
-        Bounds b = new Bounds(Vector3.zero, Vector3.one * Mathf.Infinity);
+        Bounds b = new Bounds(Vector3.zero, Vector3.one * Mathf.NegativeInfinity);
         r.GetWorldCorners(v4);
         b.Encapsulate(v4[0]);
         b.Encapsulate(v4[1]);

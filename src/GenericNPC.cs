@@ -19,10 +19,10 @@ public class GenericNPC : MonoBehaviour{
 	public void build(MissionGenericAttrs m, Sprite s, string t, GameObject o){
 		image.sprite = s;
 		text.text = t;
+		while(taskRequiresView.transform.childCount > 0){
+			DestroyImmediate(taskRequiresView.transform.GetChild(0).gameObject);
+		}
 		if(m.requires.Length > 0){
-			while(taskRequiresView.transform.childCount > 0){
-				DestroyImmediate(taskRequiresView.transform.GetChild(0).gameObject);
-			}
 			foreach(MissionRequireAttr r in m.requires){
 				GameObject obj = Instantiate(missionBase.gameObject);
 				obj.transform.SetParent(taskRequiresView.transform, true);

@@ -29,7 +29,7 @@ public class LockedView : MonoBehaviour {
                     buttons = null;
                 }
 
-                rankImage.enabled = false;
+                if (rankImage != null) rankImage.enabled = false;
             } else {
                 group.set();
 
@@ -40,7 +40,7 @@ public class LockedView : MonoBehaviour {
                     buttons[i].interactable = false;
                 }
 
-                rankImage.enabled = true;
+                if (rankImage != null) rankImage.enabled = true;
             }
 
             lastRank = Stars.instance.rank;

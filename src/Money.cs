@@ -137,7 +137,7 @@ public class Money : SaveLoad {
 
 	public void click(){
 		if (Globals.instance.freeMoney) {
-			money += 100000;
+			if (canAdd (100000)) money += 100000;
 		} else if (!MultiplayerSocial.instance.isView() && !MultiplayerBattleManager.instance.active) {
 			MenuManager.instance.goDirect ("2,7,0");
 		}

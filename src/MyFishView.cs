@@ -110,7 +110,9 @@ public class MyFishView : MonoBehaviour {
 		Color c = p.canChangeColor ? FishParts.instance.getAttr(t).color : Color.white;
 		if (p.colorSprite == null) {
 			images[t].color = c;
+			if (colorImages.ContainsKey(t)) colorImages[t].gameObject.SetActive(false);
 		} else {
+			colorImages[t].gameObject.SetActive(true);
 			colorImages[t].sprite = p.colorSprite;
 			colorImages[t].color = c;
 		}

@@ -85,7 +85,7 @@ public class RouletteScreen : MonoBehaviour {
                 videoButton.SetActive(AdsManager.adLoaded());
             }
 
-            if(or.activeSelf!= videoButton.activeSelf) { or.SetActive(videoButton.activeSelf); }
+            if(videoButton != null && or.activeSelf!= videoButton.activeSelf) { or.SetActive(videoButton.activeSelf); }
         }
     }
 

@@ -34,6 +34,11 @@ public class SocialController : MonoBehaviour
         {
             instance = this;
         }
+        else
+        {
+            Destroy(gameObject);
+            return;
+        }
         needReportScore = new bool[scores.Length];
         needReportAchievement = new bool[achievements.Length];
 

@@ -133,6 +133,8 @@ public class Stars : SaveLoad
 			
 			stars -= ranks [rank].maxStars;
 
+			lastStars -= ranks [rank].maxStars;
+
 			rank++;
 
 			Analytics.LogLevel (rank);

@@ -63,7 +63,8 @@ public class SwapMenu : MonoBehaviour {
         menus[startMenu].SetActive(true);
         prev = null;
         actual = menus[startMenu];
-        actual.GetComponent<ScrollRect>().verticalNormalizedPosition = startPos;
+        if(actual.GetComponent<ScrollRect>()!=null)
+            actual.GetComponent<ScrollRect>().verticalNormalizedPosition = startPos;
         foreach (Button b in buttons)
         {
             if (b != null)

@@ -251,7 +251,8 @@ public class ProgressTests
         }
     }
 
-    [Theory, InlineData(0, 1, 449, 2, 50, true), InlineData(1, 10, 20, 1, 30, false), InlineData(2, 700, 5000, 3, 2000, true), InlineData(3, 2000, 10, 3, 2000, false)]
+    // Stars earned after a rank-up count from the new rank's start: the earn animation shows.
+    [Theory, InlineData(0, 1, 449, 2, 50, true), InlineData(1, 10, 20, 1, 30, false), InlineData(1, 290, 20, 2, 10, true), InlineData(2, 700, 5000, 3, 2000, true), InlineData(3, 2000, 10, 3, 2000, false)]
     public void AddStarsRollsIntoTheNextRanksAndStopsAtTheTop(int rank, int stars, int add, int newRank, int newStars, bool up)
     {
         using (TestGame game = new TestGame(seed: Save("rank", rank, "stars-int", stars, "my_map_msg", 1)))
@@ -259,6 +260,9 @@ public class ProgressTests
             Stars.instance.addStars(add);
             Assert.True(Stars.instance.rank == newRank && Stars.instance.stars == newStars);
             Assert.Equal(up, On(Dlg + "Msg/Screen"));
+            Stars.instance.earnAnim.SetActive(false);
+            Stars.instance.addStars(1);
+            Assert.Equal(newRank < 3, Stars.instance.earnAnim.activeSelf);
         }
     }
 
