@@ -31,7 +31,7 @@ public class BaitManager : MonoBehaviour
             // t0 is the expiry moment, so this span shrinks toward zero. For example, a 90-second
             // bait first reads 1:30.
             TimeSpan remaining = t0.Subtract(DateTime.Now);
-            timeText.text = (remaining.Minutes) + ":" + (remaining.Seconds);
+            timeText.text = ((int)remaining.TotalMinutes) + ":" + (remaining.Seconds).ToString("00");
             if (remaining.TotalSeconds <= 0)
             {
                 actual = null;

@@ -42,7 +42,7 @@ public class BakeShip : MonoBehaviour
 
 		camera.transform.position = data.bounds.center - Vector3.forward;
 
-		camera.orthographicSize = Mathf.Min(data.bounds.extents.y, data.bounds.extents.x);
+		camera.orthographicSize = data.bounds.extents.y;
 
 		RenderTexture renderTex = new RenderTexture(width, height, 0, RenderTextureFormat.ARGB32);
 
@@ -66,7 +66,7 @@ public class BakeShip : MonoBehaviour
 
 		RenderTexture.active = actual;
 
-
+		Destroy (renderTex);
 
 		renderTex = new RenderTexture(width, height, 0, RenderTextureFormat.ARGB32);
 
@@ -90,6 +90,9 @@ public class BakeShip : MonoBehaviour
 
 		RenderTexture.active = actual;
 
+		camera.targetTexture = null;
+
+		Destroy (renderTex);
 
 		data.finished = true;
 

@@ -34,7 +34,7 @@ public class FishJumpGenerator : MonoBehaviour
 			} 
 			while (!objects.validObject (fishBase, i, j, 0) && tries++ < 100);
 
-			if (tries < 25 && objects.validObject (fishBase, i, j, 0)) 
+			if (tries <= 100 && objects.validObject (fishBase, i, j, 0)) 
 			{
 				TileObject c = Instantiate (fishBase).GetComponent<TileObject> ();
 				objects.placeObject (c, i, j, 0);

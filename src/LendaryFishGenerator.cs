@@ -48,7 +48,7 @@ public class LendaryFishGenerator : MonoBehaviour {
 						break;
 					}
 				}while(tries++<100);
-				if(tries<25&&objects.validObject(lendary,x, y,0)){
+				if(tries<=100&&objects.validObject(lendary,x, y,0)){
 					TileObject lendaryObj=Instantiate(lendary).GetComponent<TileObject>();
 					objects.placeObject(lendaryObj,x,y,0);
 				}

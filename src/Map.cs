@@ -34,7 +34,7 @@ public class Map : MonoBehaviour {
 					l=Random.Range(0,objects.tileMap.lines);
 					c=Random.Range(0,objects.tileMap.cols);
 				}
-				if(tries<99){
+				if(tries<100){
 					TileObject o= Instantiate(ContainerManager.getContainerBase()).GetComponent<TileObject>();
 					objects.placeObject(o, l, c, 0);
 					o.GetComponent<Container>().reward= container;

@@ -75,6 +75,7 @@ public class SimpleMapLayer : MapLayer
 	moveObject(TileObject o,int i,int j) {
 		if(o==null||!canPlace(i,j)) return;
 		removeObject(o);
+		o.map=this;
 		setObject(o,i,j,o.rotation);
 	}
 	

@@ -114,9 +114,9 @@ public class TileMapLayer : MapLayer {
 	/// <summary>
 	/// Clears only the cells that still point at this object, so cells another object has claimed
 	/// stay untouched. The ground under it drops its link (over) to it; an object standing on this
-	/// one (over) is removed and destroyed as well.
+	/// one (over) is removed and destroyed as well, unless removeOver is false.
 	/// </summary>
-	void remove(TileObject o)
+	void remove(TileObject o, bool removeOver = true)
 	{
 		objects.Remove (o);
 		MapLayer ground = o.overGround > 0 ? tileMap.layers [o.overGround - 1] : null;
@@ -133,7 +133,7 @@ public class TileMapLayer : MapLayer {
 			}
 		}
 
-		if (o.over != null)
+		if (o.over != null && removeOver)
 			o.over.remove ();
 	}
 
@@ -287,8 +287,8 @@ public class TileMapLayer : MapLayer {
 			return;
 
 		// The object leaves the grid first so it cannot block its own target cells. If the move
-		// fails, it is re-added at its old cell.
-		remove (o);
+		// fails, it is re-added at its old cell with what stands on it; else that is removed.
+		remove (o, false);
 
 		updateMap ();
 		if (!validObject (o, i, j, o.rotation)) {
@@ -296,6 +296,8 @@ public class TileMapLayer : MapLayer {
 			updateMap ();
 			return;
 		}
+		if (o.over != null)
+			o.over.remove ();
 
 		setObject (o, i, j, o.rotation, false);
 			
@@ -334,7 +336,7 @@ public class TileMapLayer : MapLayer {
 		if (o == null)
 			return;
 
-		remove (o);
+		remove (o, false);
 		updateMap ();
 
 		do {

@@ -118,7 +118,7 @@ public class TileObject : MonoBehaviour {
 		if (UIObjects != null) {
 			for (int i = 0; i < UIObjects.Length; i++) {
 				if (UIObjects [i] != null) {
-					if (UIPoints [i] == null) {
+					if (i >= UIPoints.Length || UIPoints [i] == null) {
 						if (i >= UIPoints.Length) {
 							System.Array.Resize<Transform> (ref UIPoints, i + 1);
 						}

@@ -46,7 +46,7 @@ public class TimeSystem : SaveLoad {
         int hour = t / 60;
         int minute = t % 60;
 
-        return hour + ":" + minute;
+        return hour + ":" + minute.ToString("00");
     }
 
     public static void setToDay() {
@@ -60,10 +60,12 @@ public class TimeSystem : SaveLoad {
     public override void save() {
         if (!loaded) return;
         SecurePrefs.instance.set("time", time, false, false);
+        SecurePrefs.instance.set("day", day, false, false);
     }
 
     public override void load() {
         time = SecurePrefs.instance.getFloat("time", time, false, false);
+        day = SecurePrefs.instance.getInt("day", day, false, false);
         loaded = true;
     }
 }

@@ -102,7 +102,7 @@ public class BoatTests
     // Off the grid fails; a chair needs a plank (overGround); a crate stays off planks
     // (blockMask); a table (priority 1) evicts a crate, whose cell a crate then can't take; planks
     // auto-tile; removing a plank takes down the chair on it and both go back to the counts, but
-    // not a chair that moved away from it.
+    // not a chair that moved away from it, nor one whose plank turns or fails to move.
     [Fact]
     public void TileRulesDecideWhereObjectsGo()
     {
@@ -137,6 +137,8 @@ public class BoatTests
             Put(deck, "Plank", 4, 4);
             objects.moveObject(objects.getObjects()[0], 4, 4);
             deck.getObjects()[0].remove();
+            deck.moveObject(deck.getObjects()[0], -1, 4);
+            deck.rotateObject(deck.getObjects()[0]);
             Host.Frames(1);
             Assert.Equal("Crate@0,0r0 Table@1,0r0 Table@4,0r1 Chair@4,4r0", Layout(objects));
             Assert.Empty(game.exceptions);
