@@ -1,4 +1,4 @@
-// Job 26, online players: the social panel of the main menu (players list, own rating), the HUD
+// Online players: the social panel of the main menu (players list, own rating), the HUD
 // that replaces the main menu's buttons while another player's boat is shown (vote, back), the
 // create player, vote, wait room and battle end screens, and one other player on the server
 // stand-in with an uploaded boat.

@@ -20,7 +20,7 @@ public class BoatTests
 
     static string Layout(MapLayer l) { return string.Join(" ", l.getObjects().Select(o => o.name + "@" + o.i + "," + o.j + "r" + o.rotation)); }
 
-    // Job 15: on the boat screen the player edits floor 1B: places a plank and a chair on it,
+    // On the boat screen the player edits floor 1B: places a plank and a chair on it,
     // rotates the chair, places a table, moves it and removes it; leaving edit mode bakes the
     // picture and the boat sails to the world; the layout and counts come back on the next run.
     // The save is older than Corrections' fixes: its chair in boat 9's slot moves to boat 10's
@@ -145,7 +145,7 @@ public class BoatTests
         }
     }
 
-    // Job 16: the world menu enters a map: the boat is placed at the map's ship cell, the pier of
+    // The world menu enters a map: the boat is placed at the map's ship cell, the pier of
     // the player's rank is shown and the camera, dragged far, stays within that pier's limits.
     [Theory]
     [InlineData(2, "LuxuryPier", 10, 6)]
@@ -179,7 +179,7 @@ public class BoatTests
         }
     }
 
-    // Job 17: reaching rank 2 unlocks the own map with a message shown once (closed by the back key,
+    // Reaching rank 2 unlocks the own map with a message shown once (closed by the back key,
     // which presses its Ok); the player opens it, renames it and places a palm; the name and the
     // palm come back on the next run.
     [Fact]

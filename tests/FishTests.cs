@@ -7,7 +7,7 @@ public class FishTests
 {
     const string Fish = "Canvas/Menus/FishsMenu/Swap/Fish/Screen/", Edit = "Canvas/Menus/FishsMenu/Swap/Edit/";
 
-    // Job 18: points spent on an attribute (within 0..max), a colour, a rename; the picture and stats follow, all saved.
+    // Points spent on an attribute (within 0..max), a colour, a rename; the picture and stats follow, all saved.
     [Fact]
     public void OwnFishTakesPointsColourAndNameAndKeepsThem()
     {

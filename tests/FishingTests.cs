@@ -42,7 +42,7 @@ public class FishingTests
         for (int k = 0; k < 300 && Host.Find(Battle).activeSelf; k++) Host.Click(Battle + "/Pull");
     }
 
-    // Job 4: a fish jumps on the shown map; the player taps it and pulls until the battle ends,
+    // A fish jumps on the shown map; the player taps it and pulls until the battle ends,
     // fish after fish until one is caught (the back key waits meanwhile): it is in the hold
     // (notice, first-catch popup), with its size record and the caught count, and comes back from
     // the save.
@@ -107,7 +107,7 @@ public class FishingTests
         }
     }
 
-    // Job 6: baits from the world menu. The worm bait runs (icon, countdown, one fewer); a second
+    // Baits from the world menu. The worm bait runs (icon, countdown, one fewer); a second
     // timed bait is refused; the moon bait turns day to night and the sun bait back, each only when it can.
     [Fact]
     public void BaitsAreUsedFromTheWorldMenu()
@@ -132,7 +132,7 @@ public class FishingTests
         }
     }
 
-    // Job 5: with the gold bait (type 4) a legendary fish comes within 10 s; its tap battles it.
+    // With the gold bait (type 4) a legendary fish comes within 10 s; its tap battles it.
     [Fact]
     public void TheGoldBaitBringsALegendaryFishToBattle()
     {
@@ -192,7 +192,7 @@ public class FishingTests
         }
     }
 
-    // Job 7: fish leave the hold (as a mission takes them) and the price of that fish falls while a
+    // Fish leave the hold (as a mission takes them) and the price of that fish falls while a
     // known fish of its rarity gains; the factors are saved and come back.
     [Fact]
     public void SoldFishGetCheaperAndThePricesAreKept()

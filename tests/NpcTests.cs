@@ -21,7 +21,7 @@ public class NpcTests
 
     static bool Shown(string path) { GameObject g = Host.Find(path); return g != null && g.activeInHierarchy; }
 
-    // Job 8: the NPC's mission, completed with the fish held; the next one; another; saved.
+    // The NPC's mission, completed with the fish held; the next one; another; saved.
     [Fact]
     public void NpcMissionCompletesGivesTheRewardAndMovesOn()
     {
@@ -55,7 +55,7 @@ public class NpcTests
         }
     }
 
-    // Job 9: the boss asks for the map's orbs; complete takes them and starts the battle; pulled with
+    // The boss asks for the map's orbs; complete takes them and starts the battle; pulled with
     // the best rod (bought and chosen in the shop) to a win (on a boat: the fish goes to its hold),
     // it is defeated (saved), unlocks its fish part, gives 4 points and names the next map.
     [Fact]
@@ -91,7 +91,7 @@ public class NpcTests
         }
     }
 
-    // Job 10: a container waits for its delay, lies on the map entered after it; a tap gives its reward.
+    // A container waits for its delay, lies on the map entered after it; a tap gives its reward.
     [Fact]
     public void ContainerAppearsAfterItsDelayAndGivesItsReward()
     {
@@ -110,7 +110,7 @@ public class NpcTests
         }
     }
 
-    // Job 11: the roulette refuses a buy without the money, spins after a video or a buy with back
+    // The roulette refuses a buy without the money, spins after a video or a buy with back
     // disabled, and gives the reward of the 22.5° sector under the pointer (back closes the reward first).
     [Fact]
     public void RouletteSpinsAndGivesTheSectorUnderThePointer()
@@ -150,7 +150,7 @@ public class NpcTests
         Assert.True(!Shown(D + "Reward/Screen") && Shown(D + "Roulette/Screen/Buttons"));
     }
 
-    // Job 12: an offer whose fish are held trades them for its item; one with fish missing is refused.
+    // An offer whose fish are held trades them for its item; one with fish missing is refused.
     [Fact]
     public void ExchangeTradesHeldFishForTheItem()
     {

@@ -62,7 +62,7 @@ public class OnlineTests
         Host.Frames(20);
     }
 
-    // Job 26: create a player, see the others, view one's boat, vote, go home.
+    // Create a player, see the others, view one's boat, vote, go home.
     [Fact]
     public void CreateViewVoteAndGoHome()
     {

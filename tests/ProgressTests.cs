@@ -19,7 +19,7 @@ public class ProgressTests
     static void Go(params string[] clicks) { foreach (string c in clicks) { Host.Click(c); Host.Wait(1.2f); } }
     static void EnterMap() { Go(Main + "World", "Canvas/Menus/WorldMenu/MapScreen/Buttons/Map0"); }
 
-    // Job 2: a second run shows what the player had (saved each minute and at quit); Corrections' fix
+    // A second run shows what the player had (saved each minute and at quit); Corrections' fix
     // (a placed Lantern counted) runs once.
     [Fact]
     public void ProgressComesBackInASecondRun()
@@ -42,7 +42,7 @@ public class ProgressTests
         }
     }
 
-    // Job 3: the scene's tutorial from a clean save locks other controls, goes on by the next button, by
+    // The scene's tutorial from a clean save locks other controls, goes on by the next button, by
     // screens shown or hidden and by the first boat bought (it is the boat in use; back and the other
     // boats are locked meanwhile), holds the battle clock on its stopBattle step, ends with a battle
     // open; its end is saved.
@@ -108,7 +108,7 @@ public class ProgressTests
         }
     }
 
-    // Job 20: on a map the clock runs; at night (as a night bait sets it) lights, sounds, music, the
+    // On a map the clock runs; at night (as a night bait sets it) lights, sounds, music, the
     // lighthouse and the sun's colour change.
     [Fact]
     public void TimePassesAndNightFalls()
@@ -143,7 +143,7 @@ public class ProgressTests
         }
     }
 
-    // Job 23: a menu button shows its screen through the transition with the HUD its state asks for;
+    // A menu button shows its screen through the transition with the HUD its state asks for;
     // the back key closes the top dialog or panel (the players list), then presses the screen's back
     // button, not while back is disabled (a spinning roulette); a hint's Go button goes to its page.
     [Fact]
@@ -184,7 +184,7 @@ public class ProgressTests
         }
     }
 
-    // Job 24: music, resolution and windowed mode apply at once and are kept for the next run.
+    // Music, resolution and windowed mode apply at once and are kept for the next run.
     [Fact]
     public void OptionsApplyAndAreKept()
     {
@@ -206,7 +206,7 @@ public class ProgressTests
         }
     }
 
-    // Job 25: each key the scene's texts name is in the language file; no screen shows a raw key.
+    // Each key the scene's texts name is in the language file; no screen shows a raw key.
     [Fact]
     public void NoTextShowsARawKey()
     {
@@ -233,7 +233,7 @@ public class ProgressTests
         }
     }
 
-    // Job 19: a first load (rank 0, no stars) counts the stars of a boat, held and placed lanterns: the
+    // A first load (rank 0, no stars) counts the stars of a boat, held and placed lanterns: the
     // rank goes up with a message, the bar and the rank screen show it, a control locked below it unlocks.
     [Fact]
     public void OwnedThingsRaiseTheRankAndUnlockViews()
@@ -266,7 +266,7 @@ public class ProgressTests
         }
     }
 
-    // Job 21: the money trophy shows once and stands in the world; the scores and the achievement go
+    // The money trophy shows once and stands in the world; the scores and the achievement go
     // to the sign-in service, which shows the leaderboard and gives the achievement back in the next run.
     [Fact]
     public void TrophyShowsOnceAndIsReported()

@@ -37,7 +37,7 @@ public class ShopTests
         return text;
     }
 
-    // Job 15's boats from the shop: one above the rank is refused, one for coins not held fails; one
+    // Boats from the shop: one above the rank is refused, one for coins not held fails; one
     // bought is available and, chosen, is the boat in use on the boat screen and on the maps; kept.
     [Fact]
     public void BoatsAreBoughtAndChosen()
@@ -130,7 +130,7 @@ public class ShopTests
     static string Coins() { Host.Frames(1); return Host.Find("Canvas/HUD/Coins/Value").GetComponent<UnityEngine.UI.Text>().text; }
     static void Seed(int money) { PlayerPrefs.SetInt("money", money); PlayerPrefs.SetInt("money_check", money + 379); }
 
-    // Job 13: the money button leads to the bank page (or, with freeMoney, gives money); coins traded for money roll the counter.
+    // The money button leads to the bank page (or, with freeMoney, gives money); coins traded for money roll the counter.
     [Fact]
     public void MoneyButtonLeadsToTheBankWhereCoinsBuyMoney()
     {
@@ -186,7 +186,7 @@ public class ShopTests
         }
     }
 
-    // Job 14: a fish part bought with coins (a rank-locked one refused), then equipped; packs meet the licence
+    // A fish part bought with coins (a rank-locked one refused), then equipped; packs meet the licence
     // check; a declined purchase shows its reason; restoring off iOS (its button hidden there) says it cannot.
     [Fact]
     public void ShopSellsPartsAndPacksAreRefusedByTheLicenceCheck()
@@ -247,7 +247,7 @@ public class ShopTests
         }
     }
 
-    // Job 22: the free-coin video rewards one coin and game time runs again; entering the world shows an interstitial.
+    // The free-coin video rewards one coin and game time runs again; entering the world shows an interstitial.
     [Fact]
     public void FreeCoinVideoGivesACoinAndMenusShowInterstitials()
     {
@@ -270,7 +270,7 @@ public class ShopTests
         }
     }
 
-    // Job 27: a subscribe offer opens its link and gives its item once; the cross-app offer opens its link.
+    // A subscribe offer opens its link and gives its item once; the cross-app offer opens its link.
     [Fact]
     public void PromotionsOpenTheirLinksAndGiveTheItemOnce()
     {

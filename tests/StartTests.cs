@@ -3,7 +3,7 @@ using Xunit;
 
 public class StartTests
 {
-    // Job 1: the Start scene loads the Game scene, whose HUD shows money, rank and clock.
+    // The Start scene loads the Game scene, whose HUD shows money, rank and clock.
     [Fact]
     public void StartLoadsTheGameSceneAndItsHud()
     {
