@@ -139,6 +139,6 @@ namespace Com.Google.Android.Gms.Common.Api {
     /// status.
     /// </summary>
     public interface ResultCallback<R> where R: Result {
-        void onResult (R arg_Result_1);
+        void onResult (R result);
     }
 }
