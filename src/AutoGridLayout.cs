@@ -8,7 +8,7 @@ public class AutoGridLayout : MonoBehaviour {
 	public RectTransform view;
 	RectTransform r;
 	GridLayoutGroup g;
-	int n;
+	int columns;
 	
 	void OnEnable () {
 		r = GetComponent<RectTransform>();
@@ -18,13 +18,13 @@ public class AutoGridLayout : MonoBehaviour {
 		g.padding.top = verticalSpace;
 		g.padding.bottom = verticalSpace;
 		float wid = r.rect.width-space*2;
-		n = (int)(wid/g.cellSize.x);
-		g.spacing = new Vector2((wid-n*g.cellSize.x)/Mathf.Max(n-1,1),g.spacing.y);
+		columns = (int)(wid/g.cellSize.x);
+		g.spacing = new Vector2((wid-columns*g.cellSize.x)/Mathf.Max(columns-1,1),g.spacing.y);
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		int line = Mathf.CeilToInt(r.childCount/(float)n);
-		view.sizeDelta = new Vector2(view.sizeDelta.x,line*g.cellSize.y+line*g.spacing.y+g.padding.top+g.padding.bottom);
+		int rows = Mathf.CeilToInt(r.childCount/(float)columns);
+		view.sizeDelta = new Vector2(view.sizeDelta.x,rows*g.cellSize.y+rows*g.spacing.y+g.padding.top+g.padding.bottom);
 	}
 }

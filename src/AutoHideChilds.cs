@@ -13,14 +13,14 @@ public class AutoHideChilds : MonoBehaviour
 	void Update ()
     {
         RectTransform rect = GetComponent<RectTransform>();
-        bool b = rect.sizeDelta.x < minWidth;
-        if (lastHide != b)
+        bool hide = rect.sizeDelta.x < minWidth;
+        if (lastHide != hide)
         {
             for (int i = 0; i < rect.childCount; i++)
             {
-                rect.GetChild(i).gameObject.SetActive(!b);
+                rect.GetChild(i).gameObject.SetActive(!hide);
             }
-            lastHide = b;
+            lastHide = hide;
         }
 	}
 }

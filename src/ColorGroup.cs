@@ -5,14 +5,14 @@ public class ColorGroup : MonoBehaviour {
     
     public void setColor(Color c)
     {
-        var a = GetComponentsInChildren<Image>();
-        foreach (var i in a)
+        var images = GetComponentsInChildren<Image>();
+        foreach (var i in images)
         {
             i.color=c;
         }
 
-        var b = GetComponentsInChildren<Text>();
-        foreach (var i in b)
+        var texts = GetComponentsInChildren<Text>();
+        foreach (var i in texts)
         {
             i.color=c;
         }

@@ -19,11 +19,11 @@ public class Corrections : MonoBehaviour
                     {
                         // Concatenation runs left to right, so x=1 and y=2 give "ship912" and
                         // "ship1012". The two loops cover eight slots.
-                        string c = "ship" + 9 + x + y;
-                        string c2 = "ship" + 10 + x + y;
-                        MapPersistence.copy(c, c2);
+                        string ship9Slot = "ship" + 9 + x + y;
+                        string ship10Slot = "ship" + 10 + x + y;
+                        MapPersistence.copy(ship9Slot, ship10Slot);
                         if (SecurePrefs.instance.getInt("ships" + 8 + ".a=", 0) != 1)
-                            MapPersistence.delete(c);
+                            MapPersistence.delete(ship9Slot);
                     }
                 }
             }
@@ -42,10 +42,10 @@ public class Corrections : MonoBehaviour
                 for (int y = 1; y <= 2; y++)
                 {
                     string name = "ship" + 10 + x + y;
-                    int steps = SecurePrefs.instance.getInt(name+".n=", 0);
-                    // Each slot stores its step count under ".n=" and one item name per step.
+                    int count = SecurePrefs.instance.getInt(name+".n=", 0);
+                    // Each slot stores its object count under ".n=" and one item name per object.
                     // Every placed item adds one to that item's count.
-                    for (int i = 0; i < steps; i++)
+                    for (int i = 0; i < count; i++)
                     {
                         string itemName = SecurePrefs.instance.getString(name + "," + i + ".name=", string.Empty);
                         ItemsAttrs.get(itemName).count++;

@@ -32,11 +32,11 @@ public class DataProcess : MonoBehaviour
             List<string> list = getPreNames();
             foreach (string preName in list)
             {
-                // Each layout prefix stores its step count under ".n=" and each placed item's name
+                // Each layout prefix stores its object count under ".n=" and each placed item's name
                 // under "prefix,i.name=". Placed items therefore add once each, on top of held
                 // ones.
-                int steps = SecurePrefs.instance.getInt(preName + ".n=", 0);
-                for (int i = 0; i < steps; i++)
+                int count = SecurePrefs.instance.getInt(preName + ".n=", 0);
+                for (int i = 0; i < count; i++)
                 {
                     string itemName = SecurePrefs.instance.getString(preName + "," + i + ".name=", string.Empty);
                     ItemAttrs attrs = ItemsAttrs.get(itemName);
@@ -70,8 +70,8 @@ public class DataProcess : MonoBehaviour
             List<string> list = getPreNames();
             foreach (string preName in list)
             {
-                int steps = SecurePrefs.instance.getInt(preName + ".n=", 0);
-                for (int i = 0; i < steps; i++)
+                int count = SecurePrefs.instance.getInt(preName + ".n=", 0);
+                for (int i = 0; i < count; i++)
                 {
                     string itemName = SecurePrefs.instance.getString(preName + "," + i + ".name=", string.Empty);
                     ItemAttrs attrs = ItemsAttrs.get(itemName);

@@ -23,24 +23,24 @@ public class DayNightHud : MonoBehaviour {
         Vector3 v=r.localPosition;
         r.localPosition=v.y*Vector3.up+v.z*Vector3.forward+(t-timeOffset)*rollerWidth*Vector3.right;
 
-        int n=-1;
+        int hour=-1;
         bool am=false;
 
         if (t<0.5)
         {
-            n=(int)(t*24)+1;
+            hour=(int)(t*24)+1;
             am=true;
         }
         else
         {
-            n=(int)((t-0.5f)*24)+1;
+            hour=(int)((t-0.5f)*24)+1;
             am=false;
         }
 
-        if (n!=lastHour)
+        if (hour!=lastHour)
         {
-            text.text=n+(am?"am":"pm");
-            lastHour=n;
+            text.text=hour+(am?"am":"pm");
+            lastHour=hour;
 
         }
 	}

@@ -14,7 +14,7 @@ public class ExchangeScreen : MonoBehaviour {
 	public OrbItem offerBase;
 	public MissionFish fishBase;
 
-	ExchangeButton b;
+	ExchangeButton exchange;
 	bool active;
 
 	void Awake(){
@@ -30,22 +30,22 @@ public class ExchangeScreen : MonoBehaviour {
 		}
 	}
 
-	public void build(ExchangeButton b){
-		this.b = b;
+	public void build(ExchangeButton exchange){
+		this.exchange = exchange;
 		screen.SetActive (true);
 		active = true;
-		NPCImage.sprite = b.sprite;
-		nameText.text = b.npcName;
+		NPCImage.sprite = exchange.sprite;
+		nameText.text = exchange.npcName;
 		fill ();
 		MapScreen.hideButtons ();
-		MainCamera.moveToPos (b.transform.position);
+		MainCamera.moveToPos (exchange.transform.position);
 	}
 
 	void fill(){
 		while (offersView.childCount > 0) {
 			DestroyImmediate (offersView.GetChild (0).gameObject);
 		}
-		foreach (ExchangeAttrs a in b.attrs) {
+		foreach (ExchangeAttrs a in exchange.attrs) {
 			OrbItem o = Instantiate (offerBase);
 			o.name = a.itemName;
 			o.transform.SetParent (offersView, true);

@@ -6,11 +6,11 @@ public class FloorButton : MonoBehaviour{
 	public Text text;
 	public int i;
 
-	public void build(int i, int j, bool one){
-		if(one){
-			text.text = TextLang.get("floor_"+(i+1)) + " " + TextLang.get("floor");
+	public void build(int level, int subFloor, bool single){
+		if(single){
+			text.text = TextLang.get("floor_"+(level+1)) + " " + TextLang.get("floor");
 		}else{
-			text.text = ((i+1) + ((char)(65+j)).ToString());
+			text.text = ((level+1) + ((char)(65+subFloor)).ToString());
 		}
 	}
 

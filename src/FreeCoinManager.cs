@@ -20,7 +20,7 @@ public class FreeCoinManager : MonoBehaviour
     /// <summary>
     /// no tempo delta unscalado;
     /// </summary>
-    float t = 0,recheck_t=0;
+    float switchTime = 0,recheck_t=0;
 
     // Use this for initialization
     void Awake()
@@ -30,7 +30,7 @@ public class FreeCoinManager : MonoBehaviour
 
     void Start()
     {
-        // Because t starts at 0, the first Update finds the time passed, enters mode 0, reloads
+        // Because switchTime starts at 0, the first Update finds the time passed, enters mode 0, reloads
         // the ad and opens the first window.
         mode = 1;
         button.SetActive(false);
@@ -41,17 +41,17 @@ public class FreeCoinManager : MonoBehaviour
     {
         if (mode == 0)
         {
-            if (Time.unscaledTime > t)
+            if (Time.unscaledTime > switchTime)
             {
                 mode = 1;
-                t = Time.unscaledTime + interval;
+                switchTime = Time.unscaledTime + interval;
             }
         }
-        else if (Time.unscaledTime > t)
+        else if (Time.unscaledTime > switchTime)
         {
             mode = 0;
             AdsManager.forceReload();
-            t = Time.unscaledTime + showDuration;
+            switchTime = Time.unscaledTime + showDuration;
         }
         bool visible = canShow && TutorialManager.isFinish() && AdsManager.adLoaded() && mode == 0;
         if(visible != button.activeSelf)

@@ -26,14 +26,14 @@ public class LendaryFishGenerator : MonoBehaviour {
 	
 	void Update () {
 		time += Time.deltaTime;
-		float t = 60;
-		float p = prob;
+		float interval = 60;
+		float chance = prob;
 		if (BaitManager.inUse () != null && BaitManager.inUse ().type == 4) {
-			t = 10;
-			p = 1f;
+			interval = 10;
+			chance = 1f;
 		}
-		if (time > t) {
-			if(Random.value<p){
+		if (time > interval) {
+			if(Random.value<chance){
 				TileObject lendary= getRandomLendary();
 				
 				Bounds box=MainCamera.getVisibleArea ();

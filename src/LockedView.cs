@@ -6,8 +6,8 @@ public class LockedView : MonoBehaviour {
     public int rank;
 
     int lastRank = -1;
-    int lastMyRank = -1;
-    bool[] iterBackup;
+    int lastRequiredRank = -1;
+    bool[] interactableBackup;
     Button[] buttons;
 
     // Update is called once per frame
@@ -17,14 +17,14 @@ public class LockedView : MonoBehaviour {
             rankImage.sprite = Stars.instance.ranks[rank].sprite;
         }
 
-        if (lastRank != Stars.instance.rank || lastMyRank != rank) {
+        if (lastRank != Stars.instance.rank || lastRequiredRank != rank) {
             BlackWhiteGroup group = GetComponent<BlackWhiteGroup>();
             if (Stars.instance.rank >= rank) {
                 group.reset();
 
                 if (buttons != null) {
                     for (int i = 0; i < buttons.Length; i++) {
-                        buttons[i].interactable = iterBackup[i];
+                        buttons[i].interactable = interactableBackup[i];
                     }
                     buttons = null;
                 }
@@ -34,9 +34,9 @@ public class LockedView : MonoBehaviour {
                 group.set();
 
                 buttons = GetComponentsInChildren<Button>(true);
-                iterBackup = new bool[buttons.Length];
+                interactableBackup = new bool[buttons.Length];
                 for (int i = 0; i < buttons.Length; i++) {
-                    iterBackup[i] = buttons[i].interactable;
+                    interactableBackup[i] = buttons[i].interactable;
                     buttons[i].interactable = false;
                 }
 
@@ -44,7 +44,7 @@ public class LockedView : MonoBehaviour {
             }
 
             lastRank = Stars.instance.rank;
-            lastMyRank = rank;
+            lastRequiredRank = rank;
         }
     }
 }

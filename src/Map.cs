@@ -24,8 +24,8 @@ public class Map : MonoBehaviour {
 			if(Globals.ships.actualShip[1]!=-1){
 	            Globals.ships.placeOnMap(objects,ship2I,ship2J,1);
 			}
-			MissionRewardAttr container= ContainerManager.getSpawn ();
-			if (!MultiplayerBattleManager.instance.active&&!MultiplayerSocial.instance.isView()&& container!=null) {
+			MissionRewardAttr reward= ContainerManager.getSpawn ();
+			if (!MultiplayerBattleManager.instance.active&&!MultiplayerSocial.instance.isView()&& reward!=null) {
 				int l=Random.Range(0,objects.tileMap.lines);
 				int c=Random.Range(0,objects.tileMap.cols);
 
@@ -37,7 +37,7 @@ public class Map : MonoBehaviour {
 				if(tries<100){
 					TileObject o= Instantiate(ContainerManager.getContainerBase()).GetComponent<TileObject>();
 					objects.placeObject(o, l, c, 0);
-					o.GetComponent<Container>().reward= container;
+					o.GetComponent<Container>().reward= reward;
 				}
 			}
 			start = true;

@@ -300,11 +300,11 @@ public class MissionAttrs{
 		for (int i = 0; i < fishsCount; i++) {
 			attr.fishs [i] = new MissionFishAttr ();
 			FishValues f = FishsAttrs.getRandomFish (2, 99, true);
-			int rarity = FishsAttrs.getRarity (f.rarity).value;
+			int rarityValue = FishsAttrs.getRarity (f.rarity).value;
 			attr.fishs[i].name = f.name;
 			attr.fishs[i].minSize = -1;
-			attr.fishs[i].quantity = Mathf.CeilToInt(Mathf.Clamp(fishValues[i]/rarity, 1, 300));
-			value += attr.fishs[i].quantity * rarity * valuefactor;
+			attr.fishs[i].quantity = Mathf.CeilToInt(Mathf.Clamp(fishValues[i]/rarityValue, 1, 300));
+			value += attr.fishs[i].quantity * rarityValue * valuefactor;
 		}
 		attr.reward = new MissionRewardAttr ();
 		attr.reward.coin = false;

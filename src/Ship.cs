@@ -107,11 +107,11 @@ public class Ship : MonoBehaviour {
 		}
 		
 
-		HideInEdit[] h = GetComponentsInChildren<HideInEdit> (true);
+		HideInEdit[] hideInEdits = GetComponentsInChildren<HideInEdit> (true);
 
-		foreach(HideInEdit hh in h) {
+		foreach(HideInEdit hideInEdit in hideInEdits) {
 		
-			hh.gameObject.SetActive (true);
+			hideInEdit.gameObject.SetActive (true);
 		}
 		MainCamera.setSize (cameraSize);
 

@@ -5,12 +5,12 @@ public class ShipsItems : MonoBehaviour {
 
     void Awake()
     {
-        List<string> sh = new List<string>();
+        List<string> shipNames = new List<string>();
         
         foreach(ShipValues s in ShipsAttrs.attrs.shipsAttrs)
         {
-            sh.Add(s.name);
+            shipNames.Add(s.name);
         }
-        generator.generate(sh.ToArray());
+        generator.generate(shipNames.ToArray());
     }
 }

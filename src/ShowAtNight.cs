@@ -11,15 +11,15 @@ public class ShowAtNight : MonoBehaviour {
 
     // Update is called once per frame
     void Update () {
-        bool s=invert ? ! TimeSystem.isNight() : TimeSystem.isNight();
+        bool visible=invert ? ! TimeSystem.isNight() : TimeSystem.isNight();
 
         if ((Object)o==null)
         {
-            GetComponent<Renderer>().enabled=s;
+            GetComponent<Renderer>().enabled=visible;
         }
         else
         {
-            o.SetActive(s);
+            o.SetActive(visible);
         }
 	}
 }

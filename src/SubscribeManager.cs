@@ -12,12 +12,12 @@ public class SubscribeManager : MonoBehaviour
 	public string[] link;
 	public string[] key;
 
-	private float t;
-	private float t2;
+	private float hiddenAt;
+	private float shownAt;
 
-	private bool[] s;
+	private bool[] subscribed;
 	private int actual;
-	private int k;
+	private int asked;
 
 	private void Awake()
 	{
@@ -26,28 +26,28 @@ public class SubscribeManager : MonoBehaviour
 
 	private void Start()
 	{
-		s = new bool[link.Length];
-		for (int i = 0; i < s.Length; i++) 
+		subscribed = new bool[link.Length];
+		for (int i = 0; i < subscribed.Length; i++) 
 		{
-			s [i] = SecurePrefs.instance.getInt (key[i], 0, true, true) == 1;
+			subscribed [i] = SecurePrefs.instance.getInt (key[i], 0, true, true) == 1;
 		}
 		next ();
 	}
 	
 	public void subscribe(int i)
 	{
-		k= i;
-		UnityEvent y = new UnityEvent ();
-		y.AddListener (Yes);
+		asked= i;
+		UnityEvent onYes = new UnityEvent ();
+		onYes.AddListener (Yes);
 
-		AskManager.show (TextLang.get(key [k].ToLower() + "_text"), y);
+		AskManager.show (TextLang.get(key [asked].ToLower() + "_text"), onYes);
 	}
 
 	private void next()
 	{
-		for (int i = actual + 1; i < s.Length; i++) 
+		for (int i = actual + 1; i < subscribed.Length; i++) 
 		{
-			if (!s [i]) 
+			if (!subscribed [i]) 
 			{
 				actual = i;
 				return;
@@ -55,7 +55,7 @@ public class SubscribeManager : MonoBehaviour
 		}
 		for (int i = 0; i < actual; i++) 
 		{
-			if (!s [i]) 
+			if (!subscribed [i]) 
 			{
 				actual = i;
 				return;
@@ -77,22 +77,22 @@ public class SubscribeManager : MonoBehaviour
 
 	public bool isSubscribe(int i)
 	{
-		return s [i];
+		return subscribed [i];
 	}
 
 	private void Yes()
 	{
-		Application.OpenURL (link [k]);
+		Application.OpenURL (link [asked]);
 
 		MissionRewardAttr r = new MissionRewardAttr ();
-		r.itemName = itemName [k];
+		r.itemName = itemName [asked];
 		r.itens = 1;
 		r.process ();
 
 		RewardScreen.show (TextLang.get ("earned"), r, Color.black, Color.white, null);
 
-		SecurePrefs.instance.set (key [k], 1, true, true);
-		s [k] = true;
+		SecurePrefs.instance.set (key [asked], 1, true, true);
+		subscribed [asked] = true;
 		next ();
 	}
 
@@ -116,18 +116,18 @@ public class SubscribeManager : MonoBehaviour
 		for(int i = 0; i < button.Length;i++)
 		{
 			bool active = !isSubscribe(i) && TutorialManager.isFinish () && !MultiplayerSocial.instance.isView () && actual == i;
-			if (active && !button [i].activeSelf && Time.unscaledTime - t > interval * 60.0f) 
+			if (active && !button [i].activeSelf && Time.unscaledTime - hiddenAt > interval * 60.0f) 
 			{
 				button [i].SetActive (true);
-				t2 = Time.unscaledTime;
+				shownAt = Time.unscaledTime;
 			}
 			if (!active && button [i].activeSelf) 
 			{
 				button [i].SetActive (false);
 			}
-			if (button [i].activeSelf && Time.unscaledTime - t2 > showDuration) 
+			if (button [i].activeSelf && Time.unscaledTime - shownAt > showDuration) 
 			{
-				t = Time.unscaledTime;
+				hiddenAt = Time.unscaledTime;
 				button [i].SetActive (false);
 				next ();
 			}

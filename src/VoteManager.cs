@@ -30,9 +30,9 @@ public class VoteManager : SaveLoad
 		
 		SecurePrefs.instance.set ("voted_count", voted.Count, true, false);
 		int i = 0;
-		foreach (string s in voted) 
+		foreach (string uid in voted) 
 		{
-			SecurePrefs.instance.set ("voted"+i, s, true, false);
+			SecurePrefs.instance.set ("voted"+i, uid, true, false);
 			i++;
 		}
 	}

@@ -2,28 +2,28 @@ using UnityEngine;
 
 public class VoteStarsView : MonoBehaviour {
     public VoteStar[] stars;
-    float n;
+    float rating;
     bool canEdit;
 
     void OnEnable()
     {
-        n = 0;
+        rating = 0;
         Update();
     }
 
-    public void set(float n)
+    public void set(float rating)
     {
-        if(canEdit) this.n = n;
+        if(canEdit) this.rating = rating;
     }
 
-    public void set(int n)
+    public void set(int rating)
     {
-        if (canEdit) this.n = n;
+        if (canEdit) this.rating = rating;
     }
 
     public float get()
     {
-        return n;
+        return rating;
     }
 
     public void setEdit(bool e)
@@ -35,7 +35,7 @@ public class VoteStarsView : MonoBehaviour {
     {
         for (int i = 0; i < stars.Length; i++)
         {
-            stars[i].set(Mathf.Clamp01(n-i));
+            stars[i].set(Mathf.Clamp01(rating-i));
         }
     }
 
