@@ -13,8 +13,7 @@ public class BattleRate : MonoBehaviour
         {
             if (p <= rates[i].p || i == rates.Length - 1)
             {
-                Text text = GetComponent<Text>();
-                text.text = rates[i].text;
+                GetComponent<Text>().text = rates[i].text;
                 break;
             }
         }

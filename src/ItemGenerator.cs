@@ -17,7 +17,7 @@ public class ItemGenerator : MonoBehaviour {
         List<BaseItem> list = new List<BaseItem>();
 
         foreach (string name in names) {
-            BaseItem item = ((BaseItem)Object.Instantiate(itemBase)).GetComponent<BaseItem>();
+            BaseItem item = Object.Instantiate(itemBase).GetComponent<BaseItem>();
             item.name = name;
             item.section = section;
             if (!item.visible()) {

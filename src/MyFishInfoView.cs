@@ -36,8 +36,8 @@ public class MyFishInfoView : MonoBehaviour {
 
 			lastPoints = FishParts.instance.points;
 			if (p != null) {
-				lastFishWin = (int)p.fishWinCount;
-				lastFishLose = (int)p.fishLoseCount;
+				lastFishWin = p.fishWinCount;
+				lastFishLose = p.fishLoseCount;
 			}
 		}
 	}

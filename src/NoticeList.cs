@@ -42,7 +42,7 @@ public class NoticeList : MonoBehaviour {
 	}
 
 	public void notice(Sprite s, int q) {
-		NoticeItem item = ((NoticeItem)Instantiate<NoticeItem>(noticeBase)).GetComponent<NoticeItem>();
+		NoticeItem item = Instantiate<NoticeItem>(noticeBase).GetComponent<NoticeItem>();
 		item.transform.SetParent(transform, true);
 		item.gameObject.SetActive(true);
 		item.build(s, q);

@@ -6,11 +6,7 @@ public class PlatformScroll : MonoBehaviour {
 	public bool hideMobile;
 
 	void Start() {
-		bool hide = false;
-
-		hide = hideMobile;
-		
-		if (hide) {
+		if (hideMobile) {
 			ScrollRect r = GetComponent<ScrollRect>();
 			Scrollbar b = r.verticalScrollbar;
 			r.verticalScrollbar = null;

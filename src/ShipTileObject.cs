@@ -12,7 +12,7 @@ public class ShipTileObject : MonoBehaviour {
 
 		TileObject tile = GetComponent<TileObject> ();
 
-		tile.originPos = (Vector3)ShipsAttrs.attrs.shipsAttrs [Globals.ships.actualShip [i]].originOffset;
+		tile.originPos = ShipsAttrs.attrs.shipsAttrs [Globals.ships.actualShip [i]].originOffset;
 
 		sprite.material.SetTexture ("_Tex", Globals.ships.bakeData [i].dayTex);
 

@@ -13,7 +13,7 @@ public class ShowAtNight : MonoBehaviour {
     void Update () {
         bool visible=invert ? ! TimeSystem.isNight() : TimeSystem.isNight();
 
-        if ((Object)o==null)
+        if (o==null)
         {
             GetComponent<Renderer>().enabled=visible;
         }

@@ -18,7 +18,6 @@ public class SoundRandom : MonoBehaviour {
 
     // Update is called once per frame
     void Update () {
-        int day=TimeSystem.getDay();
         float time=TimeSystem.getTime();
 
         if (sound.isPlaying)

@@ -178,8 +178,7 @@ public class StockManager : SaveLoad
 
 		for (int i = 0; i < FishsAttrs.attrs.fishsAttrs.Length; i++) 
 		{
-			FishValues f = FishsAttrs.attrs.fishsAttrs [i];
-			startValue [i] = f.startValue;
+			startValue [i] = FishsAttrs.attrs.fishsAttrs [i].startValue;
 			lastQuantity [i] = -1;
 			FishsAttrs.attrs.fishsAttrs [i].value = Mathf.FloorToInt (startValue [i] * multValue [i]);
 		}
