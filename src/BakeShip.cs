@@ -17,11 +17,11 @@ public class BakeShip : MonoBehaviour
 {
 
 
-	private static BakeShip b;
+	private static BakeShip instance;
 	
 	void Awake () {
 
-		b = this;
+		instance = this;
 
 	}
 
@@ -30,7 +30,7 @@ public class BakeShip : MonoBehaviour
 
 		RenderTexture actual = RenderTexture.active;
 
-		Camera camera = b.GetComponent<Camera>();
+		Camera camera = instance.GetComponent<Camera>();
 
 		data.bounds = ship.getBounds ();
 

@@ -3,17 +3,17 @@ using UnityEngine;
 public class MapScreen : MonoBehaviour {
 	public GameObject buttons;
 
-	static MapScreen m;
+	static MapScreen instance;
 
 	void Awake(){
-		m = this;
+		instance = this;
 	}
 
 	public static void hideButtons(){
-		m.buttons.SetActive (false);
+		instance.buttons.SetActive (false);
 	}
 
 	public static void showButtons(){
-		m.buttons.SetActive (true);
+		instance.buttons.SetActive (true);
 	}
 }

@@ -26,10 +26,10 @@ public class Money : SaveLoad {
 
 	int lastShowMoney = -1;
 
-	static Money m;
+	static Money instance;
 
 	void Awake(){
-		m = this;
+		instance = this;
 		money = 96969696;
 		showMoney = money;
 	}
@@ -90,25 +90,25 @@ public class Money : SaveLoad {
 
 
 	public static void add(int total, Transform t){
-		if (m.money + total > m.max) {
+		if (instance.money + total > instance.max) {
 			return;
 		}
 		SocialController.instance.sendEvent("EVENT_ID_MONEY_ADDED", (uint)total);
-		m.valuechange.Animate (total, t);
-		m.money += total;
+		instance.valuechange.Animate (total, t);
+		instance.money += total;
 	}
 
 	public static void remove(int total, Transform t){
-		if (m.money - total < 0) {
+		if (instance.money - total < 0) {
 			return;
 		}
 		SocialController.instance.sendEvent("EVENT_ID_MONEY_REMOVED", (uint)total);
-		m.valuechange.Animate (-total, t);
-		m.money -= total;
+		instance.valuechange.Animate (-total, t);
+		instance.money -= total;
 	}
 
 	public static bool canAdd(int total){
-		if (m.money + total > m.max) {
+		if (instance.money + total > instance.max) {
 			return false;
 		} else {
 			return true;
@@ -116,7 +116,7 @@ public class Money : SaveLoad {
 	}
 
 	public static bool canRemove(int total){
-		if (m.money - total < 0) {
+		if (instance.money - total < 0) {
 			return false;
 		} else {
 			return true;
@@ -124,15 +124,15 @@ public class Money : SaveLoad {
 	}
 
 	public static float get(){
-		return m.money;
+		return instance.money;
 	}
 
 	public static float getCoins(int value){
-		return value/m.moneyPerCoin;
+		return value/instance.moneyPerCoin;
 	}
 
 	public static float getFromCoins(int coins){
-		return (coins * m.moneyPerCoin);
+		return (coins * instance.moneyPerCoin);
 	}
 
 	public void click(){

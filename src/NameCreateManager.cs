@@ -7,25 +7,25 @@ public class NameCreateManager : MonoBehaviour {
   public Text text;
   public InputField inputText;
 
-  private static NameCreateManager m;
+  private static NameCreateManager instance;
 
   private GameObject obj;
 
   void Awake () {
-    m = this;
+    instance = this;
   }
 
   static public void show (string text) {
-    m.screen.SetActive(true);
-    m.text.text = text;
+    instance.screen.SetActive(true);
+    instance.text.text = text;
   }
 
   static public void show (string text, string value, GameObject obj) {
-    m.screen.SetActive(true);
-    m.text.text = text;
-    m.inputText.text = value;
+    instance.screen.SetActive(true);
+    instance.text.text = text;
+    instance.inputText.text = value;
 
-    m.obj = obj;
+    instance.obj = obj;
   }
 
   public void hide () {
@@ -33,18 +33,18 @@ public class NameCreateManager : MonoBehaviour {
   }
 
   public void confirm () {
-    if (m.obj != null) {
-      m.obj.SendMessage("Confirm", inputText.text);
-      m.obj = null;
+    if (instance.obj != null) {
+      instance.obj.SendMessage("Confirm", inputText.text);
+      instance.obj = null;
     }
 
     hide();
   }
 
   public void cancel () {
-    if (m.obj != null) {
-      m.obj.SendMessage("Cancel");
-      m.obj = null;
+    if (instance.obj != null) {
+      instance.obj.SendMessage("Cancel");
+      instance.obj = null;
     }
 
     hide();

@@ -7,28 +7,28 @@ public class RewardScreen : MonoBehaviour {
     public Image background;
     public NauticalLife.Reward reward;
 
-    static RewardScreen r;
+    static RewardScreen instance;
 	void Awake()
     {
-        r = this;
+        instance = this;
     }
 
     GameObject o;
     public static void show(string str, MissionRewardAttr rw, Color backColor, Color textColor, GameObject o=null)
     {
-        r.screen.SetActive(true);
-        r.text.text = str;
-        r.reward.build(rw);
-        r.o = o;
+        instance.screen.SetActive(true);
+        instance.text.text = str;
+        instance.reward.build(rw);
+        instance.o = o;
     }
 
     public void hide()
     {
         screen.SetActive(false);
 
-        if(r.o!=null)
+        if(instance.o!=null)
         {
-            r.o.SendMessage("Ok");
+            instance.o.SendMessage("Ok");
         }
     }
 }

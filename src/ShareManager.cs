@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class ShareManager : MonoBehaviour {
-  private static ShareManager s;
+  private static ShareManager instance;
 
   public InputField text;
 

@@ -8,14 +8,14 @@ public class Sounds : MonoBehaviour
     public AudioSource BuySellSucess;
     public AudioSource BuySellFailed;
 
-    static Sounds s;
+    static Sounds instance;
 
     float nightVolume;
     bool isMusic;
 
     void Awake()
     {
-        s = this;
+        instance = this;
     }
 
 	// Use this for initialization
@@ -27,27 +27,27 @@ public class Sounds : MonoBehaviour
 
     public static void PlayButton()
     {
-        s.Button.Play();
+        instance.Button.Play();
     }
     public static void PlayBuySellSucess()
     {
-        s.BuySellSucess.Play();
+        instance.BuySellSucess.Play();
     }
 
     public static void PlayBuySellFailed()
     {
-        s.BuySellFailed.Play();
+        instance.BuySellFailed.Play();
     }
     
     public static void setMusic(bool m)
     {
-        s.isMusic = m;
+        instance.isMusic = m;
         SecurePrefs.instance.set("Music", m ? 1 : 0, false, false);
-        s.musicMixer.SetFloat("Volume", s.isMusic ? 0 : -80);
+        instance.musicMixer.SetFloat("Volume", instance.isMusic ? 0 : -80);
 
     }
     public static bool getMusic()
     {
-        return s.isMusic;
+        return instance.isMusic;
     }
 }

@@ -11,12 +11,12 @@ public class Sun : MonoBehaviour {
  
     int mode;
 
-    static Sun s;
+    static Sun instance;
 
     // Use this for initialization
     void Awake () {
 
-        s=this;
+        instance=this;
     }
 
     // Update is called once per frame
@@ -34,6 +34,6 @@ public class Sun : MonoBehaviour {
     }
 
     public static void setMode (int i) {
-        s.mode=i;
+        instance.mode=i;
     }
 }

@@ -4,12 +4,12 @@ public class TimeSystem : SaveLoad {
     public float speed;
     private float time;
     private float night;
-    private static TimeSystem t;
+    private static TimeSystem instance;
     private int day;
     private bool loaded;
 
     void Awake() {
-        t = this;
+        instance = this;
         time = 6;
     }
 
@@ -27,19 +27,19 @@ public class TimeSystem : SaveLoad {
     }
 
     public static float getTime() {
-        return t.time;
+        return instance.time;
     }
 
     public static int getDay() {
-        return t.day;
+        return instance.day;
     }
 
     public static float getTimeFactor() {
-        return t.time / 24;
+        return instance.time / 24;
     }
 
     public static bool isNight() {
-        return t.time < 5 || t.time > 19;
+        return instance.time < 5 || instance.time > 19;
     }
 
     public static string getFormatedTime(int t) {
@@ -50,11 +50,11 @@ public class TimeSystem : SaveLoad {
     }
 
     public static void setToDay() {
-        t.time = 6;
+        instance.time = 6;
     }
 
     public static void setToNight() {
-        t.time = 20;
+        instance.time = 20;
     }
 
     public override void save() {

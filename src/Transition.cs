@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class Transition : MonoBehaviour {
 
-    static Transition t;
+    static Transition instance;
     static GameObject a, b;
     void Awake()
     {
-        t = this;
-        t.gameObject.SetActive(false);
+        instance = this;
+        instance.gameObject.SetActive(false);
     }
 
     public static void start(GameObject b)
@@ -19,7 +19,7 @@ public class Transition : MonoBehaviour {
     bool showInterstitial;
 	public static bool Play(GameObject b, bool showInterstitial = false)
     {
-        if(t.gameObject.activeSelf)
+        if(instance.gameObject.activeSelf)
         {
             if (a != null && a.activeSelf)
             {
@@ -31,7 +31,7 @@ public class Transition : MonoBehaviour {
                 Transition.b.SetActive(false);
             }
 
-            t.gameObject.SetActive(false);
+            instance.gameObject.SetActive(false);
         }
 
         a = Transition.b;
@@ -50,8 +50,8 @@ public class Transition : MonoBehaviour {
 
         
        
-        t.gameObject.SetActive(true);
-        t.showInterstitial = showInterstitial;
+        instance.gameObject.SetActive(true);
+        instance.showInterstitial = showInterstitial;
         return true;
     }
 
@@ -78,5 +78,5 @@ public class Transition : MonoBehaviour {
         }
     }
 
-    public void finish() { t.gameObject.SetActive(false); }
+    public void finish() { instance.gameObject.SetActive(false); }
 }

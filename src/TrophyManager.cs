@@ -20,23 +20,23 @@ public class TrophyManager : SaveLoad
 	private int delayIteration;
 
 	private bool[] trophyActive;
-	private static TrophyManager t;
+	private static TrophyManager instance;
 	private bool loaded;
 
 	private void Awake()
 	{
-		t = this;
+		instance = this;
 		trophyActive = new bool[trophys.Length];
 	}
 
 	public static bool isActive(int i)
 	{
-		return t.trophyActive [i];
+		return instance.trophyActive [i];
 	}
 
 	public static Sprite getSprite(int i)
 	{
-		return t.trophys [i].sprite;
+		return instance.trophys [i].sprite;
 	}
 
 	public override void Update ()  
