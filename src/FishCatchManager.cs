@@ -20,20 +20,20 @@ public class FishCatchManager : MonoBehaviour {
 
 	string fishName;
 	FishValues fish;
-	GameObject o;
+	GameObject target;
 	bool running;
 
 	void Awake () {
 		instance = this;
 	}
 
-	public static void startCatch (string fishName, GameObject o) {
-		instance.begin (fishName, o);
+	public static void startCatch (string fishName, GameObject target) {
+		instance.begin (fishName, target);
 	}
 
-	void begin (string fishName, GameObject o) {
+	void begin (string fishName, GameObject target) {
 		this.fishName = fishName;
-		this.o = o;
+		this.target = target;
 		fish = FishsAttrs.get (fishName);
 
 		screen.SetActive (true);
@@ -69,9 +69,9 @@ public class FishCatchManager : MonoBehaviour {
 			}
 		}
 
-		int d = roll - Random.Range (fish.minNumber, fish.maxNumber + 1);
-		value.addValue (d);
-		rate.show (Mathf.Clamp (d / (float)Globals.rods.getMax (), -1f, 1f));
+		int difference = roll - Random.Range (fish.minNumber, fish.maxNumber + 1);
+		value.addValue (difference);
+		rate.show (Mathf.Clamp (difference / (float)Globals.rods.getMax (), -1f, 1f));
 	}
 
 	void Update () {
@@ -104,8 +104,8 @@ public class FishCatchManager : MonoBehaviour {
 			NoticeList.instance.noticeItem (map.orb);
 		}
 
-		if (o != null) {
-			o.SendMessage ("Win", SendMessageOptions.DontRequireReceiver);
+		if (target != null) {
+			target.SendMessage ("Win", SendMessageOptions.DontRequireReceiver);
 		}
 	}
 

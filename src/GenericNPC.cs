@@ -13,17 +13,17 @@ public class GenericNPC : MonoBehaviour{
 	public NauticalLife.Reward reward;
 	public MissionRequire missionBase;
 
-	MissionGenericAttrs m;
-	GameObject o;
+	MissionGenericAttrs mission;
+	GameObject target;
 
-	public void build(MissionGenericAttrs m, Sprite s, string t, GameObject o){
-		image.sprite = s;
-		text.text = t;
+	public void build(MissionGenericAttrs mission, Sprite sprite, string description, GameObject target){
+		image.sprite = sprite;
+		text.text = description;
 		while(taskRequiresView.transform.childCount > 0){
 			DestroyImmediate(taskRequiresView.transform.GetChild(0).gameObject);
 		}
-		if(m.requires.Length > 0){
-			foreach(MissionRequireAttr r in m.requires){
+		if(mission.requires.Length > 0){
+			foreach(MissionRequireAttr r in mission.requires){
 				GameObject obj = Instantiate(missionBase.gameObject);
 				obj.transform.SetParent(taskRequiresView.transform, true);
 				obj.transform.localScale = Vector3.one;
@@ -32,13 +32,13 @@ public class GenericNPC : MonoBehaviour{
 				mr.set(r);
 			}
 		}
-		this.m = m;
-		this.o = o;
+		this.mission = mission;
+		this.target = target;
 	}
 
 	public void show(){
-		missionNormalView.SetActive(!m.valid());
-		missionEndView.SetActive(m.valid());
+		missionNormalView.SetActive(!mission.valid());
+		missionEndView.SetActive(mission.valid());
 	}
 
 	public void hide(){
@@ -46,12 +46,12 @@ public class GenericNPC : MonoBehaviour{
 	}
 
 	public void complete(){
-		if(m.reward != null){
-			RewardScreen.show(TextLang.get("earned"),m.reward, Color.black, Color.black, null);
+		if(mission.reward != null){
+			RewardScreen.show(TextLang.get("earned"),mission.reward, Color.black, Color.black, null);
 		}
 		hide();
-		if(o != null) o.SendMessage("Reward");
-		m.process();
+		if(target != null) target.SendMessage("Reward");
+		mission.process();
 	}
 
 	public void end(){

@@ -9,7 +9,7 @@ public class NameCreateManager : MonoBehaviour {
 
   private static NameCreateManager instance;
 
-  private GameObject obj;
+  private GameObject target;
 
   void Awake () {
     instance = this;
@@ -20,12 +20,12 @@ public class NameCreateManager : MonoBehaviour {
     instance.text.text = text;
   }
 
-  static public void show (string text, string value, GameObject obj) {
+  static public void show (string text, string value, GameObject target) {
     instance.screen.SetActive(true);
     instance.text.text = text;
     instance.inputText.text = value;
 
-    instance.obj = obj;
+    instance.target = target;
   }
 
   public void hide () {
@@ -33,18 +33,18 @@ public class NameCreateManager : MonoBehaviour {
   }
 
   public void confirm () {
-    if (instance.obj != null) {
-      instance.obj.SendMessage("Confirm", inputText.text);
-      instance.obj = null;
+    if (instance.target != null) {
+      instance.target.SendMessage("Confirm", inputText.text);
+      instance.target = null;
     }
 
     hide();
   }
 
   public void cancel () {
-    if (instance.obj != null) {
-      instance.obj.SendMessage("Cancel");
-      instance.obj = null;
+    if (instance.target != null) {
+      instance.target.SendMessage("Cancel");
+      instance.target = null;
     }
 
     hide();

@@ -13,22 +13,22 @@ public class RewardScreen : MonoBehaviour {
         instance = this;
     }
 
-    GameObject o;
-    public static void show(string str, MissionRewardAttr rw, Color backColor, Color textColor, GameObject o=null)
+    GameObject target;
+    public static void show(string str, MissionRewardAttr rw, Color backColor, Color textColor, GameObject target=null)
     {
         instance.screen.SetActive(true);
         instance.text.text = str;
         instance.reward.build(rw);
-        instance.o = o;
+        instance.target = target;
     }
 
     public void hide()
     {
         screen.SetActive(false);
 
-        if(instance.o!=null)
+        if(instance.target!=null)
         {
-            instance.o.SendMessage("Ok");
+            instance.target.SendMessage("Ok");
         }
     }
 }

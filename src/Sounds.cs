@@ -39,10 +39,10 @@ public class Sounds : MonoBehaviour
         instance.BuySellFailed.Play();
     }
     
-    public static void setMusic(bool m)
+    public static void setMusic(bool on)
     {
-        instance.isMusic = m;
-        SecurePrefs.instance.set("Music", m ? 1 : 0, false, false);
+        instance.isMusic = on;
+        SecurePrefs.instance.set("Music", on ? 1 : 0, false, false);
         instance.musicMixer.SetFloat("Volume", instance.isMusic ? 0 : -80);
 
     }

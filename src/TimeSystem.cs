@@ -42,9 +42,9 @@ public class TimeSystem : SaveLoad {
         return instance.time < 5 || instance.time > 19;
     }
 
-    public static string getFormatedTime(int t) {
-        int hour = t / 60;
-        int minute = t % 60;
+    public static string getFormatedTime(int minutes) {
+        int hour = minutes / 60;
+        int minute = minutes % 60;
 
         return hour + ":" + minute.ToString("00");
     }

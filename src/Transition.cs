@@ -3,48 +3,48 @@ using UnityEngine;
 public class Transition : MonoBehaviour {
 
     static Transition instance;
-    static GameObject a, b;
+    static GameObject previous, current;
     void Awake()
     {
         instance = this;
         instance.gameObject.SetActive(false);
     }
 
-    public static void start(GameObject b)
+    public static void start(GameObject screen)
     {
-        Transition.b = b;
-        b.SetActive(true);
+        current = screen;
+        screen.SetActive(true);
     }
 
     bool showInterstitial;
-	public static bool Play(GameObject b, bool showInterstitial = false)
+	public static bool Play(GameObject screen, bool showInterstitial = false)
     {
         if(instance.gameObject.activeSelf)
         {
-            if (a != null && a.activeSelf)
+            if (previous != null && previous.activeSelf)
             {
-                a.SetActive(false);
+                previous.SetActive(false);
             }
 
-            if (Transition.b != null && Transition.b.activeSelf)
+            if (current != null && current.activeSelf)
             {
-                Transition.b.SetActive(false);
+                current.SetActive(false);
             }
 
             instance.gameObject.SetActive(false);
         }
 
-        a = Transition.b;
-        Transition.b = b;
+        previous = current;
+        current = screen;
 
-        if (a != null && !a.activeSelf)
+        if (previous != null && !previous.activeSelf)
         {
-            a.SetActive(true);
+            previous.SetActive(true);
         }
 
-        if (Transition.b != null && Transition.b.activeSelf)
+        if (current != null && current.activeSelf)
         {
-            Transition.b.SetActive(false);
+            current.SetActive(false);
         }
         
 
@@ -55,13 +55,13 @@ public class Transition : MonoBehaviour {
         return true;
     }
 
-    public static GameObject actual() { return b; }
+    public static GameObject actual() { return current; }
 
     public void exit()
     {
-        if (a != null)
+        if (previous != null)
         {
-            a.SetActive(false);
+            previous.SetActive(false);
         }
 		
 		if (showInterstitial)
@@ -72,9 +72,9 @@ public class Transition : MonoBehaviour {
 
     public void enter()
     {
-        if(b!=null)
+        if(current!=null)
         {
-            b.SetActive(true);
+            current.SetActive(true);
         }
     }
 
