@@ -8,13 +8,13 @@ public class AdsManager : MonoBehaviour {
     private RewardBasedVideoAd rewardVideo;
     private AdRequest request;
     private InterstitialAd interstitial;
-    private static AdsManager a;
+    private static AdsManager instance;
     private bool reward, reload, started, loadingAd, loadingInterstitial;
     private float interstitialTime;
     private static int RETRY_DELAY = 120;
 
     void Awake () {
-        a = this;
+        instance = this;
     }
 
     void Start() {
@@ -77,7 +77,7 @@ public class AdsManager : MonoBehaviour {
     }
 
     private void reloadAd() {
-        a.rewardVideo = null;
+        instance.rewardVideo = null;
 
         if (!IsInvoking("loadAd"))
         Invoke("loadAd", RETRY_DELAY);
@@ -89,33 +89,33 @@ public class AdsManager : MonoBehaviour {
     }
 
     public static void forceReload() {
-        a.loadingAd = false;
-        a.rewardVideo = null;
-        a.loadAd();
+        instance.loadingAd = false;
+        instance.rewardVideo = null;
+        instance.loadAd();
     }
 
     public static void Show(GameObject o) {
-        a.o = o;
+        instance.o = o;
         if (adLoaded()) {
             Time.timeScale = 0f;
-            a.rewardVideo.Show();
+            instance.rewardVideo.Show();
         } else {
-            if (a.o != null) a.o.SendMessage("Failed", SendMessageOptions.DontRequireReceiver);
+            if (instance.o != null) instance.o.SendMessage("Failed", SendMessageOptions.DontRequireReceiver);
             MsgManager.show(TextLang.get("video_failed_connection"));
         }
     }
 
     public static void ShowInterstitial() {
-        if (a.interstitial != null && a.interstitial.IsLoaded() && TutorialManager.isFinish()) {
+        if (instance.interstitial != null && instance.interstitial.IsLoaded() && TutorialManager.isFinish()) {
             Time.timeScale = 0f;
-            a.interstitial.Show();
-            a.interstitial = null;
+            instance.interstitial.Show();
+            instance.interstitial = null;
         }
     }
 
     public static bool adLoaded() {
-        if (a == null || a.rewardVideo == null) return false;
-        return a.rewardVideo.IsLoaded();
+        if (instance == null || instance.rewardVideo == null) return false;
+        return instance.rewardVideo.IsLoaded();
     }
 
     public void HandleReward(object sender, System.EventArgs args) {

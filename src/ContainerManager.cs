@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ContainerManager : MonoBehaviour 
 {
-	private static ContainerManager c;
+	private static ContainerManager instance;
 
 	public TileObject containerBase;
 	public MissionRewardAttr[] rewards;
@@ -14,7 +14,7 @@ public class ContainerManager : MonoBehaviour
 
 	private void Awake()
 	{
-		c = this;
+		instance = this;
 	}
 
 	private void Start()
@@ -29,19 +29,19 @@ public class ContainerManager : MonoBehaviour
 
 	public static MissionRewardAttr getSpawn()
 	{
-		if (c.canSpawn && TutorialManager.isFinish ()) 
+		if (instance.canSpawn && TutorialManager.isFinish ()) 
 		{
 			print ("Generated Container!");
-			c.canSpawn = false;
-			c.t = 0.0f;
-			return c.rewards[Random.Range(0, c.rewards.Length)];
+			instance.canSpawn = false;
+			instance.t = 0.0f;
+			return instance.rewards[Random.Range(0, instance.rewards.Length)];
 		}
 		return null;
 	}
 
 	public static TileObject getContainerBase()
 	{
-		return c.containerBase;
+		return instance.containerBase;
 	}
 
 	public static void collected(Container container)

@@ -4,40 +4,40 @@ public class EditableLayers : MonoBehaviour {
 
 	private EditableLayer[] layers = new EditableLayer[3];
 
-	private static EditableLayers e;
+	private static EditableLayers instance;
 
 	private bool dirt;
 
 	void Awake () {
 
-		e = this;
+		instance = this;
 	}
 
 	public static void add (EditableLayer l) {
 	
-		e.layers [l.i] = l;
+		instance.layers [l.i] = l;
 
-		e.dirt = true;
+		instance.dirt = true;
 	}
 
 	public static void remove (EditableLayer l) {
 
-		e.layers [l.i] = null;
+		instance.layers [l.i] = null;
 
-		e.dirt = true;
+		instance.dirt = true;
 	}
 
 	public static EditableLayer[] get () {
 		
-		return e.layers;
+		return instance.layers;
 	}
 
 
 	public static bool isDirt () {
 	
-		if (e.dirt) {
+		if (instance.dirt) {
 
-			e.dirt = false;
+			instance.dirt = false;
 			return true;
 		}
 
@@ -48,7 +48,7 @@ public class EditableLayers : MonoBehaviour {
 
 	public static TileMap getMap () {
 
-		foreach (EditableLayer l in e.layers) {
+		foreach (EditableLayer l in instance.layers) {
 		
 			if (l != null) {
 			

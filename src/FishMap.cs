@@ -7,7 +7,7 @@ public class FishMap : MonoBehaviour {
 	public string[] fill;
 
 	private List<string>[,,] fishs;
-	private static FishMap f;
+	private static FishMap instance;
 
 	void Start () {
 		fishs = new List<string>[map.lines, map.cols,2];
@@ -37,22 +37,22 @@ public class FishMap : MonoBehaviour {
 	}
 
 	public static List < string > getFishs (int i, int j) {
-		if (!f.map.validTile (i, j)) {
+		if (!instance.map.validTile (i, j)) {
 			return null;
 		}
 		if (!TimeSystem.isNight ()) {
-			return f.fishs [i, j,0];
+			return instance.fishs [i, j,0];
 		} else {
-			return f.fishs [i, j,1];
+			return instance.fishs [i, j,1];
 		}
 	}
 
 	public static string selectFish (int i, int j) {
 		List<string> fishs=null;
 		if (!TimeSystem.isNight ()) {
-			fishs = f.fishs [i, j,0];
+			fishs = instance.fishs [i, j,0];
 		} else {
-			fishs = f.fishs [i, j,1];
+			fishs = instance.fishs [i, j,1];
 		}
 
 		int baitRarity = -1;
@@ -96,7 +96,7 @@ public class FishMap : MonoBehaviour {
 	}
 
 	void OnEnable () {
-		f = this;
+		instance = this;
 	}
 
 

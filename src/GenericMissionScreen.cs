@@ -5,25 +5,25 @@ using NauticalLife;
 public class GenericMissionScreen : MonoBehaviour {
 	public GenericNPC npc;
 	public GameObject screen;
-	private static GenericMissionScreen m;
+	private static GenericMissionScreen instance;
 	bool active;
 
 	void Awake(){
-		m = this;
+		instance = this;
 	}
 
 	public static void show(MissionGenericAttrs ma, Sprite s, string t, GameObject o){
-		m.screen.SetActive(true);
-		m.active = true;
-		m.npc.gameObject.SetActive(true);
-		m.npc.build(ma, s, t, o);
-		m.npc.show();
+		instance.screen.SetActive(true);
+		instance.active = true;
+		instance.npc.gameObject.SetActive(true);
+		instance.npc.build(ma, s, t, o);
+		instance.npc.show();
 		Vector3 pos = o.transform.position;
 		MainCamera.moveToPos(pos);
 	}
 
 	public static void hide(){
-		m.screen.SetActive(false);
+		instance.screen.SetActive(false);
 	}
 
 	void Start(){

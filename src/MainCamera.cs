@@ -11,7 +11,7 @@ public class MainCamera : MonoBehaviour {
 	public  Renderer visibleArea;
 
 	Bounds limits;
-	static MainCamera c;
+	static MainCamera instance;
 	Vector2 speed;
 	float startSize, size;
 	Vector2 moveTo;
@@ -24,7 +24,7 @@ public class MainCamera : MonoBehaviour {
 	static bool dualTouch;
 
 	void Awake(){
-		c = this;
+		instance = this;
 		cam = GetComponent<Camera> ();
 		startSize = cam.orthographicSize;
 		limits = new Bounds (Vector3.zero, Vector3.one * float.PositiveInfinity);
@@ -89,35 +89,35 @@ public class MainCamera : MonoBehaviour {
 			speed += (-move * sensitivity - speed) / dragSmooth;		
 			move = Vector2.zero;
 		} else {
-			speed = (moveTo - (Vector2)c.transform.position) / moveSmooth;
+			speed = (moveTo - (Vector2)instance.transform.position) / moveSmooth;
 		}
 	}
 
 	public static void set(Bounds l, bool teleport = true){
-		if (c != null) {
-			c.limits = l;
+		if (instance != null) {
+			instance.limits = l;
 			if (teleport)
-				c.transform.position = new Vector3 (l.center.x, l.center.y, c.transform.position.z);
-			c.speed = Vector2.zero;
-			c.limitCheck ();
+				instance.transform.position = new Vector3 (l.center.x, l.center.y, instance.transform.position.z);
+			instance.speed = Vector2.zero;
+			instance.limitCheck ();
 		}
 	}
 
 	public static void setSize(float s){
-		c.size = s;
-		c.cam.orthographicSize = s;
-		c.limitCheck ();
+		instance.size = s;
+		instance.cam.orthographicSize = s;
+		instance.limitCheck ();
 	}
 
 	public static float getSize(){
-		return c.cam.orthographicSize;
+		return instance.cam.orthographicSize;
 	}
 
 	public static void resetSize(){
-		if (c != null) {
-			c.size = c.startSize;
-			c.cam.orthographicSize = c.startSize;
-			c.limitCheck ();
+		if (instance != null) {
+			instance.size = instance.startSize;
+			instance.cam.orthographicSize = instance.startSize;
+			instance.limitCheck ();
 		}
 	}
 
@@ -136,38 +136,38 @@ public class MainCamera : MonoBehaviour {
 			}
 		} else {
 			dualTouch = false;
-			c.move = v;
+			instance.move = v;
 		}
 	}
 
 	public static void scroll(Vector2 scroll){
-		c.cam.orthographicSize = Mathf.Clamp (c.cam.orthographicSize - scroll.y*.25f, c.size*0.75f, c.size* 1.25f);
-		c.limitCheck ();
+		instance.cam.orthographicSize = Mathf.Clamp (instance.cam.orthographicSize - scroll.y*.25f, instance.size*0.75f, instance.size* 1.25f);
+		instance.limitCheck ();
 	}
 
 	public static void setZoom(float s){
-		c.cam.orthographicSize = Mathf.Clamp (s, c.size*0.75f, c.size* 1.25f);
-		c.limitCheck ();
+		instance.cam.orthographicSize = Mathf.Clamp (s, instance.size*0.75f, instance.size* 1.25f);
+		instance.limitCheck ();
 	}
 
 	public static Bounds getVisibleArea(){
-		return c.visibleArea.bounds;
+		return instance.visibleArea.bounds;
 	}
 
 	public static void moveToPos(Vector2 p){
-		c.lockMove = true;
-		c.moveTo = p;
+		instance.lockMove = true;
+		instance.moveTo = p;
 	}
 
 	public static void unlockMove(){
-		c.lockMove = false;
+		instance.lockMove = false;
 	}
 
 	public static void teleport(Vector3 pos){
-		c.transform.position = new Vector3 (pos.x, pos.y, c.transform.position.z);
+		instance.transform.position = new Vector3 (pos.x, pos.y, instance.transform.position.z);
 	}
 
 	public static MainCamera get(){
-		return c;
+		return instance;
 	}
 }

@@ -13,12 +13,12 @@ public class MissionScreen : MonoBehaviour {
 	[Space]
 	public NauticalLife.Reward reward;
 
-	static MissionScreen m;
+	static MissionScreen instance;
 	int npc;
 	bool active;
 
 	void Awake(){
-		m = this;
+		instance = this;
 	}
 
 	// Closing by hide() (the back key presses the Close button) lands here.
@@ -31,10 +31,10 @@ public class MissionScreen : MonoBehaviour {
 	}
 
 	public static void show(DialogButton b){
-		m.npc = Globals.maps.getActual ().NPC;
-		m.screen.SetActive (true);
-		m.active = true;
-		m.build ();
+		instance.npc = Globals.maps.getActual ().NPC;
+		instance.screen.SetActive (true);
+		instance.active = true;
+		instance.build ();
 		MapScreen.hideButtons ();
 		MainCamera.moveToPos (b.transform.position);
 	}

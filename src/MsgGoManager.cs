@@ -7,14 +7,14 @@ public class MsgGoManager : MonoBehaviour {
     public Text text;
     public SwapMenu shopSwap;
     public SwapMenu fishSwap;
-    static MsgGoManager m;
+    static MsgGoManager instance;
     int menu;
     int submenu;
     float pos;
 	
     void Awake()
     {
-        m = this;
+        instance = this;
     }
 	
     public void Start ()
@@ -24,11 +24,11 @@ public class MsgGoManager : MonoBehaviour {
 	
     public static void show(string text, int menu, int submenu, float pos = 1f)
     {
-        m.menu = menu;
-        m.submenu = submenu;
-        m.pos = pos;
-        m.screen.SetActive(true);
-        m.text.text = text;
+        instance.menu = menu;
+        instance.submenu = submenu;
+        instance.pos = pos;
+        instance.screen.SetActive(true);
+        instance.text.text = text;
     }
 
     public void go()

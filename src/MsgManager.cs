@@ -5,39 +5,39 @@ public class MsgManager : MonoBehaviour {
 
     public GameObject screen;
     public Text text;
-    static MsgManager m;
+    static MsgManager instance;
     GameObject obj;
 	
     void Awake()
     {
-        m = this;
+        instance = this;
     }
 	
 	public static void show(string text) 
     {
-        m.screen.SetActive(true);
-        m.text.text = text;
+        instance.screen.SetActive(true);
+        instance.text.text = text;
     }
 
     public static void show(string text, GameObject obj)
     {
-        m.screen.SetActive(true);
-        m.text.text = text;
-        m.obj = obj;
+        instance.screen.SetActive(true);
+        instance.text.text = text;
+        instance.obj = obj;
     }
 
     public void hide()
     {
         screen.SetActive(false);
-        if (m.obj != null)
+        if (instance.obj != null)
         {
-            m.obj.SendMessage("Ok");
-            m.obj = null;
+            instance.obj.SendMessage("Ok");
+            instance.obj = null;
         }
     }
 
     public static void forceHide()
     {
-        m.screen.SetActive(false);
+        instance.screen.SetActive(false);
     }
 }

@@ -18,11 +18,11 @@ public class RouletteScreen : MonoBehaviour {
 
     public int[] rewards;
 
-    static RouletteScreen r;
+    static RouletteScreen instance;
    
     void Awake()
     {
-        r = this;
+        instance = this;
     }
 
     void Start()
@@ -140,19 +140,19 @@ public class RouletteScreen : MonoBehaviour {
 
     public static void show(RouletteButton b)
     {
-        r.screen.SetActive(true);
-        r.active = true;
+        instance.screen.SetActive(true);
+        instance.active = true;
 
-        r.finish = true;
-        r.rotation = 0;
-        r.buttons.SetActive(true);
-        r.roulette.transform.localRotation = r.r0;
+        instance.finish = true;
+        instance.rotation = 0;
+        instance.buttons.SetActive(true);
+        instance.roulette.transform.localRotation = instance.r0;
 
-        r.rewards2 = b.rewards;
-        r.roulette.sprite = b.sprite;
-        r.border.sprite = b.border;
-        r.NPC.gameObject.SetActive(b.NPC != null);
-        r.NPC.sprite = b.NPC;
+        instance.rewards2 = b.rewards;
+        instance.roulette.sprite = b.sprite;
+        instance.border.sprite = b.border;
+        instance.NPC.gameObject.SetActive(b.NPC != null);
+        instance.NPC.sprite = b.NPC;
 
         MapScreen.hideButtons();
         Vector3 tp = b.transform.position;

@@ -40,7 +40,7 @@ public class TutorialManager : SaveLoad
 	public float delay;
 	public float arrowDelay;
 	
-	private static TutorialManager t;
+	private static TutorialManager instance;
 	private bool finished;
 
 	private int actual;
@@ -53,7 +53,7 @@ public class TutorialManager : SaveLoad
 
 	private void Awake()
 	{
-		t = this;
+		instance = this;
 
 		if (Globals.get().tutorialOff) 
 		{
@@ -276,17 +276,17 @@ public class TutorialManager : SaveLoad
 
 	public static bool isFinish()
 	{
-		return t.finished;
+		return instance.finished;
 	}
 
 	public static Step getStep()
 	{
-		if (t.finished || t.actual >= t.steps.Length) 
+		if (instance.finished || instance.actual >= instance.steps.Length) 
 		{
 			return null;
 		}
 
-		return t.steps [t.actual];
+		return instance.steps [instance.actual];
 	}
 
 	private void Yes()
