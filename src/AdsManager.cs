@@ -4,7 +4,7 @@ using GoogleMobileAds.Api;
 public class AdsManager : MonoBehaviour {
     public bool debug;
 
-    private GameObject o;
+    private GameObject target;
     private RewardBasedVideoAd rewardVideo;
     private AdRequest request;
     private InterstitialAd interstitial;
@@ -29,7 +29,7 @@ public class AdsManager : MonoBehaviour {
 
     void Update () {
         if (reward) {
-            if (o != null) o.SendMessage("Reward", SendMessageOptions.DontRequireReceiver);
+            if (target != null) target.SendMessage("Reward", SendMessageOptions.DontRequireReceiver);
             reward = false;
         }
     }
@@ -94,13 +94,13 @@ public class AdsManager : MonoBehaviour {
         instance.loadAd();
     }
 
-    public static void Show(GameObject o) {
-        instance.o = o;
+    public static void Show(GameObject target) {
+        instance.target = target;
         if (adLoaded()) {
             Time.timeScale = 0f;
             instance.rewardVideo.Show();
         } else {
-            if (instance.o != null) instance.o.SendMessage("Failed", SendMessageOptions.DontRequireReceiver);
+            if (instance.target != null) instance.target.SendMessage("Failed", SendMessageOptions.DontRequireReceiver);
             MsgManager.show(TextLang.get("video_failed_connection"));
         }
     }

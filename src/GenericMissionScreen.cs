@@ -12,13 +12,13 @@ public class GenericMissionScreen : MonoBehaviour {
 		instance = this;
 	}
 
-	public static void show(MissionGenericAttrs ma, Sprite s, string t, GameObject o){
+	public static void show(MissionGenericAttrs mission, Sprite sprite, string description, GameObject target){
 		instance.screen.SetActive(true);
 		instance.active = true;
 		instance.npc.gameObject.SetActive(true);
-		instance.npc.build(ma, s, t, o);
+		instance.npc.build(mission, sprite, description, target);
 		instance.npc.show();
-		Vector3 pos = o.transform.position;
+		Vector3 pos = target.transform.position;
 		MainCamera.moveToPos(pos);
 	}
 

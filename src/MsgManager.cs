@@ -6,7 +6,7 @@ public class MsgManager : MonoBehaviour {
     public GameObject screen;
     public Text text;
     static MsgManager instance;
-    GameObject obj;
+    GameObject target;
 	
     void Awake()
     {
@@ -19,20 +19,20 @@ public class MsgManager : MonoBehaviour {
         instance.text.text = text;
     }
 
-    public static void show(string text, GameObject obj)
+    public static void show(string text, GameObject target)
     {
         instance.screen.SetActive(true);
         instance.text.text = text;
-        instance.obj = obj;
+        instance.target = target;
     }
 
     public void hide()
     {
         screen.SetActive(false);
-        if (instance.obj != null)
+        if (instance.target != null)
         {
-            instance.obj.SendMessage("Ok");
-            instance.obj = null;
+            instance.target.SendMessage("Ok");
+            instance.target = null;
         }
     }
 

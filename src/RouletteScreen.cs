@@ -28,7 +28,7 @@ public class RouletteScreen : MonoBehaviour {
     void Start()
     {
         valueText.text = value.ToString();
-        r0 = roulette.transform.localRotation;
+        startRotation = roulette.transform.localRotation;
     }
 
     float speed;
@@ -37,9 +37,9 @@ public class RouletteScreen : MonoBehaviour {
     bool rolling;
     bool finish;
     float rotation;
-    Quaternion r0;
+    Quaternion startRotation;
     bool active;
-    MissionRewardAttr[] rewards2;
+    MissionRewardAttr[] wheelRewards;
     void Update()
     {
         if(screen.activeSelf && !finish)
@@ -49,12 +49,12 @@ public class RouletteScreen : MonoBehaviour {
                 speed += Mathf.Clamp(0-speed, -friction*Time.deltaTime, friction*Time.deltaTime);
                 if(speed<=0)
                 {
-                    MissionRewardAttr mr = rewards2[(int)((Mathf.Repeat(-rotation,360))/22.5f)];
-                    mr.process();
+                    MissionRewardAttr reward = wheelRewards[(int)((Mathf.Repeat(-rotation,360))/22.5f)];
+                    reward.process();
                     finish = true;
                     buttons.SetActive(true);
                     MenuManager.instance.enableBack();
-                    RewardScreen.show(TextLang.get("earned"), mr, Color.white, Color.black);
+                    RewardScreen.show(TextLang.get("earned"), reward, Color.white, Color.black);
                 }
             }
             else
@@ -68,7 +68,7 @@ public class RouletteScreen : MonoBehaviour {
 
         
             rotation -= speed;
-            roulette.transform.localRotation = r0;
+            roulette.transform.localRotation = startRotation;
             roulette.transform.Rotate(Vector3.forward, rotation);
         }
 
@@ -146,9 +146,9 @@ public class RouletteScreen : MonoBehaviour {
         instance.finish = true;
         instance.rotation = 0;
         instance.buttons.SetActive(true);
-        instance.roulette.transform.localRotation = instance.r0;
+        instance.roulette.transform.localRotation = instance.startRotation;
 
-        instance.rewards2 = b.rewards;
+        instance.wheelRewards = b.rewards;
         instance.roulette.sprite = b.sprite;
         instance.border.sprite = b.border;
         instance.NPC.gameObject.SetActive(b.NPC != null);

@@ -48,7 +48,7 @@ public class TutorialManager : SaveLoad
 	private Vector2 startSize;
 	private List<Selectable> buttons = new List<Selectable>();
 	private float time;
-	private float at;
+	private float arrowTime;
 	private bool loaded;
 
 	private void Awake()
@@ -122,8 +122,8 @@ public class TutorialManager : SaveLoad
 
 		text.text = s.text.get ();
 
-		at += Time.unscaledDeltaTime;
-		if (at > arrowDelay && s.arrow != null && !s.arrow.activeSelf) 
+		arrowTime += Time.unscaledDeltaTime;
+		if (arrowTime > arrowDelay && s.arrow != null && !s.arrow.activeSelf) 
 		{
 			s.arrow.SetActive (true);
 		}
@@ -230,7 +230,7 @@ public class TutorialManager : SaveLoad
 	{
 		Step s = steps [actual];
 		screen.SetActive(true);
-		at = 0.0f;
+		arrowTime = 0.0f;
 
 		foreach (Selectable b in buttons) 
 		{
@@ -239,19 +239,19 @@ public class TutorialManager : SaveLoad
 		}
 		buttons.Clear ();
 
-		RectTransform rectT = screen.GetComponent<RectTransform> ();
+		RectTransform screenRect = screen.GetComponent<RectTransform> ();
 		RectTransform rect = s.rect;
 		if (rect == null) 
 		{
-			rectT.anchoredPosition = Vector2.one * 9999.0f;	
-			rectT.sizeDelta = Vector2.zero;
+			screenRect.anchoredPosition = Vector2.one * 9999.0f;	
+			screenRect.sizeDelta = Vector2.zero;
 		} 
 		else 
 		{
-			rectT.anchoredPosition = rect.anchoredPosition;
-			rectT.anchorMin = rect.anchorMin;
-			rectT.anchorMax = rect.anchorMax;
-			rectT.sizeDelta = rect.sizeDelta;
+			screenRect.anchoredPosition = rect.anchoredPosition;
+			screenRect.anchorMin = rect.anchorMin;
+			screenRect.anchorMax = rect.anchorMax;
+			screenRect.sizeDelta = rect.sizeDelta;
 		}
 	}
 
