@@ -18,8 +18,7 @@ public class GenericMissionScreen : MonoBehaviour {
 		instance.npc.gameObject.SetActive(true);
 		instance.npc.build(mission, sprite, description, target);
 		instance.npc.show();
-		Vector3 pos = target.transform.position;
-		MainCamera.moveToPos(pos);
+		MainCamera.moveToPos(target.transform.position);
 	}
 
 	public static void hide(){

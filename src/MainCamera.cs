@@ -48,7 +48,6 @@ public class MainCamera : MonoBehaviour {
 	}
 
 	void limitCheck(){
-		Camera cam = this.cam;
 		Bounds bounds = limits;
 
 		float width = Mathf.Abs(cam.ViewportToWorldPoint(Vector3.forward * (bounds.center.z - transform.position.z)).x

@@ -155,8 +155,7 @@ public class RouletteScreen : MonoBehaviour {
         instance.NPC.sprite = b.NPC;
 
         MapScreen.hideButtons();
-        Vector3 tp = b.transform.position;
-        MainCamera.moveToPos(tp);
+        MainCamera.moveToPos(b.transform.position);
     }
 
     public void hide()

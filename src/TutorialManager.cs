@@ -185,7 +185,7 @@ public class TutorialManager : SaveLoad
 		}
 		else if (s.waitMode == 3) 
 		{
-			if (ItemsAttrs.get (s.waitItem).count > 0L) 
+			if (ItemsAttrs.get (s.waitItem).count > 0) 
 			{
 				return true;
 			}
