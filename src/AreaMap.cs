@@ -32,12 +32,12 @@ public class AreaMap : MonoBehaviour
 			FishShipObject shipSelect = select.GetComponent<FishShipObject> ();
 			if (shipSelect != null) 
 			{
-				int linen = select.i - shipSelect.i;
-				int coln = select.j - shipSelect.j;
+				int startLine = select.i - shipSelect.i;
+				int startCol = select.j - shipSelect.j;
 
-				for (int i = linen; i < linen + shipSelect.lines; i++) 
+				for (int i = startLine; i < startLine + shipSelect.lines; i++) 
 				{
-					for (int j = coln; j < coln + shipSelect.cols; j++) 
+					for (int j = startCol; j < startCol + shipSelect.cols; j++) 
 					{
 						if (areaMap.getObject (i, j) != null) 
 						{

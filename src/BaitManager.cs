@@ -16,7 +16,7 @@ public class BaitManager : MonoBehaviour
 
     static BaitManager instance;
     BaitValues actual;
-    DateTime t0;
+    DateTime expiry;
 
     void Awake()
     {
@@ -28,9 +28,9 @@ public class BaitManager : MonoBehaviour
     {
         if (actual != null)
         {
-            // t0 is the expiry moment, so this span shrinks toward zero. For example, a 90-second
+            // The span to expiry shrinks toward zero. For example, a 90-second
             // bait first reads 1:30.
-            TimeSpan remaining = t0.Subtract(DateTime.Now);
+            TimeSpan remaining = expiry.Subtract(DateTime.Now);
             timeText.text = ((int)remaining.TotalMinutes) + ":" + (remaining.Seconds).ToString("00");
             if (remaining.TotalSeconds <= 0)
             {
@@ -65,7 +65,7 @@ public class BaitManager : MonoBehaviour
         if (values.duration > 0)
         {
             instance.actual = values;
-            instance.t0 = DateTime.Now.Add(TimeSpan.FromSeconds(instance.actual.duration));
+            instance.expiry = DateTime.Now.Add(TimeSpan.FromSeconds(instance.actual.duration));
             instance.image.sprite =  ItemsAttrs.get(name).spriteUI;
             instance.view.gameObject.SetActive(true);
             Analytics.LogEvent("Bait_Use", string.IsNullOrEmpty(attrs.analyticsName) ? attrs.name : attrs.analyticsName, 1);

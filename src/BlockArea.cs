@@ -7,31 +7,31 @@ public class BlockArea : MonoBehaviour {
 
     void OnEnable () {
         RectTransform r = GetComponent<RectTransform>();
-        Vector3[] v4 = new Vector3[4];
-        Bounds b = new Bounds(Vector3.zero, Vector3.one * Mathf.NegativeInfinity);
-        r.GetWorldCorners(v4);
-        b.Encapsulate(v4[0]);
-        b.Encapsulate(v4[1]);
-        b.Encapsulate(v4[2]);
-        b.Encapsulate(v4[3]);
+        Vector3[] corners = new Vector3[4];
+        Bounds bounds = new Bounds(Vector3.zero, Vector3.one * Mathf.NegativeInfinity);
+        r.GetWorldCorners(corners);
+        bounds.Encapsulate(corners[0]);
+        bounds.Encapsulate(corners[1]);
+        bounds.Encapsulate(corners[2]);
+        bounds.Encapsulate(corners[3]);
         buttons.Clear();
         Button[] a = FindObjectsOfType<Button>();
 
-        foreach (var i in a)
+        foreach (var button in a)
         {
-            if (b.Contains(i.transform.position) && i.interactable)
+            if (bounds.Contains(button.transform.position) && button.interactable)
             {
-                buttons.Add(i);
-                i.interactable = false;
+                buttons.Add(button);
+                button.interactable = false;
             }
         }
     }
 
     void OnDisable()
     {
-        foreach (var i in buttons)
+        foreach (var button in buttons)
         {
-            i.interactable = true;
+            button.interactable = true;
         }
     }
 }

@@ -19,7 +19,7 @@ public class CrossAppManager : MonoBehaviour
     /// <summary>
     /// no tempo delta unscalado;
     /// </summary>
-    float t = 0, t2 = 0;
+    float lastHideTime = 0, shownTime = 0;
 
     // Use this for initialization
     void Awake()
@@ -40,23 +40,23 @@ public class CrossAppManager : MonoBehaviour
         bool visible = pending && TutorialManager.isFinish() && !SubscribeManager.instance.isShow();
         if (visible && !button.activeSelf)
         {
-            // interval is in minutes while showDuration is in seconds. Because t starts at 0, the
+            // interval is in minutes while showDuration is in seconds. Because lastHideTime starts at 0, the
             // first appearance comes interval minutes after startup.
-            if (Time.unscaledTime - t > interval * 60f)
+            if (Time.unscaledTime - lastHideTime > interval * 60f)
             {
                 button.SetActive(true);
-                t2 = Time.unscaledTime;
+                shownTime = Time.unscaledTime;
             }
         }
-        // Hiding here leaves t unchanged, so the button returns as soon as the conditions hold
+        // Hiding here leaves lastHideTime unchanged, so the button returns as soon as the conditions hold
         // again.
         if (!visible && button.activeSelf)
         {
             button.SetActive(false);
         }
-        if (button.activeSelf && Time.unscaledTime - t2 > showDuration)
+        if (button.activeSelf && Time.unscaledTime - shownTime > showDuration)
         {
-            t = Time.unscaledTime;
+            lastHideTime = Time.unscaledTime;
             button.SetActive(false);
         }
     }
@@ -73,7 +73,7 @@ public class CrossAppManager : MonoBehaviour
 
     public void press()
     {
-        t = Time.unscaledTime;
+        lastHideTime = Time.unscaledTime;
         button.SetActive(false);
         pending = false;
         SecurePrefs.instance.set("CrossApp", 1, true);

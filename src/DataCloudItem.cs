@@ -8,7 +8,7 @@ public class DataCloudItem : MonoBehaviour{
 	public GameObject viewButton;
 	PlayerInfo info;
 
-	public void build(PlayerInfo info, int sortMode, int i, bool b = true){
+	public void build(PlayerInfo info, int sortMode, int index, bool showViewButton = true){
 		this.info = info;
 		nameText.text = info.name;
 		switch(sortMode){
@@ -27,8 +27,8 @@ public class DataCloudItem : MonoBehaviour{
 				starsText.text = info.getMapStars().ToString("F1");
 				break;
 		}
-		numberText.text = (i+1).ToString() + "°";
-		viewButton.SetActive(b);
+		numberText.text = (index+1).ToString() + "°";
+		viewButton.SetActive(showViewButton);
 	}
 
 	public void view(){

@@ -50,8 +50,8 @@ public class FishsAttrs : SaveLoad {
 
         // Rank is turned into two blend weights: rank 3 gives 0.5 for the count range and 0.3 for
         // pull, stars, value and drop chance.
-        float rankFactory = f.rank / 6f;
-        float rarityFactory = f.rank / 10f;
+        float rankFactor = f.rank / 6f;
+        float rarityFactor = f.rank / 10f;
 
         // rarity1 is the fish's own tier and rarity2 the next one up. Both indexes are clamped, so
         // the top tier blends with itself; with four tiers, rarity 2 reads tiers 1 and 2.
@@ -62,16 +62,16 @@ public class FishsAttrs : SaveLoad {
 
         // Rounding the minimum up and the maximum down keeps the range inside the blended bounds.
         // For example, minimums 2 and 5 blended at 0.5 give 3.5, which becomes 4.
-        f.minNumber = Mathf.CeilToInt(Mathf.Lerp(rarity1.minNumber, rarity2.minNumber, rankFactory)) + rankAttrs.addMinNumber + f.addMinNumber;
-        f.maxNumber = Mathf.FloorToInt(Mathf.Lerp(rarity1.maxNumber, rarity2.maxNumber, rankFactory)) + rankAttrs.addMaxNumber + f.addMaxNumber;
+        f.minNumber = Mathf.CeilToInt(Mathf.Lerp(rarity1.minNumber, rarity2.minNumber, rankFactor)) + rankAttrs.addMinNumber + f.addMinNumber;
+        f.maxNumber = Mathf.FloorToInt(Mathf.Lerp(rarity1.maxNumber, rarity2.maxNumber, rankFactor)) + rankAttrs.addMaxNumber + f.addMaxNumber;
         f.resistance = rarity1.resistance + f.addResistance;
-        f.pullForce = Mathf.Lerp(rarity1.pullForce, rarity2.pullForce, rarityFactory) + f.addPullForce;
+        f.pullForce = Mathf.Lerp(rarity1.pullForce, rarity2.pullForce, rarityFactor) + f.addPullForce;
         f.barSpeedFactor = rarity1.barSpeedFactor + f.addBarSpeed;
         f.timeout = rarity1.timeout;
-        f.stars = (int)Mathf.Lerp(rarity1.stars, rarity2.stars, rarityFactory) + rankAttrs.addStars;
-        f.startValue = (int)Mathf.Lerp(rarity1.value, rarity2.value, rarityFactory) + rankAttrs.addValue;
+        f.stars = (int)Mathf.Lerp(rarity1.stars, rarity2.stars, rarityFactor) + rankAttrs.addStars;
+        f.startValue = (int)Mathf.Lerp(rarity1.value, rarity2.value, rarityFactor) + rankAttrs.addValue;
         f.value = f.startValue;
-        f.dropChance = Mathf.Lerp(rarity1.dropChance, rarity2.dropChance, rarityFactory) + rankAttrs.addDropChance;
+        f.dropChance = Mathf.Lerp(rarity1.dropChance, rarity2.dropChance, rarityFactor) + rankAttrs.addDropChance;
     }
 
     /// <summary>
@@ -141,9 +141,9 @@ public class FishsAttrs : SaveLoad {
     /// rod rank 2 out of 4 rods gives 10*0.5 + 50*0.5 = 30.
     /// </summary>
     public static int getProb(string name){    
-        float rarity = FishsAttrs.getRarity(FishsAttrs.get(name).rarity).prob;
+        float rarityProb = FishsAttrs.getRarity(FishsAttrs.get(name).rarity).prob;
         float rodRank = Globals.rods.get().rank/(float)Globals.rods.rods.Length;
-        return (int)(rarity * (1 - rodRank) + 50 * rodRank);
+        return (int)(rarityProb * (1 - rodRank) + 50 * rodRank);
     }
 
     public static int countKnows(){

@@ -4,23 +4,23 @@ using UnityEngine.Events;
 
 public class LockShortcut : MonoBehaviour {
     
-    static int k;
+    static int lockCount;
 
     void OnEnable()
     {
-        if (k==0)
+        if (lockCount==0)
         {
             print("Lock Shortcut");
         }
 
-        k++;
+        lockCount++;
     }
 
     void OnDisable()
     {
-        k--;
+        lockCount--;
 
-        if (k==0)
+        if (lockCount==0)
         {
             print("Unlock Shortcut");
         }
@@ -28,6 +28,6 @@ public class LockShortcut : MonoBehaviour {
 
     public static bool isLock()
     {
-        return ! (k==0);
+        return ! (lockCount==0);
     }
 }

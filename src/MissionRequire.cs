@@ -33,12 +33,12 @@ public class MissionRequire : MonoBehaviour {
 				fishQuantityText.text = v.quantity+"/"+attr.quantity;
 			break;
 			case RequireType.Item:
-				ItemAttrs ita = ItemsAttrs.get(attr.name);
+				ItemAttrs item = ItemsAttrs.get(attr.name);
 				itemView.gameObject.SetActive(true);
-				itemNameText.text = ita.showName.get();
-				itemImage.sprite = ita.spriteUI;
+				itemNameText.text = item.showName.get();
+				itemImage.sprite = item.spriteUI;
 				itemQuantity.SetActive(attr.quantity > 0);
-				itemQuantityText.text = ita.count+"/"+attr.quantity;
+				itemQuantityText.text = item.count+"/"+attr.quantity;
 			break;
 			case RequireType.FishSize:
 				FishValues f = FishsAttrs.get(attr.name);

@@ -102,18 +102,18 @@ public class NPCS : SaveLoad {
 
 	public void anotheMission(int npc){
 		if (!allCompleted (npc)) {
-			bool allMissions = false;
+			bool anyUncompleted = false;
 			List<int> idxs = new List<int> ();
 			for (int i = 0; i < npcs [npc].completed.Length; i++) {
 				if (!npcs [npc].completed [i]) {
-					allMissions = true;
+					anyUncompleted = true;
 				}
 				if (!npcs [npc].completed [i] && npcs[npc].actualMission != i) {
 					idxs.Add (i);
 				}
 			}
 			if (idxs.Count == 0) {
-				if (!allMissions) {
+				if (!anyUncompleted) {
 					npcs [npc].actualMission = npcs [npc].missions.Length;
 				}
 			} else {

@@ -7,21 +7,21 @@ public class SelectButton : MonoBehaviour {
     public string groupName;
     public Color selectColor;
 
-    static Dictionary<string, List<SelectButton>> hash = new Dictionary<string, List<SelectButton>>();
+    static Dictionary<string, List<SelectButton>> groups = new Dictionary<string, List<SelectButton>>();
     void Start()
     {
-        if(!hash.ContainsKey(groupName))
+        if(!groups.ContainsKey(groupName))
         {
-            hash[groupName] = new List<SelectButton>();
+            groups[groupName] = new List<SelectButton>();
         }
-        hash[groupName].Add(this);
+        groups[groupName].Add(this);
     }
 
     public void select()
     {
-        if(hash.ContainsKey(groupName))
+        if(groups.ContainsKey(groupName))
         {
-            foreach(SelectButton sb in hash[groupName])
+            foreach(SelectButton sb in groups[groupName])
             {
                 sb.GetComponent<Image>().color = Color.white;
             }
@@ -31,6 +31,6 @@ public class SelectButton : MonoBehaviour {
 
     void OnDestroy()
     {
-        hash[groupName].Remove(this);
+        groups[groupName].Remove(this);
     }
 }

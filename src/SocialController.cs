@@ -187,8 +187,8 @@ public class SocialController : MonoBehaviour
 
     void reportAchievement(int id)
     {
-        string achievementtId = achievementsGoogle[id];
-        Social.ReportProgress(achievementtId, 100.0, (bool success) =>
+        string achievementId = achievementsGoogle[id];
+        Social.ReportProgress(achievementId, 100.0, (bool success) =>
         {
             if (success)
             {
@@ -247,11 +247,11 @@ public class SocialController : MonoBehaviour
         {
             return false;
         }
-        foreach (var i_achievement in instance.loadedAchievements)
+        foreach (var achievement in instance.loadedAchievements)
         {
-            if (i_achievement.id.Equals(achievementsGoogle[i]))
+            if (achievement.id.Equals(achievementsGoogle[i]))
             {
-                return i_achievement.completed;
+                return achievement.completed;
             }
         }
         return false;

@@ -13,14 +13,14 @@ public class SoundEvent : MonoBehaviour {
 
     // Update is called once per frame
     void Update () {
-        int dia=TimeSystem.getDay();
+        int today=TimeSystem.getDay();
         float t=TimeSystem.getTime();
         
 
-        if (day<=dia && t>time && t<time+1 && !sound.isPlaying)
+        if (day<=today && t>time && t<time+1 && !sound.isPlaying)
         {
             sound.Play();
-            day=dia+1;
+            day=today+1;
         }
     }
 }

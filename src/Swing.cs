@@ -10,34 +10,34 @@ public class Swing : MonoBehaviour {
     public GameObject center;
 
     Vector3 pos;
-    Quaternion r;
+    Quaternion startRotation;
 
     Vector3 centerLocal;
 
-    bool start;
+    bool started;
 
     void Update () 
     {
-        if (!start)
+        if (!started)
         {
             pos=transform.localPosition;
-            r=transform.localRotation;
+            startRotation=transform.localRotation;
             centerLocal=transform.InverseTransformPoint(center.transform.position);
-            start=true;
+            started=true;
         }
         else
         {
             transform.localPosition=pos+Vector3.up*Mathf.Sin(Time.time*speed+transform.position.x*transform.position.y)*intensity;
-            transform.localRotation=r;
+            transform.localRotation=startRotation;
             transform.RotateAround(transform.TransformPoint(centerLocal),Vector3.forward,Mathf.Sin(Time.time*rotateSpeed+transform.position.x*transform.position.y)*rotateIntensity);
         }
     }
 
     public void reset () {
-        if (start)
+        if (started)
         {
             transform.localPosition=pos;
-            transform.localRotation=r;
+            transform.localRotation=startRotation;
         }
     }
 }

@@ -106,12 +106,12 @@ public class TextSwapAnim : MonoBehaviour {
     }
 
     private void blur(Text t) {
-        Text tt = getFree();
+        Text copy = getFree();
 
-        tt.transform.position = t.transform.position;
-        tt.transform.localScale = t.transform.localScale;
-        tt.color = t.color;
-        tt.text = t.text;
-        tt.gameObject.SetActive(true);
+        copy.transform.position = t.transform.position;
+        copy.transform.localScale = t.transform.localScale;
+        copy.color = t.color;
+        copy.text = t.text;
+        copy.gameObject.SetActive(true);
     }
 }

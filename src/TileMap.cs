@@ -100,22 +100,22 @@ public class TileMap : MonoBehaviour
 							for(int j=objects[oo].j;j<objects[oo].j+objects[oo].cols;j++) {
 								if(objects[oo].getSpace(i-objects[oo].i,j-objects[oo].j)) {
 								 //Ignore space in front if used also by the same object
-									TileObject ig=null;
+									TileObject ignored=null;
 									for(int ll=l+1;ll<layers.Length;ll++) {
 										MapLayer ml2=layers[ll];
 										TileObject o=ml2.getObject(i,j);
-										if(o!=null&&o!=objects[oo]) ig=o;
+										if(o!=null&&o!=objects[oo]) ignored=o;
 									}
 								 //Search for unordered object above
 									for(int ii=0;ii<objects[oo].height+1;ii++) {
 										for(int l2=0;l2<layers.Length;l2++) {
 											MapLayer ml2=layers[l2];
 											TileObject o=ml2.getObject(i+ii+1,j-ii);
-											if(o!=null&&o!=ig&&o!=objects[oo]&&!drawn[l2,o.i,o.j]) { waitForHigher=true; break; }
+											if(o!=null&&o!=ignored&&o!=objects[oo]&&!drawn[l2,o.i,o.j]) { waitForHigher=true; break; }
 											o=ml2.getObject(i+ii+1,j-ii-1);
-											if(o!=null&&o!=ig&&o!=objects[oo]&&!drawn[l2,o.i,o.j]) { waitForHigher=true; break; }
+											if(o!=null&&o!=ignored&&o!=objects[oo]&&!drawn[l2,o.i,o.j]) { waitForHigher=true; break; }
 											o=ml2.getObject(i+ii,j-ii-1);
-											if(o!=null&&o!=ig&&o!=objects[oo]&&!drawn[l2,o.i,o.j]) { waitForHigher=true; break; }
+											if(o!=null&&o!=ignored&&o!=objects[oo]&&!drawn[l2,o.i,o.j]) { waitForHigher=true; break; }
 										}
 										if(waitForHigher) break;
 									}

@@ -5,14 +5,14 @@ public class Water : MonoBehaviour {
     public float m, m2;
 
     void Update () {
-        Material m = GetComponent<MeshRenderer>().material;
+        Material material = GetComponent<MeshRenderer>().material;
 
-        Vector2 offset = m.GetTextureOffset("_NormalTex");
-        m.SetTextureOffset("_NormalTex", offset + speed * this.m * Time.deltaTime);
+        Vector2 offset = material.GetTextureOffset("_NormalTex");
+        material.SetTextureOffset("_NormalTex", offset + speed * this.m * Time.deltaTime);
 
-        offset = m.GetTextureOffset("_MainTex");
-        m.SetTextureOffset("_MainTex", offset + speed * this.m2 * Time.deltaTime);
+        offset = material.GetTextureOffset("_MainTex");
+        material.SetTextureOffset("_MainTex", offset + speed * this.m2 * Time.deltaTime);
 
-        GetComponent<MeshRenderer>().material = m;
+        GetComponent<MeshRenderer>().material = material;
     }
 }
