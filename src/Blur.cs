@@ -34,8 +34,8 @@ public class Blur : MonoBehaviour {
 
     CanvasGroup getFree()
     {
-        float fb = os[0].alpha;
-        CanvasGroup cb = os[0];
+        float lowestAlpha = os[0].alpha;
+        CanvasGroup mostFaded = os[0];
 
         foreach (var i in os)
         {
@@ -44,26 +44,26 @@ public class Blur : MonoBehaviour {
                 return i;
             }
 
-            if (i.alpha < fb)
+            if (i.alpha < lowestAlpha)
             {
-                fb = i.alpha;
-                cb = i;
+                lowestAlpha = i.alpha;
+                mostFaded = i;
             }
         }
 
-        return cb;
+        return mostFaded;
     }
 
     void blur(GameObject o)
     {
         CanvasGroup c = getFree();
-        Image[] b = c.GetComponentsInChildren<Image>();
-        Image[] i = o.GetComponentsInChildren<Image>();
+        Image[] copyImages = c.GetComponentsInChildren<Image>();
+        Image[] sourceImages = o.GetComponentsInChildren<Image>();
 
-        for (int j = 0; j < b.Length; j++)
+        for (int j = 0; j < copyImages.Length; j++)
         {
-            b[j].sprite = i[j].sprite;
-            b[j].color = i[j].color;
+            copyImages[j].sprite = sourceImages[j].sprite;
+            copyImages[j].color = sourceImages[j].color;
         }
 
         c.transform.position = o.transform.position;

@@ -24,11 +24,11 @@ public class Shake : MonoBehaviour {
         }       
     }
 
-    public void shake (float i,float f,float d) 
+    public void shake (float intensity,float frequency,float duration) 
     {
-        intensity=i;
-        duration=d;
-        frequency=f;
+        this.intensity=intensity;
+        this.duration=duration;
+        this.frequency=frequency;
         t=0;
         transform.rotation=r0;
     }

@@ -19,7 +19,7 @@ public class Ships : SaveLoad {
 
 	private bool loaded;
 
-	private bool bake;
+	private bool baked;
 
 	public override void save () {
 
@@ -134,7 +134,7 @@ public class Ships : SaveLoad {
 
 			print ("---Set actual ship to ship " + s);
 
-			bake = false;
+			baked = false;
 			ship = Instantiate (Resources.Load<GameObject> ("Objects/Ships/" + ShipsAttrs.attrs.shipsAttrs [s].name)).GetComponent<Ship> ();
 		
 			ship.id = s;
@@ -266,7 +266,7 @@ public class Ships : SaveLoad {
 
 	public bool bakeFinished () {
 
-		return bake;
+		return baked;
 	}
 
 	public void setSecShip (int i, BinaryReader f) {
@@ -313,7 +313,7 @@ public class Ships : SaveLoad {
 	// Update is called once per frame
 	void Update () {
 		
-		if (!bake && bakeData [actualBake] != null && bakeData [actualBake].finished) {
+		if (!baked && bakeData [actualBake] != null && bakeData [actualBake].finished) {
 			
 			if (actualBake == 1) {
 
@@ -322,7 +322,7 @@ public class Ships : SaveLoad {
 				returnOriginalShip ();		
 			}
 			else {
-				bake = true;
+				baked = true;
 
 				print ("Ships Baked");
 			}

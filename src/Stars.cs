@@ -26,7 +26,7 @@ public class Stars : SaveLoad
 
 	private float lastStars;
 
-	private bool s;
+	private bool shown;
 
 	private bool loaded;
 
@@ -45,15 +45,15 @@ public class Stars : SaveLoad
 		bar.Build (getPercent ());
 
 
-		bool s = this.s && !MultiplayerBattleManager.instance.active;
+		bool visible = shown && !MultiplayerBattleManager.instance.active;
 
-		if (!view.activeSelf && s) {
+		if (!view.activeSelf && visible) {
 		
 			view.SetActive (true);
 		
 		}
 
-		if (view.activeSelf && !s) {
+		if (view.activeSelf && !visible) {
 		
 			view.SetActive (false);
 		
@@ -168,12 +168,12 @@ public class Stars : SaveLoad
 
 	public void show () {
 	
-		s = true;
+		shown = true;
 	}
 
 	public void hide () {
 
-		s = false;
+		shown = false;
 	
 	}
 
