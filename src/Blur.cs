@@ -12,7 +12,7 @@ public class Blur : MonoBehaviour {
 
         for (int i = 0; i < n; i++)
         {
-            os[i] = ((GameObject)Instantiate(o0.gameObject)).AddComponent<CanvasGroup>();
+            os[i] = Instantiate(o0.gameObject).AddComponent<CanvasGroup>();
             os[i].transform.SetParent(transform,false);
             os[i].gameObject.SetActive(false);
         }

@@ -110,7 +110,7 @@ public class MapPersistence : SaveLoad {
 				if (map.validObject (item.o.GetComponent<TileObject> (), y, x, r)) {
 					
 
-					TileObject tile = (Instantiate ((GameObject)(item.o.gameObject))).GetComponent<TileObject>();
+					TileObject tile = Instantiate (item.o.gameObject).GetComponent<TileObject>();
 
 					tile.setBaseColor (color);
 					map.placeObject (tile, y, x, r, item.o.GetComponent<TileObject> ());

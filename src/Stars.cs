@@ -102,7 +102,7 @@ public class Stars : SaveLoad
 
 		}
 
-		return Mathf.FloorToInt (((float)Money.getCoins (value)) / starCoins * factor);
+		return Mathf.FloorToInt (Money.getCoins (value) / starCoins * factor);
 	}
 
 	public Rank getRank ()
